@@ -1,0 +1,12 @@
+namespace QuavoNo.Controls.XamlControls {
+    [global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    [global::Xamarin.Forms.Xaml.XamlFilePath("Controls\\XamlControls\\TextTemplate.xaml")]
+    
+    public partial class TextTemplate {
+        public TextTemplate() {
+            // Builds the XAML row; the left label shows Title from whatever BindingContext the row
+            // receives.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace QuavoNo.Validations
+{
+    /// <summary>
+    /// Accepts any T whose ToString output parses as a date. Today counts as future, because only
+    /// the date parts are compared, using local time.
+    /// </summary>
+    public class IsFutureDateRule<T> : IValidationRule<T>
+    {
+        public IsFutureDateRule()
+        {
+            ValidationMessage = "Should be a date time in the future";
+        }
+
+        public string ValidationMessage { get; set; }
+
+        public bool Check(T value)
+        {
+            // Null or unparseable values fail the rule.
+            if (value == null)
+                return false;
+
+            var myData = value.ToString();
+
+            if (DateTime.TryParse(myData, out var myDateTime))
+            {
+                return myDateTime.Date >= DateTime.Now.Date;
+            }
+
+            return false;
+        }
+    }
+}

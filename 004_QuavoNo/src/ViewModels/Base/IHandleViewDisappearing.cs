@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace QuavoNo.ViewModels.Base
+{
+    /// <summary>
+    /// Implemented by view models that run async work when their view disappears.
+    /// </summary>
+    public interface IHandleViewDisappearing
+    {
+        Task OnViewDisappearingAsync(VisualElement view);
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using AsyncAwaitBestPractices.MVVM;
+using QuavoNo.Enums;
+using QuavoNo.Models;
+using QuavoNo.Models.Enums;
+using QuavoNo.Models.Models.Speakers;
+using QuavoNo.ViewModels.Base;
+using Microsoft.AppCenter.Crashes;
+using ReactiveUI.Fody.Helpers;
+using Xamarin.Forms;
+
+namespace QuavoNo.ViewModels
+{
+    /// <summary>
+    /// Speaker list that supports tag filtering, A to Z or set ordering, and search by full name.
+    /// </summary>
+    public class SpeakerListViewModel : BaseListViewModelBase<SpeakerModel>
+    {
+        public SpeakerListViewModel() { }
+        public override string PageAnalytics => "Speaker List View";
+
+        [Reactive] public bool ShowKeys { get; set; }
+
+        public override void LoadData(IEnumerable<SpeakerModel> list)
+        {
+            if (list != null)
+            {
+                // Only the first speaker with each Key keeps it; later ones get an empty Key, so
+                // the list shows each index letter once.
+                var hashSet = new HashSet<string>();
+                switch (PageOrderBy)
+                {
+                    case Models.Models.Customizations.PageOrderBy.SortAtoZ:
+                        list = list.OrderBy(r => r.FirstName).ToList();
+                        break;
+                    case Models.Models.Customizations.PageOrderBy.Index:
+                        list = list.OrderBy(r => r.OrderIndex).ToList();
+                        break;
+                }
+                
+                foreach (var r in list)
+                {
+                    if (hashSet.Contains(r.Key))
+                        r.Key = "";
+                    // Adding an empty Key again does nothing, since a HashSet ignores duplicates.
+                    hashSet.Add(r.Key);
+                }
+
+                Collection = new ObservableCollection<SpeakerModel>(list);
+                ShowNoResults = !Collection.Any();
+            }
+            else
+            {
+                ShowNoResults = true;
+            }
+        }
+        public ICommand GotoSpeakerDetailsCommand => new AsyncCommand<SpeakerModel>(async model =>
+        {
+            // Remembers the tapped speaker's animation id before navigating away.
+            SelectedId = model.IdAnimation;
+            await NavigationService.NavigateToAsync<SpeakerDetailsViewModel>(model);
+        });
+
+        public override async Task InitializeAsync(object navigationData)
+        {
+            try
+            {
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.FlockSpeaker, "");
+
+                var l = new List<SpeakerModel>();
+                if (navigationData is NavigationModel<Speaker> model)
+                {
+                    PageOrderBy = model.PageOrderBy;
+
+                    switch (PageOrderBy)
+                    {
+                        case Models.Models.Customizations.PageOrderBy.SortAtoZ:
+                            // Index letters only make sense for alphabetical or unspecified order,
+                            // not for a set order.
+                            ShowKeys = true;
+                            break;
+                        case Models.Models.Customizations.PageOrderBy.Index:
+                            ShowKeys = false;
+                            break;
+                        default:
+                            ShowKeys = true;
+                            break;
+                    }
+
+                    PageTitle = model.Title;
+                    SetGridName(PageTitle);
+                    if (model.Tags != null && model.Tags.Any())
+                    {
+                        foreach (var tag in model.Tags)
+                        {
+                            // Speakers are gathered once per tag, so a speaker carrying several of
+                            // the requested tags is added more than once.
+                            var list = model.Items.Where(org =>
+                                org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
+                            l.AddRange(list.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
+                        }
+                    }
+                    else
+                    {
+                        l.AddRange(model.Items.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
+                    }
+                }
+
+                // The unfiltered list is kept so each search starts from every speaker and not
+                // from the previous results.
+                ReferenceResults = l;
+
+                LoadData(l);
+                // Search results go back through LoadData, so they are sorted and keyed the same
+                // way as the first load.
+                SearchCommand = new Command<string>((s) =>
+                {
+                    var list = Search(s, ReferenceResults, "FullName");
+                    LoadData(list);
+                });
+            }
+            catch (Exception e)
+            {
+                Crashes.TrackError(e);
+                await OpenGenericPopupModal(e, "", ModalType.Error, "", false);
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using AsyncAwaitBestPractices.MVVM;
+using QuavoNo.Models;
+using QuavoNo.ViewModels.Base;
+using ReactiveUI;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace QuavoNo.ViewModels
+{
+    /// <summary>
+    /// Shows a URL with its title and can open the same URL in the system browser.
+    /// </summary>
+    public class WebBrowserViewModel : ViewModelBase
+    {
+        private string _url;
+        public IAsyncCommand ShareCommand => new AsyncCommand(async () =>
+        {
+            // Only the empty string is checked here; a null Url still reaches OpenAsync.
+            if (Url != string.Empty)
+            {
+                await Xamarin.Essentials.Browser.OpenAsync(Url, Xamarin.Essentials.BrowserLaunchMode.SystemPreferred);
+            }
+        }, null);
+
+        public override string PageAnalytics => "Web Browser View";
+
+        public string Url
+        {
+            get => _url;
+            set => this.RaiseAndSetIfChanged(ref _url, value);
+        }
+
+        public override Task InitializeAsync(object navigationData)
+        {
+            // Expects the URL as Item and the page title as Title, as VideosListViewModel sends
+            // them.
+            if (navigationData is NavigationModel<string> model)
+            {
+                Url = model.Item;
+                PageTitle = model.Title;
+            }
+
+            return base.InitializeAsync(navigationData);
+        }
+
+        public WebBrowserViewModel()
+        {
+
+        }
+    }
+}

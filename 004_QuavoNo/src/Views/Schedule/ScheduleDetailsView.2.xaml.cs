@@ -1,0 +1,81 @@
+using ReactiveUI;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuavoNo.Views.Schedule {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ScheduleDetailsView : ContentPage {
+
+
+        public ScheduleDetailsView() {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Builds the template for each list item: a 64x64 rounded thumbnail with a video icon
+        /// layered in the same column, and the description beside it.
+        /// </summary>
+        DataTemplate LoadDataTemplate() => new DataTemplate(() => {
+
+            var mainGrid = new Grid {
+                ColumnSpacing = 16,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                ColumnDefinitions  = {
+                    new ColumnDefinition  {Width = new GridLength  (1, GridUnitType.Auto)},
+                    new ColumnDefinition { Width = new GridLength (1, GridUnitType.Star) }
+                }
+            };
+
+            var tapGesture = new TapGestureRecognizer();
+            // The command lives on the page's view model, not on the list item, so the binding
+            // goes through the grid's inherited BindingContext path; the item's own context would
+            // have no such command.
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding {
+                Source = mainGrid,
+                Path = "BindingContext.GotoWebViewPageCommand" });
+            // "." passes the whole bound item as the command parameter, so the handler receives
+            // the item tapped.
+            tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+            mainGrid.GestureRecognizers.Add(tapGesture);
+
+            var thumbnail = new FFImageLoading.Forms.CachedImage {
+                Margin = 3,
+                WidthRequest = 64,
+                HeightRequest = 64,
+                Aspect = Aspect.AspectFill,
+                Transformations = {
+                    new FFImageLoading.Transformations.RoundedTransformation() {
+                        Radius = 40
+                    }
+                }
+            };
+            thumbnail.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "Thumbnail");
+            Grid.SetColumn(thumbnail, 0);
+            mainGrid.Children.Add(thumbnail);
+
+            // Both resource casts throw if the key is absent or holds another type.
+            var videoIcon = new Label {
+                FontSize = (double)Application.Current.Resources["MediumSize"],
+                Style = (Style)Application.Current.Resources["VideoIconStyle"],
+                TextColor = Color.White
+            };
+            // Same column as the thumbnail and added after it, so the icon draws on top.
+            Grid.SetColumn(videoIcon, 0);
+            mainGrid.Children.Add(videoIcon);
+
+            var description = new Label {
+                FontSize = (double)Application.Current.Resources["MediumSize"],
+                VerticalTextAlignment = TextAlignment.Center
+            };
+            Grid.SetRow(description, 0);
+            Grid.SetColumn(description, 1);
+            description.SetBinding(Label.TextProperty, "Description");
+            mainGrid.Children.Add(description);
+
+
+            return mainGrid;
+        });
+
+    }
+}

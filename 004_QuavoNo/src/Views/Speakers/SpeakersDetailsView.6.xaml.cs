@@ -1,0 +1,75 @@
+using QuavoNo.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuavoNo.Views.Speakers
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SpeakersDetailsView : ContentPage
+    {
+        public SpeakersDetailsView()
+        {
+            InitializeComponent();
+        }
+
+        private object FindResource(string key)
+        {
+            // Page-level resources take precedence over application-level ones with the same key.
+            if (Resources != null && Resources.TryGetValue(key, out var value))
+                return value;
+
+            // The application dictionary indexer throws if the key is missing there too, and the
+            // casts at the call sites throw if the value has another type.
+            return Application.Current.Resources[key];
+        }
+
+        private DataTemplate CreateDocumentLinkTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var grid = new Grid
+                {
+                    ColumnDefinitions =
+                    {
+                        new ColumnDefinition { Width = GridLength.Auto },
+                        new ColumnDefinition { Width = GridLength.Star }
+                    }
+                };
+
+                var tapGesture = new TapGestureRecognizer();
+                // Each row's BindingContext is its document item, so the command is looked up
+                // through the page's actionBar element, whose BindingContext holds
+                // GotoWebViewPageCommand.
+                tapGesture.SetBinding(TapGestureRecognizer.CommandProperty,
+                    new Binding("BindingContext.GotoWebViewPageCommand", source: actionBar));
+                // "." passes the tapped document item itself as the command parameter.
+                tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                grid.GestureRecognizers.Add(tapGesture);
+
+                var iconLabel = new Label
+                {
+                    Opacity = 0.35,
+                    FontFamily = (string)FindResource("FontAwesomeFont"),
+                    FontSize = (double)FindResource("BigSize"),
+                    HorizontalTextAlignment = TextAlignment.Start,
+                    Margin = new Thickness(6),
+                    Text = "\uF1C1"
+                };
+                // Column 0 is the default, so the icon needs no Grid.SetColumn call.
+                grid.Children.Add(iconLabel);
+
+                var nameLabel = new Label();
+                Grid.SetColumn(nameLabel, 1);
+                nameLabel.FontSize = (double)FindResource("MediumSize");
+                nameLabel.TextColor = Color.FromHex("#374EFF");
+                // Long names stay on one line and are cut at the end.
+                nameLabel.LineBreakMode = LineBreakMode.TailTruncation;
+                nameLabel.Margin = new Thickness(12);
+                nameLabel.SetBinding(Label.TextProperty, "Name");
+                grid.Children.Add(nameLabel);
+
+                return grid;
+            });
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace QuavoNo.Models.Enums
+{
+    /// <summary>
+    /// Unknown sits far above the rest so new states can be added in order before it.
+    /// </summary>
+    public enum AttendeeStatus
+    {
+        Pending = 0,
+        Invited,
+        Confirmed,
+        CheckedIn,
+        Declined,
+        Waiting,
+        Unknown = 100_000
+    }
+}
