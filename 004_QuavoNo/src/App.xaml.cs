@@ -16,7 +16,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
 namespace QuavoNo
 {
-    public partial class App : Application
+    public partial class App : Xamarin.Forms.Application
     {
         public static string EventId { get; set; }
         public static string TimeZone { get; set; }

@@ -22,6 +22,13 @@ namespace QuavoNo
             set => Preferences.Set("UserId", value);
         }
 
+        public static string CompanyId
+        {
+            // Returns null until set, so events are listed without a company filter.
+            get => Preferences.Get("CompanyId", null);
+            set => Preferences.Set("CompanyId", value);
+        }
+
         public static string DeviceId
         {
             get => Preferences.Get("DeviceId", null);

@@ -1,25 +1,27 @@
 using System.Threading.Tasks;
 using Shiny.Notifications;
+using Shiny.Push;
 
 namespace QuavoNo
 {
     public class NotificationDelegate : INotificationDelegate
     {
         /// <summary>
-        /// Held from the constructor but never called by either handler.
+        /// The push delegate, which routes a tapped notification to its screen.
         /// </summary>
-        private readonly INotificationDelegate notificationDelegate;
+        private readonly IPushDelegate pushDelegate;
 
-        public NotificationDelegate(INotificationDelegate notificationDelegate)
+        public NotificationDelegate(IPushDelegate pushDelegate)
         {
-            this.notificationDelegate = notificationDelegate;
+            this.pushDelegate = pushDelegate;
         }
         /// <summary>
-        /// Completes at once without acting on the tapped notification.
+        /// A tapped local notification, which PushDelegate shows for a chat push, carries the
+        /// push's payload, so it is routed the same way as a tapped push.
         /// </summary>
         public Task OnEntry(NotificationResponse response)
         {
-            return Task.FromResult(true);
+            return pushDelegate.OnEntry(new PushNotification(response.Notification.Payload));
         }
 
         /// <summary>

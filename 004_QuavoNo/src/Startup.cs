@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using QuavoNo.ShinyDelegates;
 using Shiny;
 
 namespace QuavoNo
@@ -7,11 +8,13 @@ namespace QuavoNo
     {
 
         /// <summary>
-        /// Registers no services, so Shiny gets nothing added here.
+        /// Local notifications go to NotificationDelegate, remote pushes (with tag support) to
+        /// PushDelegate.
         /// </summary>
         public override void ConfigureServices(IServiceCollection services, IPlatform platform)
         {
-
+            services.UseNotifications<NotificationDelegate>();
+            services.UsePush<PushDelegate>();
         }
     }
 }

@@ -63,9 +63,9 @@ namespace QuavoNo.ShinyDelegates
         {
             if (Device.RuntimePlatform == Device.Android)
             {
-                // The payload carries userId, eventId and groupId so that tapping the notification
-                // can route back through OnEntry.
-                var notification = new Notification { Message = message, Title = (!groupId.HasValue) ? Title : "Message", Payload = new Dictionary<string, string> { { "userId", userId }, { "eventId", eventId }, { "groupId", groupId.ToString() } }, Android = new AndroidOptions { } };
+                // The payload carries senderId, eventId and groupId, as the push did, so that
+                // tapping the notification can route back through OnEntry.
+                var notification = new Notification { Message = message, Title = (!groupId.HasValue) ? Title : "Message", Payload = new Dictionary<string, string> { { "senderId", userId }, { "eventId", eventId }, { "groupId", groupId.ToString() } }, Android = new AndroidOptions { } };
 
                 await ShinyHost.Resolve<INotificationManager>().Send(notification);
             }
@@ -92,12 +92,11 @@ namespace QuavoNo.ShinyDelegates
             // list is loaded and pushed on top of it.
             if (FlockFeature.FeatureEnabled(eFlockFeature.CustomItemLogin))
             {
-                navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
+                await navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
             }
             else
             {
-                // Not awaited, so the next navigation may begin before this one finishes.
-                navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
+                await navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
                 await notificationVm.InitializeAsync(eventId);
                 await navService.NavigateToAsync<NotificationsViewModel>(eventId);
             }
@@ -113,7 +112,7 @@ namespace QuavoNo.ShinyDelegates
 
             // The event page is pushed first so the message detail sits above it in the navigation
             // stack.
-            navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
+            await navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
             await navService.NavigateToAsync<MessagesDetailsViewModel>(push);
         }
 
@@ -127,7 +126,7 @@ namespace QuavoNo.ShinyDelegates
 
             // The event page is pushed first so the meeting detail sits above it in the navigation
             // stack.
-            navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
+            await navService.NavigateToAsync<EventDetailsGridViewModel>(eventId);
             await navService.NavigateToAsync<MeetingsDetailsViewModel>(push);
         }
 
@@ -144,8 +143,9 @@ namespace QuavoNo.ShinyDelegates
                 var eventId = notification.Data["eventId"];
                 var senderId = notification.Data["senderId"];
 
-                // Messages sent by the current user are ignored.
-                if (!AppSettings.UserId.Equals(senderId))
+                // Messages sent by the current user are ignored; the others are shown as a local
+                // notification.
+                if (AppSettings.UserId != senderId)
                 {
                     string message;
                     // Android puts the text under "message"; iOS puts it inside the aps string,
@@ -157,6 +157,7 @@ namespace QuavoNo.ShinyDelegates
                         message = notification.Data["aps"];
                         message = GetAlertString(message);
                     }
+                    await SendNotification(message, groupId, senderId, eventId);
                 }
             }
             else
@@ -171,15 +172,15 @@ namespace QuavoNo.ShinyDelegates
         }
 
         /// <summary>
-        /// Android payloads identify the other user by userId, while iOS uses senderId. Messages
-        /// are checked first, then meetings, then a plain eventId.
+        /// Payloads identify the other user by senderId. Messages are checked first, then
+        /// meetings, then a plain eventId.
         /// </summary>
         public async Task OnEntry(PushNotification data)
         {
             if (Device.RuntimePlatform == Device.Android)
             {
-                if (data.Data.ContainsKey("userId") && data.Data["userId"] != null)
-                    await NavigateToMessagePushNotification(data.Data["groupId"], data.Data["userId"], data.Data["eventId"]);
+                if (data.Data.ContainsKey("senderId") && data.Data["senderId"] != null)
+                    await NavigateToMessagePushNotification(data.Data["groupId"], data.Data["senderId"], data.Data["eventId"]);
                 else if (data.Data.ContainsKey("meetingId") && data.Data["meetingId"] != null)
                     await NavigateToMeeetingPushNotification(data.Data["meetingId"], data.Data["eventId"]);
                 else if (data.Data.ContainsKey("eventId"))

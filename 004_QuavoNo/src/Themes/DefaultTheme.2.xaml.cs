@@ -4,8 +4,6 @@ namespace QuavoNo.Themes {
     using Xamarin.Forms.Xaml;
     
     
-    [XamlFilePathAttribute("Themes\\DefaultTheme.xaml")]
-    [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
     public partial class DefaultTheme : global::Xamarin.Forms.ResourceDictionary {
         
         /// <summary>

@@ -143,7 +143,7 @@ namespace QuavoNo.ViewModels
                 var data = navigationData as NavigationModel<string>;
                 if (data != null)
                 {
-                    AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.AttendeeList, "");
+                    AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Attendee, "");
                     IsBusy = true;
                     State = Xamarin.Forms.StateSquid.State.Loading;
                     PageTitle = data.Title;

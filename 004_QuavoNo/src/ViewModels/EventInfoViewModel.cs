@@ -1,10 +1,8 @@
 using QuavoNo.ViewModels.Base;
 using QuavoNo.ViewModels.Events;
-using QuavoNo.Extensions;
 using System.Threading.Tasks;
 using QuavoNo.Models;
 using QuavoNo.Models.Enums;
-using QuavoNo.Models.Event;
 using AsyncAwaitBestPractices;
 
 namespace QuavoNo.ViewModels
@@ -18,7 +16,7 @@ namespace QuavoNo.ViewModels
 
       // The analytics send is started without being awaited, so the page setup continues without
       // waiting for it to finish.
-      AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.PAGE_VIEW, "");
+      AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.EventInfo, "");
 
       // Any other navigation data leaves PageTitle and Detail unchanged.
       if (navigationData is NavigationModel<string> nav)

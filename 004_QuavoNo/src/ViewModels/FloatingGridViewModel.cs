@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using QuavoNo.AnalyticsServices;
 using QuavoNo.Managers.Events;
 using QuavoNo.Models.Enums;
 using QuavoNo.Models.Models.Customizations;

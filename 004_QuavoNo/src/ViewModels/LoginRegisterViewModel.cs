@@ -6,7 +6,6 @@ using AsyncAwaitBestPractices.MVVM;
 using QuavoNo.Enums;
 using QuavoNo.Helpers;
 using QuavoNo.Managers.Login;
-using QuavoNo.Models.Models.Enums;
 using QuavoNo.Models.Models.User;
 using QuavoNo.Validations;
 using QuavoNo.ViewModels.Base;
@@ -229,7 +228,7 @@ namespace QuavoNo.ViewModels
                 {
                     // Message built from each field's first error; fields skipped by the
                     // short-circuit may still contribute stale or empty text.
-                    await OpenGenericPopupModal(null, $"{Email.FirstError}\r\n {FirstName.FirstError} \r\n {LastName.FirstError} \r\n {Password.Validate()}", ModalType.Error);
+                    await OpenGenericPopupModal(null, $"{Email.FirstError}\r\n {FirstName.FirstError} \r\n {LastName.FirstError} \r\n {Password.FirstError}", ModalType.Error);
                     State = State.None;
                 }
             }

@@ -51,7 +51,7 @@ namespace QuavoNo.ViewModels
         /// <inheritdoc />
         public override async Task InitializeAsync(object navigationData)
         {
-            AnalyticService.SendSyviTiaAsync(App.EventId, PageType.Map, "");
+            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Map, "");
             // The cast yields null for any other navigation type, and the next line then throws;
             // callers must pass NavigationModel<CustomEventModel>.
             var navigationModel = navigationData as NavigationModel<CustomEventModel>;

@@ -48,9 +48,9 @@ namespace QuavoNo.ViewModels
             // Visibility is read once here; IsUserLoggedIn must be called to refresh it after
             // login state changes.
             ShowSignOut = Helper.IsLoggedIn;
-            ShowDeleteAccount = Helper.IsLoggedIn && SolvaTor.FeatureEnabled(eSolvaTor.DeleteAccount);
+            ShowDeleteAccount = Helper.IsLoggedIn && FlockFeature.FeatureEnabled(eFlockFeature.DeleteAccount);
             // Rating is hidden for white-label builds.
-            ShowRate = !SolvaTor.FeatureEnabled(eSolvaTor.WhiteLabel);
+            ShowRate = !FlockFeature.FeatureEnabled(eFlockFeature.WhiteLabel);
         }
         #endregion Constructors
 
@@ -94,7 +94,7 @@ namespace QuavoNo.ViewModels
         public void IsUserLoggedIn()
         {
             ShowSignOut = Helper.IsLoggedIn;
-            ShowDeleteAccount = Helper.IsLoggedIn && SolvaTor.FeatureEnabled(eSolvaTor.DeleteAccount);
+            ShowDeleteAccount = Helper.IsLoggedIn && FlockFeature.FeatureEnabled(eFlockFeature.DeleteAccount);
         }
 
         private async Task SendEmailAsync(string subject, string email)

@@ -23,7 +23,7 @@ namespace QuavoNo.ViewModels
             try
             {
                 // Passes the current rating and comment so the popup opens prefilled.
-                var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, EvtaVo.Organization, _text);
+                var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, FlockRatingType.Organization, _text);
                 if (rating != null)
                 {
                     Rating = rating.Rating;
@@ -75,9 +75,9 @@ namespace QuavoNo.ViewModels
             // Anything other than an OrganizationModel gives null, and Detail.Id on the next line
             // then throws.
             Detail = navigationData as OrganizationModel;
-            AnalyticService.SendSyviTiaAsync(App.EventId, PageType.Organization, Detail.Id);
+            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Organization, Detail.Id);
             PageTitle = Detail?.FullName;
-            var rating = ratingManager.GetRating(App.EventId, Detail.Id, EvtaVo.Organization);
+            var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Organization);
             // The stored comment and rating come from the rating manager by event, organization
             // and type.
             _text = rating.Comment;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using QuavoNo.Enums;
 using QuavoNo.Helpers;
 using QuavoNo.Managers;
-using QuavoNo.Managers.Organization;
 using QuavoNo.Models;
 using QuavoNo.Models.Enums;
 using QuavoNo.Models.Models.Customizations;
@@ -59,7 +58,7 @@ namespace QuavoNo.ViewModels
             {
                 var watch = new Stopwatch();
                 watch.Start();
-                AnalyticService.SendSyviTiaAsync(App.EventId, PageType.Organization, "");
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Organization, "");
                 var list = new List<OrganizationModel>();
                 if (navigationData is NavigationModel<Organization> navigationModel)
                 {
@@ -118,10 +117,10 @@ namespace QuavoNo.ViewModels
                 // Other PageOrderBy values keep the incoming order.
                 switch (PageOrderBy)
                 {
-                    case PageOrderBy.Alphanumeric:
+                    case PageOrderBy.Alphabetical:
                         list = list.OrderBy(r => r.Name).ToList();
                         break;
-                    case PageOrderBy.SortOrder:
+                    case PageOrderBy.OrderIndex:
                         list = list.OrderBy(r => r.OrderIndex).ToList();
                         break;
                 }

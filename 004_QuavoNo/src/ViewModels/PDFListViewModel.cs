@@ -56,7 +56,7 @@ namespace QuavoNo.ViewModels
         public ICommand GotoDocumentDetailsCommand =>
             new AsyncCommand<DocumentModel>(async (DocumentModel model) =>
             {
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.PDFDocument, model.Id.ToString());
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Pdf, model.Id.ToString());
                 await NavigationService.NavigateToAsync<PDFViewerViewModel>(new NavigationModel<string>(model.Url, model.Name));
             });
 
@@ -64,7 +64,7 @@ namespace QuavoNo.ViewModels
         {
             try
             {
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.PDFDocument);
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.Pdf);
                 var pdfs = new List<DocumentModel>();
 
                 switch (navigationData)

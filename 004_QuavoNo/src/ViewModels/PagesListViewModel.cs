@@ -49,7 +49,7 @@ namespace QuavoNo.ViewModels
         {
             try
             {
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.Page);
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.Pages);
                 var pages = new List<Page>();
 
                 if (navigationData is NavigationModel<Page> data)

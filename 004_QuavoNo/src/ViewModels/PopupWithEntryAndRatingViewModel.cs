@@ -1,8 +1,6 @@
 using AsyncAwaitBestPractices.MVVM;
 using QuavoNo.Enums;
 using QuavoNo.Models;
-using QuavoNo.Models.Models.Rating;
-using QuavoNo.Models.Requests.Rating;
 using QuavoNo.Services.Http;
 using QuavoNo.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;

@@ -11,7 +11,6 @@ using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using QuavoNo.Repository.ProfileData;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

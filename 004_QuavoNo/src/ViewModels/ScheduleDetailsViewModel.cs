@@ -5,11 +5,6 @@ using QuavoNo.Managers.Events;
 using QuavoNo.Managers.Rating;
 using QuavoNo.Models;
 using QuavoNo.Models.Models;
-using QuavoNo.Models.Models.Response;
-using QuavoNo.Repository.ScheduleData;
-using QuavoNo.Repository.SpeakerData;
-using QuavoNo.Repository.SurveyData;
-using QuavoNo.Repository.VenueData;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Views.PopUp;
 using Microsoft.AppCenter.Crashes;
@@ -45,6 +40,10 @@ namespace QuavoNo.ViewModels
 
         [Reactive]
         public ReminderModel SelectedReminder { get; set; }
+
+        public ScheduleDetailsViewModel() : this(Locator.Instance.Resolve<IRatingManager>(), Locator.Instance.Resolve<IEventManager>())
+        {
+        }
 
         public ScheduleDetailsViewModel(IRatingManager ratingManager, IEventManager eventManager)
         {
@@ -208,6 +207,7 @@ namespace QuavoNo.ViewModels
             {
                 await DependencyService.Get<ICalendarService>().AddSessionToCalenderAsync(Detail, 0, (Color?)Application.Current.Resources["PrimaryColor"]);
                 Detail.IsCalendarAdded = true;
+                eventManager.AddScheduleCalender(EventId, Detail);
             }
             catch (Exception ex)
             {

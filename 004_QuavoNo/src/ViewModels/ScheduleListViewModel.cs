@@ -16,7 +16,6 @@ using QuavoNo.Models.Models.Attendee;
 using QuavoNo.Models.Models.Schedule;
 using QuavoNo.Models.Models.Track;
 using QuavoNo.Services.Attendee;
-using QuavoNo.Services.Schedule;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Views;
 using QuavoNo.Views.PopUp;
@@ -529,7 +528,7 @@ namespace QuavoNo.ViewModels
             try
             {
                 //analytic
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Schedule);
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Session);
 
                 //Setup Filter
                 FilterCommand = new Command(() =>

@@ -7,9 +7,9 @@ using QuavoNo.Managers.Login;
 using QuavoNo.Validations;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using Shiny.Connectivity;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels
 {

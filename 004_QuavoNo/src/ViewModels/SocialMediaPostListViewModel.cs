@@ -24,6 +24,7 @@ using Xamarin.Forms;
 using AsyncCommand = AsyncAwaitBestPractices.MVVM.AsyncCommand;
 using INavigation = Xamarin.Forms.INavigation;
 using Permissions = Xamarin.Essentials.Permissions;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels
 {
@@ -44,6 +45,9 @@ namespace QuavoNo.ViewModels
 
         [Reactive]
         public bool ShowFloatingButton { get; set; }
+
+        [Reactive]
+        public int CollectionViewHeight { get; set; }
 
         string _eventid;
         
@@ -76,7 +80,7 @@ namespace QuavoNo.ViewModels
 
             State = StateSquid.State.Loading;
             // Not awaited, so an analytics failure does not block loading the feed.
-            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Social);
+            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.ActivityFeed);
             if (navigationData is NavigationModel<string> nm)
             {
                 PageTitle = nm.Title;
@@ -90,6 +94,7 @@ namespace QuavoNo.ViewModels
 
         public IAsyncCommand NewSocialPostCommand => new AsyncCommand(LoadImagesOrSendPost);
         public IAsyncCommand NewSocialPostPopupCommand => new AsyncCommand(SendSocialPostPopup);
+        public IAsyncCommand OpenGalleryCommand => new AsyncCommand(LoadImages);
 
         private async Task SendSocialPostPopup()
         {

@@ -77,7 +77,7 @@ namespace QuavoNo.ViewModels
             // below then dereference it before the null check further down.
             Detail = navigationData as SpeakerModel;
 
-            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.FlockSpeaker,
+            AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Speaker,
                 Detail.Id);
 
             var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Speaker);

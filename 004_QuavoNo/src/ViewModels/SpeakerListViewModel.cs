@@ -35,10 +35,10 @@ namespace QuavoNo.ViewModels
                 var hashSet = new HashSet<string>();
                 switch (PageOrderBy)
                 {
-                    case Models.Models.Customizations.PageOrderBy.SortAtoZ:
+                    case Models.Models.Customizations.PageOrderBy.Alphabetical:
                         list = list.OrderBy(r => r.FirstName).ToList();
                         break;
-                    case Models.Models.Customizations.PageOrderBy.Index:
+                    case Models.Models.Customizations.PageOrderBy.OrderIndex:
                         list = list.OrderBy(r => r.OrderIndex).ToList();
                         break;
                 }
@@ -70,7 +70,7 @@ namespace QuavoNo.ViewModels
         {
             try
             {
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.FlockSpeaker, "");
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Speaker, "");
 
                 var l = new List<SpeakerModel>();
                 if (navigationData is NavigationModel<Speaker> model)
@@ -79,12 +79,12 @@ namespace QuavoNo.ViewModels
 
                     switch (PageOrderBy)
                     {
-                        case Models.Models.Customizations.PageOrderBy.SortAtoZ:
+                        case Models.Models.Customizations.PageOrderBy.Alphabetical:
                             // Index letters only make sense for alphabetical or unspecified order,
                             // not for a set order.
                             ShowKeys = true;
                             break;
-                        case Models.Models.Customizations.PageOrderBy.Index:
+                        case Models.Models.Customizations.PageOrderBy.OrderIndex:
                             ShowKeys = false;
                             break;
                         default:

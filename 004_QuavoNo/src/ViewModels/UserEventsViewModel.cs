@@ -79,11 +79,11 @@ namespace QuavoNo.ViewModels
         {
             switch (@event?.AccessType)
             {
-                case AccessType.OPEN_EVENT:
+                case AccessType.Public:
                     await GotoEventGridView(@event);
                     break;
 
-                case AccessType.PASSWORD:
+                case AccessType.Password:
                     if (@event.IsEventUnlocked is true)
                     {
                         await GotoEventGridView(@event);
@@ -117,7 +117,7 @@ namespace QuavoNo.ViewModels
                     break;
 
 
-                case AccessType.PRIVATE_EVENT:
+                case AccessType.Private:
                     await OpenGenericPopupModal(null, "Private events cannot be accessed in the app",
                         ModalType.Error);
                     break;
@@ -131,20 +131,20 @@ namespace QuavoNo.ViewModels
             {
                 switch (attendee.AttendeeStatus)
                 {
-                    case AttendeeStatus.ACCEPTED:
-                    case AttendeeStatus.INVITED:
-                    case AttendeeStatus.ATTENDED:
-                    case AttendeeStatus.WAITING_PAYMENT:
+                    case AttendeeStatus.Confirmed:
+                    case AttendeeStatus.Invited:
+                    case AttendeeStatus.CheckedIn:
+                    case AttendeeStatus.WaitingPayment:
                         await Helper.SetPushNotificationTagAsync(attendee.EventAttendeeId);
                         await NavigationService.NavigateToAsync<EventDetailsGridViewModel>(
                             new NavigationModel<EventsModel>(@event, @event.Timezone));
                         break;
-                    case AttendeeStatus.DECLINED:
+                    case AttendeeStatus.Declined:
                         await OpenGenericPopupModal(null,
                             "Your event registration has been declined. Please contact support",
                             ModalType.Error);
                         break;
-                    case AttendeeStatus.WAITING_LIST:
+                    case AttendeeStatus.Waiting:
                         await OpenGenericPopupModal(null, "You have been placed on the waiting list.",
                             ModalType.Error);
                         break;

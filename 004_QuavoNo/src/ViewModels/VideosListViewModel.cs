@@ -46,7 +46,7 @@ namespace QuavoNo.ViewModels
         public ICommand GotoWebViewPageCommand => new AsyncCommand<VideoModel>(async (model) =>
         {
             // The analytics call is not awaited, so navigation does not wait for it.
-            AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.PerformerVideo, model.Id);
+            AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.Video, model.Id);
 
             await NavigationService.NavigateToAsync<WebBrowserViewModel>(
                 new NavigationModel<string>(model.Url, model.Description)
@@ -64,7 +64,7 @@ namespace QuavoNo.ViewModels
             {
                 // Logs the page visit with an empty item id; the per-video call passes the video
                 // id.
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.PerformerVideo, "");
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.Video, "");
 
                 var list = new List<VideoModel>();
                 if (navigationData is NavigationModel<Models.Models.Videos.Video> model)

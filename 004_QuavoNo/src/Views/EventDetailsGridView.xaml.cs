@@ -13,7 +13,6 @@ using Humanizer;
 using QuavoNo.Services.Base;
 using Rg.Plugins.Popup.Contracts;
 using Xamarin.Essentials;
-using QuavoNo.ViewCells.GridViewCells;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using CoordinatorLayout.XamarinForms;
 

@@ -11,6 +11,7 @@ namespace QuavoNo.Models.Enums
         CheckedIn,
         Declined,
         Waiting,
+        WaitingPayment,
         Unknown = 100_000
     }
 }

@@ -32,6 +32,14 @@ namespace QuavoNo.Models.Enums
         MyProfile = 22,
         SignOut = 23,
         EventHome = 24,
-        Settings = 25
+        Settings = 25,
+        About = 26,
+        AttendeeDetails = 27,
+        EventReadDetailsPage = 28,
+        EventWatchDetailsView = 29,
+        FaqDetails = 30,
+        FloatingGrid = 31,
+        SessionInfo = 32,
+        SocialPhotoDetails = 33
     }
 }

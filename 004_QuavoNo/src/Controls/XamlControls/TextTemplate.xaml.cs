@@ -1,6 +1,5 @@
 namespace QuavoNo.Controls.XamlControls {
     [global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    [global::Xamarin.Forms.Xaml.XamlFilePath("Controls\\XamlControls\\TextTemplate.xaml")]
     
     public partial class TextTemplate {
         public TextTemplate() {

@@ -3,13 +3,11 @@ using QuavoNo.Models;
 using QuavoNo.Models.Enums;
 using QuavoNo.Models.Models;
 using QuavoNo.Models.Models.Events;
-using QuavoNo.Models.Models.Messages;
 using QuavoNo.Models.Models.Schedule;
 using QuavoNo.Repository.Custom;
 using QuavoNo.Repository.Events;
 using QuavoNo.Repository.Events.Favorite;
 using QuavoNo.Repository.Events.Schedule;
-using QuavoNo.Resources.Strings;
 using QuavoNo.Services.Events;
 using ReactiveUI;
 using System.Collections.Generic;
@@ -252,7 +250,10 @@ namespace QuavoNo.Managers.Events
                 Organizations = savedEvent.Organizations,
                 Sessions = savedEvent.Sessions,
                 SpeakerDefaultOrderBy = savedEvent.SpeakerDefaultOrderBy,
-                EventAttendeeId = savedEvent.EventAttendeeId
+                EventAttendeeId = savedEvent.EventAttendeeId,
+                TimezoneRegion = savedEvent.TimezoneRegion,
+                DisableAppLoginSignup = savedEvent.DisableAppLoginSignup,
+                EventAttendeeCategoryItems = savedEvent.EventAttendeeCategoryItems
             };
 
             if (_customEventModelRepository.Create(customEvent))
@@ -368,7 +369,7 @@ namespace QuavoNo.Managers.Events
 
         /// <summary>
         /// Push tags and the local registration flag are set only when access was granted, not when
-        /// the status is requestAccess.
+        /// the status is Pending (access requested).
         /// </summary>
         public async Task<EventRegisterResponse> RegisterUserToEvent(EventsModel eventsModel)
         {
@@ -376,7 +377,7 @@ namespace QuavoNo.Managers.Events
 
             if (registerUserToEvent is not null)
             {
-                if (registerUserToEvent.AttendeeStatus != AttendeeStatus.requestAccess)
+                if (registerUserToEvent.AttendeeStatus != AttendeeStatus.Pending)
                 {
                     await new[] { eventsModel.Id, registerUserToEvent.EventAttendeeId }.SetPushNotificationTagsAsync();
 
@@ -402,7 +403,7 @@ namespace QuavoNo.Managers.Events
 
             if (registerUserToEvent is not null)
             {
-                if (registerUserToEvent.AttendeeStatus != AttendeeStatus.requestAccess)
+                if (registerUserToEvent.AttendeeStatus != AttendeeStatus.Pending)
                 {
                     await new[] { eventsModel.Id, registerUserToEvent.EventAttendeeId }.SetPushNotificationTagsAsync();
 

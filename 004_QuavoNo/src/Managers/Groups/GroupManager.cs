@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using QuavoNo.Models.Models.Custom;
 using QuavoNo.Models.Models.Message;
 using QuavoNo.Repository.Custom;
 using QuavoNo.Repository.Groups;

@@ -111,7 +111,7 @@ namespace QuavoNo.Managers.Meeting
             {
                 // The cache for this event is cleared only after a successful fetch, so a failed
                 // request leaves the previous offline copy usable.
-                meetingRepository.Remove(x => x.EventId == eventId);
+                meetingRepository.Delete(x => x.EventId == eventId);
 
                 foreach (var meetingData in response.Data)
                 {

@@ -1,4 +1,3 @@
-using QuavoNo.ExceptionsAndEnums;
 using QuavoNo.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -50,6 +50,6 @@ namespace QuavoNo.Services.Navigation
         /// </summary>
         Task NavigateToPopupAsync<TViewModel>(bool animate) where TViewModel : ViewModelBase;
 
-        Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate) where TViewModel : ViewModelBase;
+        Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate = true) where TViewModel : ViewModelBase;
     }
 }

@@ -49,6 +49,7 @@ using QuavoNo.Services.Register;
 using QuavoNo.Services.Social;
 using QuavoNo.ViewModels.SignUp;
 using QuavoNo.ViewModels.Messages;
+using QuavoNo.ViewModels.Meeting;
 
 namespace QuavoNo.ViewModels.Base
 {
@@ -204,6 +205,12 @@ namespace QuavoNo.ViewModels.Base
             Instance.Register<MessagesDetailsViewModel>();
             Instance.Register<MessagesListViewModel>();
             Instance.Register<MessagesCreateGroupStepTwoViewModel>();
+
+            Instance.Register<MoreViewModel>();
+            Instance.Register<MeetingsViewModel>();
+            Instance.Register<CreateNewMeetingViewModel>();
+            Instance.Register<CreateMeetingStepTwoViewModel>();
+            Instance.Register<MeetingsDetailsViewModel>();
 
             #endregion
         }

@@ -520,7 +520,7 @@ namespace QuavoNo.ViewModels.Base
         /// Returns the value the popup reports through its callback. The optional tasks and close
         /// flags are passed to the popup unchanged.
         /// </summary>
-        protected async Task<bool> OpenGenericPopupWithConfirmation(string title, string question, string cancelText, string proceedText, Func<Task> noTask = null, Func<Task> yesTask = null, bool closeOnNoTask = true, bool closeOnYesTask = true)
+        protected async Task<bool> OpenGenericPopupWithConfirmation(string title, string question, string cancelText = "No", string proceedText = "Yes", Func<Task> noTask = null, Func<Task> yesTask = null, bool closeOnNoTask = true, bool closeOnYesTask = true)
         {
             var tcs = new TaskCompletionSource<bool>();
             var popupPage = new PopupWithQuestionView(title, question, cancelText, proceedText, noTask, yesTask, closeOnNoTask, closeOnYesTask);
@@ -534,6 +534,8 @@ namespace QuavoNo.ViewModels.Base
 
             return await tcs.Task;
         }
+
+        protected string GeneralExceptionMessage => "We seem to be experiencing a technical issue at the moment, please try again shortly or contact support";
 
         [Reactive]
         public string ErrorText { get; set; }

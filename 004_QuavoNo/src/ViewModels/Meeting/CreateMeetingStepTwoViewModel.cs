@@ -7,7 +7,6 @@ using System.Windows.Input;
 using AsyncAwaitBestPractices.MVVM;
 using PRILEZO.Api.Client;
 using QuavoNo.Enums;
-using QuavoNo.Extensions;
 using QuavoNo.Helpers;
 using QuavoNo.Managers.Events.Attendee;
 using QuavoNo.Models;
@@ -22,6 +21,7 @@ using ReactiveUI.Fody.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using MeetingModels = QuavoNo.Models.Models.Meeting;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels.Meeting
 {
@@ -218,7 +218,7 @@ namespace QuavoNo.ViewModels.Meeting
                                 .Select(attendee => new MeetingModels.Member
                                 {
                                     UserId = attendee.Id,
-                                    RequestStatus = MeetingModels.MeetingRequestStatus.Requested,
+                                    RequestStatus = MeetingModels.MeetingRequestStatus.Pending,
                                     UserImagePath = attendee.LargeImageUrl,
                                     UserName = $"{attendee.FirstName} {attendee.LastName}",
                                     Admin = false
@@ -235,7 +235,7 @@ namespace QuavoNo.ViewModels.Meeting
                             {
                                 Admin = true,
                                 UserId = currentUser.EventAttendeeId,
-                                RequestStatus = MeetingModels.MeetingRequestStatus.Yes,
+                                RequestStatus = MeetingModels.MeetingRequestStatus.Accepted,
                                 UserImagePath = currentUser.ProfileImageUrl,
                                 UserName = $"{currentUser.FirstName} {currentUser.LastName}"
                             });

@@ -146,6 +146,15 @@ namespace QuavoNo.ViewModels.Meeting
                 Meetings = new ObservableCollection<MeetingModel>(meetings);
             }
     
+            /// <summary>
+            /// The bookmark on a meeting keeps a reminder for it on this device, or drops it.
+            /// </summary>
+            public ICommand BookmarkCommand => new Command<MeetingModel>(meeting =>
+            {
+                if (meeting.IsUserReminded ? meetingManager.RemoveReminderFromMeeting(_eventId, meeting) : meetingManager.AddReminderToMeeting(_eventId, meeting))
+                    meeting.IsUserReminded = !meeting.IsUserReminded;
+            });
+
             public ICommand GotoDetailsViewCommand => new AsyncCommand<MeetingModel>(async model =>
             {
                 var list = new NavigationModel<MeetingModel>(model, PageTitle ?? "");
@@ -246,7 +255,7 @@ namespace QuavoNo.ViewModels.Meeting
                 var referenceResults = new List<MeetingModel>();
     
                 // The analytic is sent without awaiting, before the navigation data is checked.
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.EventMeetingListView, "");
+                AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Meeting, "");
                 
                 // Without a string NavigationModel the page stays empty and the search command is
                 // never set.

@@ -47,16 +47,16 @@ namespace QuavoNo.ViewModels.Messages
             eventAttendee = new EventAttendee();
         }
 
+        public System.Windows.Input.ICommand SelectAttendeeCommand => new Xamarin.Forms.Command<AttendeeModel>(attendeeModel => SelectedId = attendeeModel.IdAnimation);
+
         public IAsyncCommand PhotoCommand => new AsyncCommand(async () =>
         {
-            await OpenGenericPopupWithConfirmation(title: "Add group picture",
-                message: "Take a new photo or select one from your existing photo library",
-                option1: "Camera",
-                option2: "Gallery",
-                funcAfterOption1Async: CameraTask,
-                funcAfterOption2Async: GalleryTask,
-                showPopupCancelButton: true,
-                isAnimated: true);
+            await OpenGenericPopupWithConfirmation("Add group picture",
+                "Take a new photo or select one from your existing photo library",
+                "Camera",
+                "Gallery",
+                CameraTask,
+                GalleryTask);
         });
 
         private async Task CameraTask()
@@ -224,6 +224,7 @@ namespace QuavoNo.ViewModels.Messages
             // The search command filters ReferenceResults by FullName and reloads the list with
             // the matches, so Key blanking is done again over each result.
             LoadData(navData.Items);
+            ReferenceResults = navData.Items;
             SearchCommand = new MvvmHelpers.Commands.Command<string>(
                 (s) => 
                 {

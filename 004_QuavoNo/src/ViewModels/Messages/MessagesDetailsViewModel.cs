@@ -1,7 +1,6 @@
 using AsyncAwaitBestPractices;
 using AsyncAwaitBestPractices.MVVM;
 using PRILEZO.Api.Client;
-using QuavoNo.Authentication;
 using QuavoNo.Enums;
 using QuavoNo.Exceptions;
 using QuavoNo.Helpers;
@@ -11,9 +10,7 @@ using QuavoNo.Models;
 using QuavoNo.Models.Models.Attendee;
 using QuavoNo.Services.Attendee;
 using QuavoNo.Services.Chat;
-using QuavoNo.Services.Connectivity;
 using QuavoNo.Services.EventsManagement;
-using QuavoNo.Services.Push;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Views.PopUp;
 using MvvmHelpers;
@@ -27,10 +24,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Xamanimation;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.StateSquid;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels.Messages
 {

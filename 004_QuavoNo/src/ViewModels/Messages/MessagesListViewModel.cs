@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using AsyncAwaitBestPractices;
 using AsyncAwaitBestPractices.MVVM;
 using PRILEZO.Api.Client;
 using QuavoNo.Enums;

@@ -8,7 +8,6 @@ using QuavoNo.Helpers;
 using QuavoNo.Managers.Login;
 using QuavoNo.Services.Camera;
 using QuavoNo.Services.Register;
-using QuavoNo.Services.User;
 using QuavoNo.ViewModels.Base;
 using Microsoft.AppCenter.Crashes;
 using ReactiveUI.Fody.Helpers;
@@ -16,6 +15,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.StateSquid;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels.SignUp
 {

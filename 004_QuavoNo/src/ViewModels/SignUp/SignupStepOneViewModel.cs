@@ -8,7 +8,6 @@ using QuavoNo.Helpers;
 using QuavoNo.Models;
 using QuavoNo.Models.Models.Register;
 using QuavoNo.Services.Register;
-using QuavoNo.Services.Token;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Validations;
 using ReactiveUI;

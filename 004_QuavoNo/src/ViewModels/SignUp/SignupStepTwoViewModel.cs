@@ -9,13 +9,13 @@ using QuavoNo.Models;
 using QuavoNo.Models.Models.Register;
 using QuavoNo.Models.Models.User;
 using QuavoNo.Services.Register;
-using QuavoNo.Services.Token;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Validations;
 using Microsoft.AppCenter.Crashes;
 using ReactiveUI;
 using Xamarin.Forms;
 using Xamarin.Forms.StateSquid;
+using StateSquid = Xamarin.Forms.StateSquid;
 
 namespace QuavoNo.ViewModels.SignUp
 {

@@ -1,6 +1,5 @@
 using System;
 using QuavoNo.Controls;
-using QuavoNo.ViewModels.Attendee;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

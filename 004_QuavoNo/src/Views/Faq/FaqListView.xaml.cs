@@ -6,7 +6,6 @@ using QuavoNo.ViewModels.Base;
 using QuavoNo.Services.Analytics;
 using QuavoNo.Models.Enums;
 using QuavoNo.ViewModels;
-using QuavoNo.Utils;
 
 namespace QuavoNo.Views.Faq
 {
@@ -53,7 +52,7 @@ namespace QuavoNo.Views.Faq
                 {
                     // Only collapse events are reported, and ClassId carries the entry's Id from
                     // the item template binding.
-                    Locator.Instance.Resolve<IAnalyticService>().SendFlockAnalyticAsync(App.EventId, PageType.Faq, expandedView.ClassId);
+                    Locator.Instance.Resolve<IAnalyticService>().SendFlockAnalyticAsync(App.EventId, PageType.FAQ, expandedView.ClassId);
                 }
             }
         }

@@ -3,7 +3,6 @@ using QuavoNo.Controls.CSControls;
 using QuavoNo.Controls.XamlControls;
 using QuavoNo.Models;
 using QuavoNo.ViewModels;
-using QuavoNo.ViewModels.Journeys;
 using FFImageLoading.Transformations;
 using Humanizer;
 using Plugin.Media;
@@ -16,7 +15,6 @@ using Xamarin.Forms.PancakeView;
 
 namespace QuavoNo.Views.Meeting
 {
-	[XamlFilePath("Views\\Meeting\\CreateMeetingStepTwoView.xaml")]
 	public partial class CreateMeetingStepTwoView : Xamarin.Forms.ContentPage
 	{
 		/// <summary>

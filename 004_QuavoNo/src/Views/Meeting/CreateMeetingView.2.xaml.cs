@@ -10,6 +10,12 @@ namespace QuavoNo.Views.Meeting
 {
     public partial class CreateMeetingView : ContentPage
     {
+        private Grid mainGrid;
+        private ActionBarControl actionBar;
+        private PancakeView mainView;
+        private RoundedEntry title, venue;
+        private Editor description;
+
         /// <summary>
         /// Builds the page in code; Next stays disabled at 0.3 opacity until title, venue and
         /// description all have text.

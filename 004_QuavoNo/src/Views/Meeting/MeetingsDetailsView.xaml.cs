@@ -10,6 +10,7 @@ namespace QuavoNo.Views.Meeting
         public MeetingsDetailsView()
         {
             InitializeComponent();
+            AttendeesList.ItemTemplate = LoadDataTemplate();
         }
 
         protected override void OnAppearing()

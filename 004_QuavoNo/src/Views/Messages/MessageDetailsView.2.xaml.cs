@@ -7,8 +7,6 @@ using QuavoNo.Converters;
 using QuavoNo.Helpers;
 using QuavoNo.Models;
 using QuavoNo.ViewModels.Messages;
-using Shiny.Notifications;
-using Xamanimation;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
@@ -29,7 +27,7 @@ namespace QuavoNo.Views.Messages
 		private CollectionView CollectionView;
 		private BorderlessEditor borderlessEntry;
 
-		public ObservableCollection<Message> Messages { get; } = new ObservableCollection<Message>();
+		public ObservableCollection<QuavoNo.Models.Models.Message.Message> Messages { get; } = new ObservableCollection<QuavoNo.Models.Models.Message.Message>();
 
 		public MessageDetailsView()
 		{
@@ -102,7 +100,7 @@ namespace QuavoNo.Views.Messages
 				Margin = new Thickness(3),
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.FillAndExpand,
-				FontFamily = FindResource<OnPlatform<string>>("MaterialIcon"),
+				FontFamily = FindResource<string>("MaterialIcon"),
 				LabelFontSize = FindResource<double>("MidMediumSize"),
 				HeightRequest = 36,
 				WidthRequest = 36
@@ -190,7 +188,7 @@ namespace QuavoNo.Views.Messages
 					SnapPointsAlignment = SnapPointsAlignment.Start
 				}
 			};
-			CollectionView.SetBinding(ItemsView.ItemsSourceProperty, "Collection");
+			CollectionView.SetBinding(Xamarin.Forms.ItemsView.ItemsSourceProperty, "Collection");
 			stateGrid.Children.Add(CollectionView);
 
 			mainGrid.Content = stateGrid;
@@ -267,6 +265,10 @@ namespace QuavoNo.Views.Messages
 			keyboardView.Children.Add(inputGrid);
 			Content = keyboardView;
 		}
+
+		private object LoadMyMessageTemplate() => CreateSentMessageTemplate().CreateContent();
+
+		private object LoadTheirMessageTemplate() => CreateMessageTemplate().CreateContent();
 
 		private T FindResource<T>(string key)
 		{

@@ -1,7 +1,4 @@
 using QuavoNo.Controls;
-using QuavoNo.CrossCutting;
-using QuavoNo.Models.Messages;
-using QuavoNo.ViewModel.MessagesViewModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
@@ -10,14 +7,8 @@ using ReactiveUI;
 
 namespace QuavoNo.Views.Messages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MessageDetailsView : ContentPage
     {
-        public MessageDetailsView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one sent message: a caption row sized to its text above a bubble
         /// row that takes the remaining height.

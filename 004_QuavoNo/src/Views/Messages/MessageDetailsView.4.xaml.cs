@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Messages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MessageDetailsView : ContentPage
     {
-        public MessageDetailsView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the row template: a sender-and-date line in row 0 above a message bubble in row
         /// 1.
@@ -55,16 +49,6 @@ namespace QuavoNo.Views.Messages
 
                 return new ContentView { Content = grid };
             });
-        }
-
-        private object FindResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            // Falls back to the app-wide dictionary when the page has no entry for the key.
-            // Indexing a ResourceDictionary throws KeyNotFoundException when the key is missing
-            // there too.
-            return Application.Current.Resources[key];
         }
     }
 }

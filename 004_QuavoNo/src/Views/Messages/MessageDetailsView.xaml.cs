@@ -7,14 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Messages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MessageDetailsView : ContentPage
     {
-        public MessageDetailsView()
-        {
-            InitializeComponent();
-        }
-
         protected override void OnAppearing()
         {
             base.OnAppearing();

@@ -2,13 +2,8 @@ using System.ComponentModel;
 using System.Reactive.Linq;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
-using QuavoNo.Data.Interface;
-using QuavoNo.Data.Persistent;
-using QuavoNo.Elements;
 using QuavoNo.Helpers;
 using QuavoNo.Models;
-using QuavoNo.Utilities;
-using QuavoNo.ViewModels.Organizations;
 using Shiny;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -16,22 +11,12 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using Color = Xamarin.Forms.Color;
-using QuavoNo.Utilities.Interfaces;
 using Page = Xamarin.Forms.Page;
 
 namespace QuavoNo.Views.Organizations
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrganizationDetailsView : ContentPage
     {
-        #region --Constructor--
-        
-        public OrganizationDetailsView()
-        {
-            InitializeComponent();
-        }
-        #endregion
-
         #region --Setup--
         
         protected override void OnParentSet()

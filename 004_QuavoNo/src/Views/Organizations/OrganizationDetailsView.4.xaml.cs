@@ -1,20 +1,11 @@
 using QuavoNo.Models;
-using QuavoNo.Views.Modals;
-using QuavoNo.Views.Organizations.Tabs;
-using QuavoNo.ViewsModels.Organizations;
-using QuavoNo.Helpers.Api;
-using QuavoNo.Helpers.Api.Exceptions;
-using QuavoNo.Helpers.ApiClients;
-using QuavoNo.ViewsModels;
 using SkiaSharp;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamanimation;
 
 namespace QuavoNo.Views.Organizations
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrganizationDetailsView : ContentPage
     {
         private DataTemplate CreateWebLinkTemplate()

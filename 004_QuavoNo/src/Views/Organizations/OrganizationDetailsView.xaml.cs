@@ -8,6 +8,10 @@ namespace QuavoNo.Views.Organizations {
 
     public OrganizationDetailsView() {
       InitializeComponent();
+      VideosList.ItemTemplate = CreateLinkItemTemplate();
+      SocialMediaList.ItemTemplate = CreateIconTemplate();
+      PhotosList.ItemTemplate = CreatePhotoTemplate();
+      DocumentsList.ItemTemplate = CreateWebLinkTemplate();
     }
 
     protected override void OnAppearing() {

@@ -1,6 +1,5 @@
 using System;
 using QuavoNo.Models;
-using QuavoNo.Models.CsModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using QuavoNo.Services;

@@ -8,14 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.PopUp
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PopupRsvpQuestionsView : PopupPage
     {
-        public PopupRsvpQuestionsView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Throws InvalidCastException if the resource is missing or of another type, since
         /// Resources[key] returns object and the cast is unchecked.

@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.PopUp
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PopupRsvpQuestionsView : PopupPage
 	{
-		public PopupRsvpQuestionsView()
-		{
-			InitializeComponent();
-		}
-
 		private DataTemplate CreateQuestionTemplate()
 		{
 			// The factory runs once per question, so every row builds its own spans and layouts

@@ -1,12 +1,10 @@
 using Rg.Plugins.Popup.Pages;
-using Sharpnado.Tabs;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.PopUp
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PopupRsvpQuestionsView : PopupPage
     {
         /// <summary>
@@ -60,7 +58,7 @@ namespace QuavoNo.Views.PopUp
                     radio.SetBinding(RadioButton.ContentProperty, "Label");
                     // TwoWay writes the user's pick back to each value's Check, which is how the
                     // answer is kept.
-                    radio.SetBinding(RadioButton.IsCheckedProperty, "Check", BindingMode.TwoWay);
+                    radio.SetBinding(RadioButton.IsCheckedProperty, "Selected", BindingMode.TwoWay);
                     radio.GroupName = "radio";
                     return radio;
                 }));

@@ -10,7 +10,7 @@ namespace QuavoNo.Views.PopUp
 		/// Builds the view for one RSVP question, bound to an item exposing Label, Required and
 		/// Answer. Resource lookups throw if a key is absent from application resources.
 		/// </summary>
-		private static View CreateQuestionTemplate()
+		private static View CreateDateQuestionTemplate()
 		{
 			var LabelSpan = new Span
 			{

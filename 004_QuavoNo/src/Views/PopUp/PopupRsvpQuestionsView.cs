@@ -6,7 +6,6 @@ using Xamarin.Forms;
 
 namespace QuavoNo.Views.PopUp {
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\PopUp\\PopupRsvpQuestionsView.xaml")]
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class PopupRsvpQuestionsView : PopupPage {
         /// <summary>
         /// This is static because it reads no page resources; the text template must stay an
@@ -20,7 +19,7 @@ namespace QuavoNo.Views.PopUp {
                 };
 
                 var checkBox = new CheckBox { VerticalOptions = LayoutOptions.Center };
-                checkBox.SetBinding(CheckBox.IsCheckedProperty, "Check", BindingMode.TwoWay);
+                checkBox.SetBinding(CheckBox.IsCheckedProperty, "Selected", BindingMode.TwoWay);
                 // This is a dynamic resource, so the checkbox colour follows later changes to
                 // "SecondaryColor".
                 checkBox.SetDynamicResource(CheckBox.ColorProperty, "SecondaryColor");
@@ -33,6 +32,18 @@ namespace QuavoNo.Views.PopUp {
                 return layout;
             });
         }
+
+        private DataTemplate CreateValueTemplate() => CreateCheckQuestionTemplate();
+
+        private object CreateCheckboxDataTemplate() => CreateQuestionTemplate().CreateContent();
+
+        private object CreateTextDataTemplate() => CreateTextQuestionTemplate().CreateContent();
+
+        private object CreateRadioButtonDataTemplate() => CreateSingleChoiceQuestionTemplate().CreateContent();
+
+        private object CreateSelectDataTemplate() => CreatePickerQuestionTemplate().CreateContent();
+
+        private object CreateDateDataTemplate() => CreateDateQuestionTemplate();
 
         private DataTemplate CreateTextQuestionTemplate() {
             return new DataTemplate(() => {

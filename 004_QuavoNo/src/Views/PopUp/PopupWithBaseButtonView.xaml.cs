@@ -1,4 +1,3 @@
-using QuavoNo.Infrastructure;
 using QuavoNo.ViewModels;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Essentials;

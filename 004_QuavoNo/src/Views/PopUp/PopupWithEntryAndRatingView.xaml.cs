@@ -1,8 +1,5 @@
 using QuavoNo.Enums;
-using QuavoNo.Infrastructure;
 using QuavoNo.Models.Models;
-using QuavoNo.Repository.Interfaces;
-using QuavoNo.Services.Interfaces;
 using QuavoNo.ViewModels;
 using Rg.Plugins.Popup.Pages;
 using System;

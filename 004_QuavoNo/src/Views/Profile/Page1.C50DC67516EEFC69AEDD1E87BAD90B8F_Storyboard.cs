@@ -306,7 +306,7 @@ namespace QuavoNo.Views.Profile
 				Margin = new Thickness(0, -52, 0, 0),
 				HorizontalOptions = LayoutOptions.Center,
 				VerticalOptions = LayoutOptions.Start,
-				FontFamily = (OnPlatform<string>)resources["MaterialIcon"],
+				FontFamily = (string)resources["MaterialIcon"],
 				LabelFontSize = (double)resources["BigSize"],
 				HeightRequest = 104,
 				WidthRequest = 104

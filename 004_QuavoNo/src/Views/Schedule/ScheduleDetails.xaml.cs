@@ -2,11 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Schedule {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ScheduleDetailsView : ContentPage {
-        public ScheduleDetailsView() {
-            InitializeComponent();
-        }
 
         protected override void OnAppearing() {
             base.OnAppearing();

@@ -3,13 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Schedule {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ScheduleDetailsView : ContentPage {
-
-
-        public ScheduleDetailsView() {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the template for each list item: a 64x64 rounded thumbnail with a video icon
@@ -32,7 +26,7 @@ namespace QuavoNo.Views.Schedule {
             // goes through the grid's inherited BindingContext path; the item's own context would
             // have no such command.
             tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding {
-                Source = mainGrid,
+                Source = this.mainGrid,
                 Path = "BindingContext.GotoWebViewPageCommand" });
             // "." passes the whole bound item as the command parameter, so the handler receives
             // the item tapped.

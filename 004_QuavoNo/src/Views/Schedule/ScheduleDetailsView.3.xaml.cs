@@ -4,22 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Schedule {
-	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class ScheduleDetailsView : ContentPage {
-		public ScheduleDetailsView () {
-			InitializeComponent ();
-			BindingContext = new ScheduleDetailsViewModel();
-		}
-
-		/// <summary>
-		/// Page resources win over application resources; a key missing from both makes the
-		/// application indexer throw.
-		/// </summary>
-		private object FindResource (string key) {
-			if (Resources != null && Resources.TryGetValue (key, out var value))
-				return value;
-			return Application.Current.Resources [key];
-		}
 
 		/// <summary>
 		/// Builds one speaker row; each call returns a new view tree, so rows share no controls.

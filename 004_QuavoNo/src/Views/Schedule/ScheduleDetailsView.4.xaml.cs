@@ -1,23 +1,16 @@
 using FFImageLoading.Transformations;
-using QuavoNo.ModelExtensions;
-using QuavoNo.Models.AccountBalances.BalanceItemDetails;
-using QuavoNo.Models.Horses.Recipes.Feed;
-using QuavoNo.Models.Horses.Recipes.Supplements;
-using QuavoNo.Models.Horses.RidingHours;
 using QuavoNo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Schedule
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ScheduleDetailsView : ContentPage
 	{
-        public ScheduleDetailsView()
+        private void InitializeReceiptPhotos()
         {
-            // Must run first, because the template below reads mainGrid and assigns to
-            // ReceiptPhotos, both created here.
-            InitializeComponent();
+            // Must run after InitializeComponent, because the template below reads mainGrid and
+            // assigns to ReceiptPhotos, both created there.
 
             // The factory runs once per item, so each thumbnail gets its own image, gesture and
             // transformation.
@@ -32,13 +25,10 @@ namespace QuavoNo.Views.Schedule
 
                 child.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, new Binding("Photo"));
 
-                child.GestureRecognizers.Add(
-                    new TapGestureRecognizer()
-                    {
-                        Command = new Binding("BindingContext.GotoPhotoDetailsPageCommand", source: this.mainGrid),
-                        CommandParameter = new Binding("."),
-                    }
-                );
+                var tap = new TapGestureRecognizer();
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.GotoPhotoDetailsPageCommand", source: this.mainGrid));
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                child.GestureRecognizers.Add(tap);
 
                 child.Transformations.Add(new RoundedTransformation() { Radius = 40 });
 

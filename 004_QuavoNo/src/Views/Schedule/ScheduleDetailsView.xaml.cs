@@ -1,16 +1,9 @@
 using QuavoNo.Controls;
 using QuavoNo.Interfaces;
-using QuavoNo.Localization;
 using QuavoNo.Models;
-using QuavoNo.Resources.Helpers;
-using QuavoNo.Resources.Styles;
-using QuavoNo.ViewModels.Chat;
-using QuavoNo.ViewModels.Schedule;
-using QuavoNo.Views.Chat;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.SharedTransitions;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 namespace QuavoNo.Views.Schedule
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
@@ -20,6 +13,11 @@ namespace QuavoNo.Views.Schedule
         public ScheduleDetailsView()
         {
             InitializeComponent();
+            InitializeReceiptPhotos();
+            TracksList.ItemTemplate = CreateTrackTemplate();
+            VideosList.ItemTemplate = LoadDataTemplate();
+            SpeakersList.ItemTemplate = new DataTemplate(CreateSpeakerItemTemplate);
+            DocumentsList.ItemTemplate = CreateDocumentItemTemplate();
         }
 
         /// <summary>

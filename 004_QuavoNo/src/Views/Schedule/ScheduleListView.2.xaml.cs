@@ -6,6 +6,14 @@ using QuavoNo.Helpers.GrialHelpers;
 
 namespace QuavoNo.Views.Schedule {
     public partial class ScheduleListView : ContentPage {
+        private Grid Grid;
+        private Grid actionBar;
+        private Grid ActionBar;
+        private Label topLabel, messageLabel, bottomLabel;
+        private Xamarin.Forms.PancakeView.PancakeView mainGrid;
+        private ScrollView ScrollView;
+        private CollectionView collectionView;
+
         /// <summary>
         /// Builds the page in code; the header title shows in both topLabel (starting at opacity 0)
         /// and bottomLabel, and both bind to PageTitle.
@@ -139,6 +147,10 @@ namespace QuavoNo.Views.Schedule {
             headerGrid.Children.Add(bottomLabel);
 
             rootGrid.Children.Add(headerGrid);
+            Xamarin.Forms.Internals.INameScope nameScope = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(actionBar, nameScope);
+            nameScope.RegisterName("topLabel", topLabel);
+            nameScope.RegisterName("bottomLabel", bottomLabel);
 
             var searchBar = new TopHeaderWithSearchBar();
             Grid.SetRow(searchBar, 1);
@@ -217,8 +229,8 @@ namespace QuavoNo.Views.Schedule {
             Grid.SetRow(schedulesGrid, 1);
             schedulesGrid.SetBinding(QuavoNo.Controls.CSControls.LoadingLayout.IsEmptyProperty, "ShowNoResults");
             schedulesGrid.SetBinding(QuavoNo.Controls.CSControls.LoadingLayout.IsLoadingProperty, "IsBusy", BindingMode.TwoWay);
-            schedulesGrid.SetValue(QuavoNo.Controls.CSControls.LoadingLayout.EmptyTemplateProperty, new DataTemplate(CreateEmptyTemplate));
-            schedulesGrid.SetValue(QuavoNo.Controls.CSControls.LoadingLayout.LoadingTemplateProperty, new DataTemplate(CreateLoadingTemplate));
+            schedulesGrid.SetValue(QuavoNo.Controls.CSControls.LoadingLayout.EmptyTemplateProperty, CreateEmptyTemplate());
+            schedulesGrid.SetValue(QuavoNo.Controls.CSControls.LoadingLayout.LoadingTemplateProperty, CreateLoadingTemplate());
 
             collectionView = new CollectionView {
                 BackgroundColor = Color.Transparent,
@@ -237,6 +249,10 @@ namespace QuavoNo.Views.Schedule {
 
             Content = rootGrid;
         }
+
+        private object CreateDateTemplate() => CreateDateItemTemplate().CreateContent();
+
+        private object CreateScheduleTemplate() => CreateSessionTemplate().CreateContent();
 
         /// <summary>
         /// Binds the tap command by path, so it resolves against the view's inherited

@@ -1,25 +1,14 @@
 using FFImageLoading.Forms;
 using QuavoNo.Controls.XamlControls;
-using QuavoNo.DataObjects;
-using QuavoNo.Genesis;
-using QuavoNo.Resources.Languages;
-using QuavoNo.Resources.Styles;
 using QuavoNo.ViewModels;
-using QuavoNo.ViewModels.Schedule;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Schedule
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ScheduleListView : ContentPage
     {
-        public ScheduleListView()
-        {
-            InitializeComponent();
-        }
-
         private object FindResource(string key)
         {
             // Page-level resources take precedence; only when the page lacks the key does lookup

@@ -4,10 +4,8 @@ using Xamarin.Forms.Xaml;
 using Shiny;
 using QuavoNo.Behaviors;
 using QuavoNo.Helpers.GrialHelpers;
-using QuavoNo.ViewModels.Schedule;
 using QuavoNo.Controls.XamlControls;
 using PancakeView = Xamarin.Forms.PancakeView;
-using QuavoNo.Models.Schedule;
 
 namespace QuavoNo.Views.Schedule
 {

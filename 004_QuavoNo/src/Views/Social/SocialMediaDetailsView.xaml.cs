@@ -1,4 +1,3 @@
-using QuavoNo.ViewModels.Social;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,11 +1,9 @@
 using QuavoNo.Behaviors;
-using QuavoNo.Controllers.Social;
 using QuavoNo.Controls;
 using QuavoNo.Controls.CSControls;
 using QuavoNo.Controls.XamlControls;
 using QuavoNo.Converters;
 using QuavoNo.Helpers;
-using QuavoNo.ViewModels.Social;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +13,6 @@ using Xamarin.Forms.StateSquid;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Social {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     // Parent Screen: Social Feed
     // Title: Social Post List Screen
     public partial class SocialPostListView : ContentPage {
@@ -115,7 +112,7 @@ namespace QuavoNo.Views.Social {
                 }
             };
             CollectionView.SetBinding(ItemTappedCommandCollectionView.ItemTappedCommandProperty, "OpenSocialPostCommand");
-            CollectionView.SetBinding(ItemsView.ItemsSourceProperty, "Collection");
+            CollectionView.SetBinding(Xamarin.Forms.ItemsView.ItemsSourceProperty, "Collection");
             stateGrid.Children.Add(CollectionView);
 
             mainGrid.Content = stateGrid;

@@ -7,8 +7,11 @@ namespace QuavoNo.Views.Social
 {
     public partial class SocialPostListView : ContentPage
     {
-        private sealed class PostItemTemplate
+        private sealed class TextDataTemplateLoader
         {
+            internal object[] parentValues;
+            internal SocialPostListView root;
+
             /// <summary>
             /// Builds a new card view tree on every call, so each list item gets its own controls.
             /// Bindings use the item's BindingContext, which the view inherits from the list.
@@ -86,6 +89,33 @@ namespace QuavoNo.Views.Social
                 container.Content = grid;
                 content.Content = container;
 
+                return content;
+            }
+        }
+
+        /// <summary>
+        /// The text card with the post's photo added below the text.
+        /// </summary>
+        private sealed class ImageDataTemplateLoader
+        {
+            internal object[] parentValues;
+            internal SocialPostListView root;
+
+            internal object LoadDataTemplate()
+            {
+                var content = (ContentView)new TextDataTemplateLoader { parentValues = parentValues, root = root }.LoadDataTemplate();
+                var image = new FFImageLoading.Forms.CachedImage
+                {
+                    Aspect = Aspect.AspectFill,
+                    CacheType = FFImageLoading.Cache.CacheType.Disk,
+                    DownsampleHeight = 400,
+                    DownsampleToViewSize = true,
+                    LoadingPlaceholder = "placeholder.png"
+                };
+                image.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "LargeImageUrl");
+                var frame = new PancakeView { Margin = new Thickness(12, 0), CornerRadius = 8, Content = image };
+                Grid.SetRow(frame, 2);
+                ((Grid)((PancakeView)content.Content).Content).Children.Add(frame);
                 return content;
             }
         }

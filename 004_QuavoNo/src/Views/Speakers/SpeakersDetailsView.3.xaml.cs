@@ -1,5 +1,4 @@
 using QuavoNo.Controls.XamlControls;
-using QuavoNo.ViewModels.Speakers;
 using Xamarin.Forms;
 
 namespace QuavoNo.Views.Speakers

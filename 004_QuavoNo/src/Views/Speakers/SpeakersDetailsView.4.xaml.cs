@@ -6,14 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Speakers
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SpeakersDetailsView : ContentPage
     {
-        public SpeakersDetailsView()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateVideoItemTemplate()
         {
             // The factory runs once per row, so each row gets its own grid and gesture recognizer.

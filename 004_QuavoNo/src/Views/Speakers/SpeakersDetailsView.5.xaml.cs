@@ -1,33 +1,23 @@
 using FFImageLoading.Forms;
 using QuavoNo.Controls;
-using QuavoNo.ViewModels.Speakers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Speakers
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SpeakersDetailsView : ContentPage
     {
-        public SpeakersDetailsView()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateSpeakerPhotoTemplate()
         {
             // The factory runs once per templated item, so each gets its own image and tap
             // recognizer.
             return new DataTemplate(() =>
-                new CachedImage
+            {
+                var image = new CachedImage
                 {
                     WidthRequest = 120,
                     Aspect = Aspect.AspectFill,
                     HeightRequest = 120,
-                    Source = new Binding
-                    {
-                        Path = "Photo"
-                    },
                     Transformations =
                     {
                         new FFImageLoading.Transformations.RoundedTransformation()
@@ -36,19 +26,18 @@ namespace QuavoNo.Views.Speakers
                             // flat edges between them.
                             Radius = 40
                         }
-                    },
-                    GestureRecognizers =
-                    {
-                        new TapGestureRecognizer
-                        {
-                            // The command lives on the view model of actionBar, not the item,
-                            // because inside the template the BindingContext is the item;
-                            // CommandParameter "." passes that item itself.
-                            Command = new Binding { Source = actionBar, Path = "BindingContext.GotoPhotoDetailsPageCommand" },
-                            CommandParameter = new Binding(".")
-                        }
                     }
-                });
+                };
+                image.SetBinding(CachedImage.SourceProperty, new Binding { Path = "Photo" });
+                var tap = new TapGestureRecognizer();
+                // The command lives on the view model of actionBar, not the item,
+                // because inside the template the BindingContext is the item;
+                // CommandParameter "." passes that item itself.
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding { Source = actionBar, Path = "BindingContext.GotoPhotoDetailsPageCommand" });
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                image.GestureRecognizers.Add(tap);
+                return image;
+            });
         }
     }
 }

@@ -4,25 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace QuavoNo.Views.Speakers
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SpeakersDetailsView : ContentPage
     {
-        public SpeakersDetailsView()
-        {
-            InitializeComponent();
-        }
-
-        private object FindResource(string key)
-        {
-            // Page-level resources take precedence over application-level ones with the same key.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-
-            // The application dictionary indexer throws if the key is missing there too, and the
-            // casts at the call sites throw if the value has another type.
-            return Application.Current.Resources[key];
-        }
-
         private DataTemplate CreateDocumentLinkTemplate()
         {
             return new DataTemplate(() =>

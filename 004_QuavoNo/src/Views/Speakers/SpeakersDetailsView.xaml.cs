@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using QuavoNo.Controls;
 using QuavoNo.Models;
-using QuavoNo.ViewModels.TodayViewModels;
 using QuavoNo.ViewModels;
 
 using FFImageLoading.Forms;
@@ -19,6 +18,12 @@ namespace QuavoNo.Views.Speakers
         public SpeakersDetailsView()
         {
             InitializeComponent();
+            SocialMediaList.ItemTemplate = new DataTemplate(CreateSocialLinkTemplate);
+            DatesList.ItemTemplate = new DataTemplate(CreateDateTemplate);
+            SessionsList.ItemTemplate = CreateSessionItemTemplate();
+            VideosList.ItemTemplate = CreateVideoItemTemplate();
+            PhotosList.ItemTemplate = CreateSpeakerPhotoTemplate();
+            DocumentsList.ItemTemplate = CreateDocumentLinkTemplate();
         }
 
         protected override void OnDisappearing()

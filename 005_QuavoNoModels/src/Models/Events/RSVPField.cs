@@ -44,5 +44,10 @@ namespace QuavoNo.Models.Models.Events
         public bool Dynamichidden { get; set; }
 
         public List<FormbuilderSelectItemModel> Values { get; set; }
+
+        /// <summary>
+        /// The user's answer as the question view holds it: text, a chosen option or a date.
+        /// </summary>
+        public object Answer { get; set; }
     }
 }

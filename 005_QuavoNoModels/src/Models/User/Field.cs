@@ -23,7 +23,7 @@ namespace QuavoNo.Models.Models.User
         /// <summary>
         /// Choice options; this stays null when the JSON has no values.
         /// </summary>
-        public List<FormBuilderItem> Values { get; set; }
+        public List<Events.FormbuilderSelectItemModel> Values { get; set; }
 
         public string Answer { get; set; }
         public string Value { get; set; }

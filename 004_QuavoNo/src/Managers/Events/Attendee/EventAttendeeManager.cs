@@ -2,7 +2,6 @@ using QuavoNo.Models.Models;
 using QuavoNo.Models.Models.Attendee;
 using QuavoNo.Repository.Events.Attendee;
 using QuavoNo.Repository.Events.Attendee.Favorite;
-using QuavoNo.Resources.Strings;
 using QuavoNo.Services.Attendee;
 using ReactiveUI;
 using System.Collections.Generic;

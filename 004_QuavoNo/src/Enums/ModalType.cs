@@ -1,0 +1,11 @@
+namespace QuavoNo.Enums
+{
+    /// <summary>
+    /// Look of the generic popup: an error or a success message.
+    /// </summary>
+    public enum ModalType
+    {
+        Error,
+        Success
+    }
+}

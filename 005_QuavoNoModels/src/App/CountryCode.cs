@@ -1,0 +1,16 @@
+namespace QuavoNo.Models
+{
+    public class CountryCode
+    {
+        public CountryCode(string countryName, string dialingCode, string isoCode)
+        {
+            CountryName = countryName;
+            DialingCode = dialingCode;
+            IsoCode = isoCode;
+        }
+
+        public string CountryName { get; set; }
+        public string DialingCode { get; set; }
+        public string IsoCode { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using QuavoNo.Models.Models.Schedule;
+using QuavoNo.Repository.Base.LiteDB;
+
+namespace QuavoNo.Repository.Events.Schedule
+{
+    public interface IScheduleFavoriteRepository : IBaseLiteDbRepository<ScheduleFavorite>
+    {
+        bool IsCalendarSet(string eventId, string subID = "");
+        bool IsFavorite(string eventId, string subID = "");
+        bool IsReminderAdded(string eventId, string subID = "");
+        bool SaveFavorite(ScheduleFavorite scheduleFavorite);
+    }
+}
