@@ -6,7 +6,7 @@ namespace Xamarin.Forms.StateSquid
 {
     /// <summary>
     /// Attached to a layout: while CurrentState is not None and one of StateViews has that
-    /// StateKey, the layout shows only that view; otherwise its own children come back.
+    /// StateKey, the layout shows only that view; otherwise its own children.
     /// </summary>
     public static class StateLayout
     {
@@ -23,8 +23,8 @@ namespace Xamarin.Forms.StateSquid
             BindableProperty.CreateAttached("CurrentState", typeof(State), typeof(StateLayout), State.None,
                 propertyChanged: (bindable, oldValue, newValue) => Apply(bindable as Layout<View>));
 
-        private static readonly BindableProperty SavedChildrenProperty =
-            BindableProperty.CreateAttached("SavedChildren", typeof(List<View>), typeof(StateLayout), null);
+        private static readonly BindableProperty ShownViewProperty =
+            BindableProperty.CreateAttached("ShownView", typeof(StateView), typeof(StateLayout), null);
 
         public static IList<StateView> GetStateViews(BindableObject bindable) => (IList<StateView>)bindable.GetValue(StateViewsProperty);
 
@@ -40,28 +40,23 @@ namespace Xamarin.Forms.StateSquid
                 return;
             var state = GetCurrentState(layout);
             var stateView = state == State.None ? null : GetStateViews(layout).FirstOrDefault(v => v.StateKey == state);
-            var saved = (List<View>)layout.GetValue(SavedChildrenProperty);
+            var shown = (StateView)layout.GetValue(ShownViewProperty);
+            if (shown != null && shown != stateView)
+                layout.Children.Remove(shown);
 
-            if (stateView == null)
-            {
-                if (saved == null)
-                    return;
-                layout.Children.Clear();
-                foreach (var child in saved)
-                    layout.Children.Add(child);
-                layout.SetValue(SavedChildrenProperty, null);
+            // The layout's own children stay in place and are only hidden while a state view shows.
+            foreach (var child in layout.Children.Where(c => c != stateView).ToList())
+                child.IsVisible = stateView == null;
+
+            layout.SetValue(ShownViewProperty, stateView);
+            if (stateView == null || stateView == shown)
                 return;
-            }
-
-            if (saved == null)
-                layout.SetValue(SavedChildrenProperty, layout.Children.ToList());
-            layout.Children.Clear();
-            layout.Children.Add(stateView);
-            if (layout is Grid)
+            if (layout is Grid grid)
             {
-                Grid.SetRowSpan(stateView, System.Math.Max(1, ((Grid)layout).RowDefinitions.Count));
-                Grid.SetColumnSpan(stateView, System.Math.Max(1, ((Grid)layout).ColumnDefinitions.Count));
+                Grid.SetRowSpan(stateView, System.Math.Max(1, grid.RowDefinitions.Count));
+                Grid.SetColumnSpan(stateView, System.Math.Max(1, grid.ColumnDefinitions.Count));
             }
+            layout.Children.Add(stateView);
         }
     }
 }

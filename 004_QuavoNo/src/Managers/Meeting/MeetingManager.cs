@@ -107,7 +107,7 @@ namespace QuavoNo.Managers.Meeting
         {
             var response = await meetingService.GetMeetings(eventId, eventAttendeeId);
 
-            if (response.Succeeded)
+            if (response != null && response.Succeeded)
             {
                 // The cache for this event is cleared only after a successful fetch, so a failed
                 // request leaves the previous offline copy usable.
@@ -160,7 +160,7 @@ namespace QuavoNo.Managers.Meeting
             var response = await meetingService.UpdateMeetingStatus(userMeetingId, meetingRequestStatus);
             // True only when the call succeeded and the server returned true for the status
             // change.
-            return response.Succeeded && response.Data;
+            return response != null && response.Succeeded && response.Data;
         }
     }
 }
