@@ -1,10 +1,13 @@
 using System;
 using System.Threading.Tasks;
+using QuavoNo.Helpers;
+using QuavoNo.Repository.Base.LiteDB;
 using QuavoNo.Services.Navigation;
 using QuavoNo.ViewModels;
 using QuavoNo.ViewModels.Base;
 using Shiny;
 using Shiny.Notifications;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Microsoft.AppCenter;
 using Sharpnado.CollectionView;
@@ -35,6 +38,7 @@ namespace QuavoNo
         public App()
         {
             InitializeComponent();
+            Helper.ChangeTheme(AppSettings.Theme);
 
             // These initializers run before InitNavigation, so the libraries are set up before the
             // first page is created.
@@ -51,6 +55,8 @@ namespace QuavoNo
         
         public static void BuildDependencies()
         {
+            // The local database lives in the app's data folder, set before any repository opens it.
+            BaseLiteDbRepository.DataFolder = FileSystem.AppDataDirectory;
         }
 
         private Task InitNavigation()

@@ -1,5 +1,5 @@
 // Stands in for the phone's platform implementations that the app takes from DependencyService
-// (files, sharing, status bar, contacts): files go to a folder of the host, the rest are reported
+// (files, sharing, status bar, contacts, calendar): files go to a folder of the host, the rest are reported
 // on the console.
 using System;
 using System.IO;
@@ -22,6 +22,7 @@ namespace QuavoNo.Host
             DependencyService.Register<IShareFile, ShareFile>();
             DependencyService.Register<IStatusBarStyleManager, StatusBar>();
             DependencyService.Register<IContactService, Contacts>();
+            DependencyService.Register<ICalendarService, Calendar>();
         }
 
         private class LocalFileProvider : ILocalFileProvider
@@ -68,6 +69,15 @@ namespace QuavoNo.Host
             public void SetColoredStatusBar(string hexColor) { }
 
             public void SetWhiteStatusBar() { }
+        }
+
+        private class Calendar : ICalendarService
+        {
+            public Task AddSessionToCalenderAsync(ScheduleModel session, int? minutesBefore = null, Color? color = null)
+            {
+                Console.WriteLine($"(adds {session.Title} to the calendar)");
+                return Task.CompletedTask;
+            }
         }
 
         private class Contacts : IContactService

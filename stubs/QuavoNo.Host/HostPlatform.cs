@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -41,10 +42,31 @@ namespace QuavoNo.Host
             SynchronizationContext.SetSynchronizationContext(new UiContext());
             foreach (var action in Queue.GetConsumingEnumerable())
             {
-                try { action(); }
+                try { action(); ShowPage(); }
                 catch (Exception ex) { Console.Error.WriteLine("UI thread: " + ex); }
                 Interlocked.Increment(ref executed);
             }
+        }
+
+        private static Page shown;
+
+        /// <summary>
+        /// As a phone's renderers do, tells the page now on screen that it appears and the one
+        /// it replaced that it disappears (popups are told by the popup stand-in).
+        /// </summary>
+        private static void ShowPage()
+        {
+            var page = Application.Current?.MainPage;
+            page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
+            while (page is NavigationPage navigationPage)
+                page = navigationPage.CurrentPage;
+            if (page == shown)
+                return;
+
+            var old = shown;
+            shown = page;
+            old?.SendDisappearing();
+            page?.SendAppearing();
         }
 
         /// <summary>Runs a function on the UI thread and returns its result.</summary>
@@ -163,7 +185,31 @@ namespace QuavoNo.Host
             }
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the host");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new Storage();
+
+        /// <summary>The app's private storage (image cache): a folder of the host.</summary>
+        private class Storage : IIsolatedStorageFile
+        {
+            private static readonly string Root = Path.Combine(Path.GetTempPath(), "QuavoNo.Host", "store");
+
+            private static string Full(string path) => Path.Combine(Root, path);
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
+                return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+            }
+        }
 
         public void OpenUriAction(Uri uri) => Console.WriteLine($"(opens {uri} in the browser)");
 

@@ -49,6 +49,10 @@ namespace QuavoNo.Host
                         default: Console.WriteLine("commands: tap N | type N text | back | push {json} | quit"); continue;
                     }
                 }
+                catch (ArgumentOutOfRangeException)
+                {
+                    Console.WriteLine($"! there is no line {parts.ElementAtOrDefault(1)}");
+                }
                 catch (Exception ex)
                 {
                     Console.WriteLine("! " + ex.Message);
@@ -129,7 +133,7 @@ namespace QuavoNo.Host
             switch (element)
             {
                 case Label label:
-                    var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    var text = Text(label);
                     if (!string.IsNullOrWhiteSpace(text) && !taps.Any())
                         Add(sb, depth, label, $"Label: {text}", null);
                     return;
@@ -198,13 +202,20 @@ namespace QuavoNo.Host
             void Collect(Element e)
             {
                 if (e is VisualElement v && !v.IsVisible) return;
-                if (e is Label l && !string.IsNullOrWhiteSpace(l.Text ?? l.FormattedText?.ToString())) texts.Add(l.Text ?? string.Concat(l.FormattedText.Spans.Select(s => s.Text)));
+                if (e is Label l) texts.Add(Text(l));
                 if (e is Button b) texts.Add(b.Text);
                 foreach (var c in ((IElementController)e).LogicalChildren) Collect(c);
             }
             Collect(element);
             var summary = string.Join(" | ", texts.Where(t => !string.IsNullOrWhiteSpace(t)));
             return summary.Length > 100 ? summary.Substring(0, 100) + "..." : summary;
+        }
+
+        /// <summary>A label's text; one drawn only with icon-font glyphs reads "(icon)".</summary>
+        private static string Text(Label label)
+        {
+            var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+            return !string.IsNullOrWhiteSpace(text) && text.Trim().All(c => c >= '\uE000' && c <= '\uF8FF') ? "(icon)" : text;
         }
 
         /// <summary>Any list or collection control: one with ItemsSource and ItemTemplate.</summary>

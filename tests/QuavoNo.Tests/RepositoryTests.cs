@@ -18,6 +18,7 @@ using Xunit;
 
 namespace QuavoNo.Tests
 {
+    [Collection("LiteDB")]
     public class RepositoryTests
     {
         public RepositoryTests()

@@ -158,7 +158,7 @@ namespace QuavoNo.ViewModels
                     await NavigationService.NavigateToAsync<SettingsViewModel>();
                     break;
                 default:
-                    await OpenGenericPopupModal(null, "This section is not available in the app", ModalType.Success, "Hey!");
+                    await OpenGenericPopupModal(null, "This feature is not available for this event", ModalType.Success, "Hey!");
                     break;
             }
         }

@@ -62,7 +62,11 @@ namespace QuavoNo.ViewModels
             };
             RSVPFields = new ObservableCollection<RSVPField>();
             SearchCommand = new Command<string>(s => ShowEvents());
-            FilterCommand = new Command(async () => await PopupNavigation.Instance.PushAsync(new EventFilterView { BindingContext = this }));
+            FilterCommand = new Command(async () =>
+            {
+                ErrorText = string.Empty;
+                await PopupNavigation.Instance.PushAsync(new EventFilterView { BindingContext = this });
+            });
         }
 
         #region Commands

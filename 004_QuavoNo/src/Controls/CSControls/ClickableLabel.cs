@@ -20,7 +20,7 @@ namespace QuavoNo.Controls.CSControls
                 if (!match.Success)
                     return;
                 var url = match.Value.StartsWith("www.", StringComparison.OrdinalIgnoreCase) ? "http://" + match.Value : match.Value;
-                Device.OpenUri(new Uri(url));
+                _ = Xamarin.Essentials.Launcher.TryOpenAsync(url);
             };
             GestureRecognizers.Add(tap);
         }
