@@ -1,5 +1,5 @@
 // Stands in for HttpTracer: a DelegatingHandler that writes the request and response parts chosen
-// by Verbosity (line, headers, body) to the console.
+// by Verbosity (line, headers, body) to standard error, apart from the screen the host draws on standard output.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -37,7 +37,7 @@ namespace HttpTracer
                 text.Append("Cookie: ").AppendLine(string.Join("; ", cookies));
             if (Verbosity.HasFlag(HttpMessageParts.RequestBody) && request.Content != null)
                 text.AppendLine(await request.Content.ReadAsStringAsync().ConfigureAwait(false));
-            Console.WriteLine(text);
+            Console.Error.WriteLine(text);
 
             var started = DateTime.UtcNow;
             var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
@@ -47,7 +47,7 @@ namespace HttpTracer
                 text.Append(response.Headers).Append(response.Content?.Headers);
             if (Verbosity.HasFlag(HttpMessageParts.ResponseBody) && response.Content != null)
                 text.AppendLine(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
-            Console.WriteLine(text);
+            Console.Error.WriteLine(text);
             return response;
         }
     }

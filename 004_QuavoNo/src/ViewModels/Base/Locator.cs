@@ -165,10 +165,12 @@ namespace QuavoNo.ViewModels.Base
             Instance.Register<WebBrowserViewModel>();
             Instance.Register<UserEventsViewModel>();
             Instance.Register<SpeakerDetailsViewModel>();
+            Instance.Register<PopupWithEntryViewModel>();
             Instance.Register<ScheduleListViewModel>();
             Instance.Register<ScheduleDetailsViewModel>();
             Instance.Register<OrganizationDetailsViewModel>();
             Instance.Register<PopupWithQuestionViewModel>();
+            Instance.Register<PopupWithEntryAndRatingViewModel>();
             Instance.Register<AttendeeListViewModel>();
             Instance.Register<AttendeeDetailsViewModel>();
 
