@@ -137,6 +137,9 @@ namespace QuavoNo.Host
                     if (!string.IsNullOrWhiteSpace(text) && !taps.Any())
                         Add(sb, depth, label, $"Label: {text}", null);
                     return;
+                case Image image when image.Source != null:
+                    Add(sb, depth, image, "Image: " + (image.Source is UriImageSource uri ? uri.Uri.ToString() : image.Source is FileImageSource file ? file.File : image.Source is StreamImageSource ? "(drawn)" : "(icon)"), null);
+                    return;
                 case Entry entry:
                     Add(sb, depth, entry, $"Entry ({entry.Placeholder}): {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "****" : entry.Text)}", null);
                     return;
@@ -174,6 +177,16 @@ namespace QuavoNo.Host
                         Add(sb, depth, tabs.Tabs[i], $"Tab: {tabs.Tabs[i].Label}{(tabs.SelectedIndex == i ? " *" : "")}", () => tabs.SelectedIndex = index);
                     }
                     return;
+                case Xamarin.Forms.Maps.Map map:
+                    foreach (var pin in map.Pins.ToList())
+                        Add(sb, depth, map, $"Pin: {pin.Label}, {pin.Address} ({pin.Position.Latitude}, {pin.Position.Longitude})", pin.SendInfoWindowClick);
+                    return;
+            }
+
+            if (element is StructuredItemsView structured && structured.Header is View header)
+            {
+                header.Parent ??= element;
+                Walk(header, depth, sb);
             }
 
             if (Items(element, out var items, out var template))

@@ -37,6 +37,7 @@ namespace QuavoNo.Server
                     if (!Members(b).Any()) return Err(400, "A group needs members");
                     var g = Copy(b, "iconPathB64");
                     g["groupId"] = db.NextInt();
+                    if (string.IsNullOrEmpty(S(b, "name"))) g["groupType"] = 1; // an unnamed group is a one-to-one chat
                     if (S(b, "iconPathB64") is { Length: > 0 } icon) g["iconPath"] = SaveImage(db, c, icon);
                     g["lastMessageDate"] = null;
                     return J(Copy(db.Add("Groups", g)));

@@ -67,15 +67,15 @@ namespace QuavoNo.Server
             var o = Copy(e, "SpeakerIds", "OrganizationIds");
             foreach (var k in RawStrings)
                 if (o[k] is JsonArray or JsonObject) o[k] = o[k].ToJsonString();
-            var speakers = db.All("Speakers").Where(s => Strings(e, "SpeakerIds").Contains(S(s, "SpeakerId"))).ToList();
             var sessions = (e["Sessions"] as JsonArray)?.OfType<JsonObject>().ToList() ?? [];
-            o["Sessions"] = Arr(sessions.Select(x => SessionOut(x, speakers)));
-            o["Speakers"] = Arr(speakers.Select(s =>
+            var speakers = db.All("Speakers").Where(s => Strings(e, "SpeakerIds").Contains(S(s, "SpeakerId"))).Select(s =>
             {
                 var c = Copy(s);
                 c["Sessions"] = Arr(sessions.Where(x => Strings(x, "SpeakerIds").Contains(S(s, "SpeakerId"))).Select(x => Copy(x, "SpeakerIds")));
                 return c;
-            }));
+            }).ToList();
+            o["Sessions"] = Arr(sessions.Select(x => SessionOut(x, speakers)));
+            o["Speakers"] = Arr(speakers.Select(s => Copy(s)));
             o["Organizations"] = Arr(db.All("Organizations").Where(x => Strings(e, "OrganizationIds").Contains(S(x, "OrganizationId"))).Select(x => Copy(x)));
             o["EventAttendeeId"] = S(db.AttendeeOf(uid, S(e, "EventId")), "EventAttendeeId");
             return o;

@@ -153,7 +153,7 @@ namespace QuavoNo.ViewModels
         {
             await Helper.CheckAndRequestPermissionAsync(new Permissions.StorageWrite());
             await Helper.CheckAndRequestPermissionAsync(new Permissions.StorageRead());
-            await OpenGenericPopupWithConfirmation("Add Image", "Take a new photo or select one from your existing photo library", "Camera", "Gallery", CameraTask, GalleryTask);
+            await OpenGenericPopupWithConfirmation("Add Image", "Take a new photo or select one from your existing photo library", "Camera", "Gallery", CameraTask, GalleryTask, false, false);
             
         }
 

@@ -12,5 +12,8 @@ namespace QuavoNo.Models
         public string CountryName { get; set; }
         public string DialingCode { get; set; }
         public string IsoCode { get; set; }
+
+        // The country code picker shows each item through Text="{Binding}".
+        public override string ToString() => $"{CountryName} ({DialingCode})";
     }
 }

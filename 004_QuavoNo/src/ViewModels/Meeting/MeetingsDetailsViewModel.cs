@@ -84,8 +84,8 @@ namespace QuavoNo.ViewModels.Meeting
         public ICommand EditMeetingCommand => new AsyncCommand(() => NavigationService.NavigateToAsync<CreateNewMeetingViewModel>(new CreateNewMeetingModel
         {
             Id = _meeting.MeetingId, EventId = _meeting.EventId, Title = _meeting.Title, Description = _meeting.Description, Venue = _meeting.Venue,
-            StartDateTime = _meeting.StartTime ?? DateTime.Today, EndDateTime = _meeting.EndTime ?? DateTime.Today, MeetingType = MeetingType.Edit,
-            Attendees = new List<AttendeeModel>(), AttendeeIds = (_meeting.Members ?? new List<Member>()).Select(m => m.UserId).ToList()
+            StartDateTime = Detail.StartDate, EndDateTime = Detail.EndDate, MeetingType = MeetingType.Edit,
+            Attendees = new List<AttendeeModel>(), AttendeeIds = (_meeting.Members ?? new List<Member>()).Where(m => m != _member).Select(m => m.UserId).ToList()
         }));
 
         public ICommand CancelMeetingCommand => new AsyncCommand(async () =>
@@ -96,7 +96,11 @@ namespace QuavoNo.ViewModels.Meeting
             try
             {
                 if (await _meetingManager.CancelMeeting(_meeting.MeetingId))
-                    await NavigationService.NavigateBackAsync();
+                {
+                    NavigationService.RemoveCurrentPageFromStackAsync<MeetingsViewModel>();
+                    await NavigationService.NavigateToAsync<MeetingsViewModel>(new NavigationModel<string>(new List<string>(), new List<string>(), PageTitle, _meeting.EventId, App.TimeZone));
+                    NavigationService.RemoveCurrentPageFromStackAsync<MeetingsDetailsViewModel>();
+                }
             }
             catch (Exception ex)
             {
