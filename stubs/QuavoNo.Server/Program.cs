@@ -23,12 +23,15 @@ namespace QuavoNo.Server
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
             builder.Services.AddSignalR();
-            builder.Services.AddSingleton(Store.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            var store = new Store();
+            builder.Services.AddSingleton(store);
             var app = builder.Build();
             Routes.Map(app);
             await app.StartAsync();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-            return (address.TrimEnd('/') + "/", app);
+            var root = address.TrimEnd('/') + "/";
+            store.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"), root);
+            return (root, app);
         }
     }
 }

@@ -222,7 +222,14 @@ namespace QuavoNo.Server
                 lock (db.Gate) return J(Arr(db.All("Posts").Where(p => Same(S(p, "EventId"), Q(c, "EventId"))).OrderByDescending(p => Date(p, "CreateDate")).Select(p => Copy(p))));
             });
 
-            app.MapGet("/api/Images/{id}", (string id) => { lock (db.Gate) return db.Images.TryGetValue(id, out var bytes) ? Results.Bytes(bytes, "image/jpeg") : Results.NotFound(); });
+            app.MapGet("/api/Images/{id}", (string id) =>
+            {
+                var file = Path.Combine(AppContext.BaseDirectory, "files", Path.GetFileName(id));
+                lock (db.Gate)
+                    return db.Images.TryGetValue(id, out var bytes) ? Results.Bytes(bytes, "image/jpeg")
+                        : File.Exists(file) ? Results.File(file, new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(file, out var type) ? type : "application/octet-stream")
+                        : Results.NotFound();
+            });
 
             // Attendee calls of the app's EventAttendeeService and AnalyticService.
             app.MapGet("/api/Events/GetEventAttendees", (HttpContext c) =>

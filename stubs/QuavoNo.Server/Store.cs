@@ -13,7 +13,8 @@ namespace QuavoNo.Server
         public JsonObject Db;
         private int _next = 1000;
 
-        public static Store Load(string path) => new() { Db = JsonNode.Parse(File.ReadAllText(path), Ci).AsObject() };
+        /// <summary>Loads the seed once the server's root URL is known: seeded files are served under it (files/).</summary>
+        public void Load(string path, string rootUrl) => Db = JsonNode.Parse(File.ReadAllText(path).Replace("{server}/", rootUrl), Ci).AsObject();
 
         public JsonArray List(string name) => Db[name] as JsonArray ?? (JsonArray)(Db[name] = new JsonArray(Ci));
 

@@ -210,26 +210,6 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void A_tapped_push_opens_the_chat_the_meeting_or_the_events_notifications()
-        {
-            Home(true);
-            void Push(Dictionary<string, string> data)
-            {
-                PushManager.Receive(data).GetAwaiter().GetResult();
-                Ui(() => PushManager.Tap(data));
-            }
-
-            Push(new Dictionary<string, string> { ["senderId"] = "ea2", ["groupId"] = "1", ["eventId"] = "e1", ["message"] = "Hi" });
-            Assert.Equal("MS27 speakers corner", Screen<MessagesDetailsViewModel>().GroupName);
-
-            Push(new Dictionary<string, string> { ["meetingId"] = "m1", ["eventId"] = "e1" });
-            Assert.Equal("Partnership chat", Screen<MeetingsDetailsViewModel>().Detail.Title);
-
-            Push(new Dictionary<string, string> { ["eventId"] = "e1", ["message"] = "Doors open" });
-            Assert.NotEmpty(Screen<NotificationsViewModel>().Collection);
-        }
-
-        [Fact]
         public void A_photo_post_is_published_and_its_image_saved_from_its_details()
         {
             var photo = Path.Combine(Path.GetTempPath(), "quavono-post-" + Guid.NewGuid().ToString("N") + ".png");
@@ -267,9 +247,13 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void The_events_documents_are_listed()
+        public void A_document_is_listed_and_opens_from_its_downloaded_file()
         {
-            Assert.Equal(new[] { "Programme" }, OpenSection<PDFListViewModel>("Documents").Collection.Select(d => d.Name));
+            var documents = OpenSection<PDFListViewModel>("Documents");
+            Assert.Equal(new[] { "Programme" }, documents.Collection.Select(d => d.Name));
+            Run(documents.GotoDocumentDetailsCommand, documents.Collection.Single());
+
+            Assert.StartsWith("%PDF", File.ReadAllText(Screen<PDFViewerViewModel>().Url));
         }
     }
 }

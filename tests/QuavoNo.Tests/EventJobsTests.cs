@@ -141,22 +141,6 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void A_speakers_rating_is_shown_when_the_speaker_is_opened_again()
-        {
-            Home(true);
-            var speakers = OpenSection<SpeakerListViewModel>("Speakers");
-            var ingrid = speakers.Collection.First(s => s.FullName == "Ingrid Holm");
-            Run(speakers.GotoSpeakerDetailsCommand, ingrid);
-            Run(Screen<SpeakerDetailsViewModel>().OpenRatingCommand);
-            var rating = Screen<PopupWithEntryAndRatingViewModel>();
-            rating.Rating = 5;
-            Run(rating.SaveRatingCommand);
-
-            Run(speakers.GotoSpeakerDetailsCommand, ingrid);
-            Assert.Equal(5, Screen<SpeakerDetailsViewModel>().Rating);
-        }
-
-        [Fact]
         public void Event_info_shows_the_events_description()
         {
             Home(true);

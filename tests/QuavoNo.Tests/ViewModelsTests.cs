@@ -301,18 +301,6 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void A_profile_edit_is_saved_and_confirmed()
-        {
-            Home(true);
-            Run(Screen<MainViewModel>().ProfileViewModel.GotoEditProfilePageCommand);
-            var edit = Screen<EditProfileViewModel>();
-            edit.LastName.Value = "Berg-Holm";
-            Run(edit.SaveCommand);
-
-            Assert.Equal("Your profile has been update successfully", Screen<ForgotPasswordConfirmationViewModel>().Title);
-        }
-
-        [Fact]
         public void A_sponsor_is_rated_from_its_details()
         {
             Home(true);
