@@ -36,12 +36,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static void Run(ICommand command, object parameter = null) => Ui(() =>
-        {
-            command.Execute(parameter);
-            return Task.CompletedTask;
-        });
-
         private static IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 

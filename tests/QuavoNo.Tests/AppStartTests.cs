@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using QuavoNo.Helpers;
 using QuavoNo.Host;
 using QuavoNo.Managers.Login;
@@ -51,6 +52,13 @@ namespace QuavoNo.Tests
         }
 
         internal static T Screen<T>() => Assert.IsType<T>(Top.BindingContext);
+
+        /// <summary>Runs a command as a tap does, and waits until the app is idle again.</summary>
+        internal static void Run(ICommand command, object parameter = null) => Ui(() =>
+        {
+            command.Execute(parameter);
+            return Task.CompletedTask;
+        });
 
         /// <summary>Back to a fresh main page, signed in or out.</summary>
         internal static void Home(bool signedIn)

@@ -33,12 +33,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static void Run(ICommand command, object parameter = null) => Ui(() =>
-        {
-            command.Execute(parameter);
-            return Task.CompletedTask;
-        });
-
         private static void CloseAll() => Ui(() => PopupNavigation.Instance.PopAllAsync());
 
         /// <summary>Signed in as Anna, opted in to e1's attendee list, on the event hub.</summary>

@@ -22,12 +22,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static void Run(ICommand command, object parameter = null) => Ui(() =>
-        {
-            command.Execute(parameter);
-            return Task.CompletedTask;
-        });
-
         /// <summary>Opens a section of event e1's home, as a tap on its tile does.</summary>
         private static T OpenSection<T>(string name)
         {

@@ -26,12 +26,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static void Run(ICommand command, object parameter = null) => Ui(() =>
-        {
-            command.Execute(parameter);
-            return Task.CompletedTask;
-        });
-
         private static EventDetailsGridViewModel OpenEvent(string eventId)
         {
             Ui(() => Nav.NavigateToAsync<EventDetailsGridViewModel>(eventId));
