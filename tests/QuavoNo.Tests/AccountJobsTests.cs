@@ -110,6 +110,43 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
+        public void Scanned_contacts_are_counted_and_reported_as_csv_and_other_codes_show_the_error()
+        {
+            Home(true);
+            var profile = Screen<MainViewModel>().ProfileViewModel;
+            Run(profile.OpenQRCodeCommand);
+            var payload = Screen<PopupQRCodeImageViewModel>().Detail;
+            var scanned = profile.ScannedContacts;
+            try
+            {
+                Environment.SetEnvironmentVariable("QUAVONO_SCAN_TEXT", payload);
+                Home(true);
+                profile = Screen<MainViewModel>().ProfileViewModel;
+                for (var i = 0; i < 2; i++)
+                {
+                    Run(profile.OpenQRCodeScannerCommand);
+                    Assert.Equal("Contact added succesfully", Screen<ExtendedNavigationViewModel>().ErrorMessage);
+                }
+                Assert.Equal(scanned + 2, profile.ScannedContacts);
+                Assert.True(profile.IsLeadsAvailable);
+
+                Run(profile.DownloadReportCommand);
+                var csv = File.ReadAllLines(Path.Combine(HostDevices.Folder, "Leads.csv"));
+                Assert.Equal("FirstName,LastName,Email,MobileNumber,CompanyName", csv[0]);
+                Assert.Equal(scanned + 2, csv.Count(l => l.Contains("anna@example.com")));
+
+                Environment.SetEnvironmentVariable("QUAVONO_SCAN_TEXT", "https://example.com/not-a-contact");
+                Run(profile.OpenQRCodeScannerCommand);
+                Assert.Equal("Oops, sorry", Screen<ExtendedNavigationViewModel>().Title);
+                Assert.Equal(scanned + 2, profile.ScannedContacts);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("QUAVONO_SCAN_TEXT", null);
+            }
+        }
+
+        [Fact]
         public void A_profile_photo_and_a_picked_country_code_are_saved_and_read_back()
         {
             var photo = Path.Combine(Path.GetTempPath(), "quavono-photo-" + Guid.NewGuid().ToString("N") + ".png");

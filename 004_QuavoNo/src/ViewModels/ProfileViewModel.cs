@@ -168,7 +168,7 @@ namespace QuavoNo.ViewModels
                 {
                     // Any text that cannot be deserialized throws into the catch below and shows
                     // the error popup. A null model is skipped silently.
-                    var lead = jsonService.Deserialize<QRCodeModel>(result.Text, Models.Converter.Settings);
+                    var lead = Models.Converter.DeserializeObject<QRCodeModel>(result.Text, Models.Converter.Settings);
                     if (lead != null)
                     {
                         if (AddLead(lead))

@@ -14,7 +14,6 @@ namespace QuavoNo.Models.Models.Leads
             Email = lead.Email;
             MobileNumber = lead.MobileNumber;
             CompanyName = lead.CompanyName;
-            ScannedDateTime = lead.CreatedDateTime;
         }
 
         public string FirstName { get; set; }
@@ -22,6 +21,5 @@ namespace QuavoNo.Models.Models.Leads
         public string Email { get; set; }
         public string MobileNumber { get; set; }
         public string CompanyName { get; set; }
-        public System.DateTimeOffset ScannedDateTime { get; set; }
     }
 }
