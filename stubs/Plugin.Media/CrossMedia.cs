@@ -8,9 +8,9 @@ using Plugin.Media.Abstractions;
 
 namespace Plugin.Media.Abstractions
 {
-    public enum PhotoSize { Small, Medium, Large, Full, Custom, MaxWidthHeight }
+    public enum PhotoSize { Full, Custom }
 
-    public enum CameraDevice { Rear, Front }
+    public enum CameraDevice { Rear }
 
     public class PickMediaOptions
     {

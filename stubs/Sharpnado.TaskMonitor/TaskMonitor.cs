@@ -1,14 +1,14 @@
 // Stands in for Sharpnado.TaskMonitor: starts a task without the caller awaiting it and hands its fault to
-// the caller's error handler, or to TaskMonitorConfiguration.ErrorHandler when the caller gives none.
+// the caller's error handler, or writes it to the debug output when the caller gives none.
 using System;
 using System.Threading.Tasks;
 using Sharpnado.TaskMonitor;
 
 namespace Sharpnado.TaskMonitor
 {
+    // The namespace the app's usings name.
     public static class TaskMonitorConfiguration
     {
-        public static Action<Exception> ErrorHandler { get; set; } = e => System.Diagnostics.Debug.WriteLine($"TaskMonitor: {e}");
     }
 }
 
@@ -26,7 +26,7 @@ namespace Sharpnado.Tasks
             }
             catch (Exception e)
             {
-                (whenFaulted ?? TaskMonitorConfiguration.ErrorHandler)?.Invoke(e);
+                (whenFaulted ?? (ex => System.Diagnostics.Debug.WriteLine($"TaskMonitor: {ex}")))(e);
             }
         }
 

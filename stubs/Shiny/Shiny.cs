@@ -178,7 +178,6 @@ namespace Shiny.Push
         Task SetTags(params string[] tags);
         Task AddTag(string tag);
         Task RemoveTag(string tag);
-        Task ClearTags();
     }
 
     public static class FeatureTags
@@ -215,8 +214,6 @@ namespace Shiny.Push
         public Task AddTag(string tag) => SetTags(RegisteredTags.Append(tag).ToArray());
 
         public Task RemoveTag(string tag) => SetTags(RegisteredTags.Where(t => t != tag).ToArray());
-
-        public Task ClearTags() => SetTags();
 
         // A push arriving on the phone, handed in by the host with its data payload.
         public static Task Receive(IDictionary<string, string> data) =>

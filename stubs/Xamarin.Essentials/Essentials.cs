@@ -19,8 +19,6 @@ namespace Xamarin.Essentials
             ? dir : Path.Combine(Path.GetTempPath(), "QuavoNo");
 
         public static string AppDataDirectory => Directory.CreateDirectory(Path.Combine(Root, "data")).FullName;
-
-        public static string CacheDirectory => Directory.CreateDirectory(Path.Combine(Root, "cache")).FullName;
     }
 
     public static class Preferences

@@ -1,5 +1,5 @@
-// Stands in for Xamarin.Forms.Maps: a Map view holding its pins and the region it was moved to, pins with
-// their info-window event, and the Position/MapSpan values. No map tiles are shown here.
+// Stands in for Xamarin.Forms.Maps: a Map view holding its pins, pins with their info-window event, and the
+// Position/MapSpan values. No map tiles are shown here, so moving to a region shows nothing.
 using System;
 using System.Collections.ObjectModel;
 
@@ -21,14 +21,7 @@ namespace Xamarin.Forms.Maps
     {
         public MapSpan(Position center, double latitudeDegrees, double longitudeDegrees)
         {
-            Center = center;
-            LatitudeDegrees = latitudeDegrees;
-            LongitudeDegrees = longitudeDegrees;
         }
-
-        public Position Center { get; }
-        public double LatitudeDegrees { get; }
-        public double LongitudeDegrees { get; }
     }
 
     public class Pin
@@ -47,8 +40,8 @@ namespace Xamarin.Forms.Maps
     {
         public ObservableCollection<Pin> Pins { get; } = new ObservableCollection<Pin>();
 
-        public MapSpan VisibleRegion { get; private set; }
-
-        public void MoveToRegion(MapSpan mapSpan) => VisibleRegion = mapSpan;
+        public void MoveToRegion(MapSpan mapSpan)
+        {
+        }
     }
 }

@@ -36,9 +36,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static IEnumerable<Element> Descendants(Element element) =>
-            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
-
         [Fact]
         public void A_sign_in_older_than_thirty_days_has_lapsed_when_the_app_starts()
         {

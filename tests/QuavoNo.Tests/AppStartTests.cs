@@ -1,6 +1,7 @@
 // The app's start and its jobs, each through the view model NavigationService creates for its page,
 // with the real Locator, on the host platform stand-in against the server stand-in.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -72,6 +73,24 @@ namespace QuavoNo.Tests
                 await Nav.NavigateToAsync<MainViewModel>();
             });
         }
+
+        /// <summary>Opens an event's home by its id, as a push does.</summary>
+        internal static EventDetailsGridViewModel OpenEvent(string eventId)
+        {
+            Ui(() => Nav.NavigateToAsync<EventDetailsGridViewModel>(eventId));
+            return Screen<EventDetailsGridViewModel>();
+        }
+
+        /// <summary>Opens a section of event e1's home, as a tap on its tile does.</summary>
+        internal static T OpenSection<T>(string name)
+        {
+            var grid = OpenEvent("e1");
+            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == name)));
+            return Screen<T>();
+        }
+
+        internal static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         [Fact]
         public void App_starts_on_the_main_page_with_the_servers_events()

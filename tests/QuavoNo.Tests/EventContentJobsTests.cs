@@ -29,27 +29,14 @@ namespace QuavoNo.Tests
     [Collection("LiteDB")]
     public class EventContentJobsTests : IClassFixture<AppFixture>
     {
+        /// <summary>Each test starts signed in as Anna, opted in to e1's attendee list.</summary>
         public EventContentJobsTests(AppFixture app)
         {
+            Home(true);
+            Locator.Instance.Resolve<IEventAttendeeManager>().OptInAttendee("e1").GetAwaiter().GetResult();
         }
 
         private static void CloseAll() => Ui(() => PopupNavigation.Instance.PopAllAsync());
-
-        /// <summary>Signed in as Anna, opted in to e1's attendee list, on the event hub.</summary>
-        private static EventDetailsGridViewModel OpenEvent()
-        {
-            Home(true);
-            Ui(() => Nav.NavigateToAsync<EventDetailsGridViewModel>("e1"));
-            Locator.Instance.Resolve<IEventAttendeeManager>().OptInAttendee("e1").GetAwaiter().GetResult();
-            return Screen<EventDetailsGridViewModel>();
-        }
-
-        private static T OpenSection<T>(string name)
-        {
-            var grid = OpenEvent();
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == name)));
-            return Screen<T>();
-        }
 
         private static IEnumerable<MeetingModel> Meetings() => Screen<MeetingsViewModel>().GroupCollection.SelectMany(g => g);
 
@@ -76,7 +63,7 @@ namespace QuavoNo.Tests
 
         private static MessagesListViewModel OpenMessages()
         {
-            Run(OpenEvent().GotoMessagesViewCommand);
+            Run(OpenEvent("e1").GotoMessagesViewCommand);
             return Screen<MessagesListViewModel>();
         }
 
@@ -204,20 +191,28 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void A_photo_post_is_published_and_its_image_saved_from_its_details()
+        public void A_photo_post_is_published_and_its_image_saved_from_its_details_and_a_cancelled_photo_is_dropped()
         {
             var photo = Path.Combine(Path.GetTempPath(), "quavono-post-" + Guid.NewGuid().ToString("N") + ".png");
             File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg=="));
             Environment.SetEnvironmentVariable("QUAVONO_MEDIA_FILE", photo);
             try
             {
-                var grid = OpenEvent();
+                var grid = OpenEvent("e1");
                 Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == "Social")));
                 CloseAll();
                 var feed = Screen<SocialMediaPostListViewModel>();
                 Run(feed.OpenGalleryCommand);
                 Run(Screen<PopupWithQuestionViewModel>().YesCommand);
-                Assert.IsType<PopupSocialMediaPostView>(Top);
+                var compose = Assert.IsType<PopupSocialMediaPostView>(Top);
+                // Cancel drops the picked photo: the next text post goes without it.
+                Run(HostPlatform.Run(() => Descendants(compose).OfType<Xamarin.Forms.Label>().Single(l => l.Text == "Cancel").GestureRecognizers.OfType<Xamarin.Forms.TapGestureRecognizer>().Single().Command));
+                feed.Text = "Words only";
+                Run(feed.NewSocialPostCommand);
+                Assert.True(string.IsNullOrEmpty(feed.Collection.First(p => p.Text == "Words only").LargeImageUrl));
+
+                Run(feed.OpenGalleryCommand);
+                Run(Screen<PopupWithQuestionViewModel>().YesCommand);
                 feed.Text = "Stage view";
                 Run(feed.NewSocialPostPopupCommand);
 

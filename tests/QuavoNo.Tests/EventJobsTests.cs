@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using QuavoNo.Host;
 using QuavoNo.Managers.Events;
+using QuavoNo.Repository.Custom;
 using QuavoNo.ViewModels;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.Views.PopUp;
@@ -20,15 +21,6 @@ namespace QuavoNo.Tests
     {
         public EventJobsTests(AppFixture app)
         {
-        }
-
-        /// <summary>Opens a section of event e1's home, as a tap on its tile does.</summary>
-        private static T OpenSection<T>(string name)
-        {
-            Ui(() => Nav.NavigateToAsync<EventDetailsGridViewModel>("e1"));
-            var grid = Screen<EventDetailsGridViewModel>();
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == name)));
-            return Screen<T>();
         }
 
         private static Button ButtonOf(Element element, string text) => element is Button button && button.Text == text ? button
@@ -135,11 +127,15 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
-        public void Event_info_shows_the_events_description()
+        public void Event_info_shows_the_events_description_in_the_events_colours()
         {
             Home(true);
+            // Not stored yet, as at the first opening: the event comes from the server after its page appeared.
+            Locator.Instance.Resolve<ICustomEventModelRepository>().Delete(e => e.Id == "e1");
 
             Assert.Equal("Two days on mobile apps.", OpenSection<EventInfoViewModel>("Info").Detail);
+            Assert.Equal(Color.FromHex("#1E3A8A"), HostPlatform.Run(() => Application.Current.Resources["PrimaryColor"]));
+            Assert.Equal(Color.FromHex("#F59E0B"), HostPlatform.Run(() => Application.Current.Resources["SecondaryColor"]));
         }
 
         [Fact]

@@ -225,6 +225,10 @@ namespace QuavoNo.Tests
             var plain = new Dictionary<string, string> { { "eventId", "e1" } };
             Assert.Equal("EventDetailsGridView>NotificationsView", Tap(() => PushManager.Tap(plain)));
             Assert.Equal("e1", App.EventId);
+            // Another event's push shows its notifications in its own zone, not the last event's.
+            Tap(() => PushManager.Tap(new Dictionary<string, string> { { "eventId", "e3" } }));
+            var notifications = HostPlatform.Run(() => (ViewModels.NotificationsViewModel)Xamarin.Forms.Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext);
+            Assert.Equal(12, notifications.Collection.Single().Date.Hour);
 
             var meeting = new Dictionary<string, string> { { "meetingId", "m1" }, { "eventId", "e1" } };
             Assert.Equal("EventDetailsGridView>MeetingsDetailsView", Tap(() => PushManager.Tap(meeting)));

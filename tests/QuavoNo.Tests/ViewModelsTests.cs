@@ -26,12 +26,6 @@ namespace QuavoNo.Tests
         {
         }
 
-        private static EventDetailsGridViewModel OpenEvent(string eventId)
-        {
-            Ui(() => Nav.NavigateToAsync<EventDetailsGridViewModel>(eventId));
-            return Screen<EventDetailsGridViewModel>();
-        }
-
         [Fact]
         public void Registering_to_an_event_asks_its_rsvp_questions_and_requires_the_required_ones()
         {
@@ -205,29 +199,30 @@ namespace QuavoNo.Tests
         public void A_bookmarked_session_shows_on_my_schedule()
         {
             Home(true);
-            var grid = OpenEvent("e1");
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == "Schedule")));
-            var schedule = Screen<ScheduleListViewModel>();
-            Run(schedule.BookmarkCommand, schedule.GroupCollection.SelectMany(g => g).First(s => s.Title == "Realtime chat with SignalR"));
+            var schedule = OpenSection<ScheduleListViewModel>("Schedule");
+            Run(schedule.BookmarkCommand, schedule.GroupCollection.SelectMany(g => g).First(s => s.Title == "Panel: Event apps"));
             Ui(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync());
 
+            // Back to the schedule, on its first day: the bookmark of the second day still counts.
+            schedule = OpenSection<ScheduleListViewModel>("Schedule");
+            Assert.True(schedule.HasUserSessions);
             Run(schedule.ShowSubscribedSchedulesCommand);
             var mySchedule = Top.BindingContext;
             Assert.Equal("UserScheduleListViewModel", mySchedule.GetType().Name);
             var groups = (System.Collections.Generic.IEnumerable<IGrouping<DateTime, ScheduleModel>>)mySchedule.GetType().GetProperty("GroupCollection").GetValue(mySchedule);
-            Assert.Equal(new[] { "Realtime chat with SignalR" }, groups.SelectMany(g => g).Select(s => s.Title));
+            Assert.Equal(new[] { "Panel: Event apps" }, groups.SelectMany(g => g).Select(s => s.Title));
         }
 
         [Fact]
         public void A_speaker_opens_with_their_sessions()
         {
             Home(true);
-            var grid = OpenEvent("e1");
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == "Speakers")));
-            var speakers = Screen<SpeakerListViewModel>();
+            var speakers = OpenSection<SpeakerListViewModel>("Speakers");
             Run(speakers.GotoSpeakerDetailsCommand, speakers.Collection.First(s => s.FullName == "Marco Rossi"));
 
-            Assert.Equal("Marco Rossi", Screen<SpeakerDetailsViewModel>().Detail.FullName);
+            var speaker = Screen<SpeakerDetailsViewModel>();
+            Assert.Equal("Marco Rossi", speaker.Detail.FullName);
+            Assert.Equal(new[] { "Realtime chat with SignalR", "Panel: Event apps" }, speaker.GroupCollection.SelectMany(g => g).Select(s => s.Title));
         }
 
         [Fact]
@@ -298,9 +293,7 @@ namespace QuavoNo.Tests
         public void A_sponsor_is_rated_from_its_details()
         {
             Home(true);
-            var grid = OpenEvent("e1");
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == "Sponsors")));
-            var sponsors = Screen<OrganizationListViewModel>();
+            var sponsors = OpenSection<OrganizationListViewModel>("Sponsors");
             Run(sponsors.GotoOrganizationDetailsCommand, sponsors.Collection.First(o => o.Name == "Northwind"));
             var sponsor = Screen<OrganizationDetailsViewModel>();
 
@@ -319,9 +312,7 @@ namespace QuavoNo.Tests
         public void A_photo_opens_full_size_with_its_place_in_the_album()
         {
             Home(true);
-            var grid = OpenEvent("e1");
-            Ui(() => grid.AssignWork(grid.SectionTitles.First(s => s.Name == "Photos")));
-            var photos = Screen<PhotosListViewModel>();
+            var photos = OpenSection<PhotosListViewModel>("Photos");
             Run(photos.GotoDetailsPageCommand, photos.Collection.Last());
 
             Assert.Equal("2/2", Screen<PhotoDetailsViewModel>().PageTitle);

@@ -178,6 +178,7 @@ namespace QuavoNo.ViewModels
                     break;
                 case string eventId:
                     App.EventId = eventId;
+                    App.TimeZone = null;
                     break;
             }
 
@@ -205,6 +206,7 @@ namespace QuavoNo.ViewModels
                 }
 
                 CustomEventModel = e;
+                await OnViewAppearingAsync(null);
                 PageTitle = e.Title;
                 DateString = e.StartDate.Date == e.EndDate.Date ? $"{e.StartDate:dd MMM yyyy}" : $"{e.StartDate:dd MMM} - {e.EndDate:dd MMM yyyy}";
                 Details = e.Location != null ? $"{e.Location.City} {e.Location.Country}".Trim() : e.Venue;
@@ -232,8 +234,8 @@ namespace QuavoNo.ViewModels
         }
 
         /// <summary>
-        /// Applies the event's colours while its pages are shown; MainViewModel restores the brand
-        /// colours when the main page appears again.
+        /// Applies the event's colours once it is loaded and while its pages are shown;
+        /// MainViewModel restores the brand colours when the main page appears again.
         /// </summary>
         public Task OnViewAppearingAsync(VisualElement view)
         {

@@ -6,12 +6,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using AsyncAwaitBestPractices.MVVM;
 using QuavoNo.Enums;
-using QuavoNo.Helpers;
 using QuavoNo.Managers.Events;
 using QuavoNo.Models;
 using QuavoNo.Models.Enums;
 using QuavoNo.Models.Models.Events;
-using QuavoNo.ViewModels.Base;
 using QuavoNo.ViewModels.Events;
 using QuavoNo.Views.PopUp;
 using ReactiveUI.Fody.Helpers;
@@ -26,7 +24,7 @@ namespace QuavoNo.ViewModels
     /// an event runs the same access and registration checks as My Events, and asks the event's
     /// RSVP questions before a first registration.
     /// </summary>
-    public class EventsViewModel : BaseListViewModelBase<EventsModel>
+    public class EventsViewModel : UserEventsViewModel
     {
         private readonly IEventManager _eventManager;
         private List<EventsModel> _events = new List<EventsModel>();
@@ -48,7 +46,7 @@ namespace QuavoNo.ViewModels
         [Reactive] public ObservableCollection<EventFilter> EventFilters { get; set; }
         [Reactive] public ObservableCollection<RSVPField> RSVPFields { get; set; }
 
-        public EventsViewModel(IEventManager eventManager)
+        public EventsViewModel(IEventManager eventManager) : base(eventManager)
         {
             _eventManager = eventManager;
             PageTitle = "All Events";
@@ -116,7 +114,7 @@ namespace QuavoNo.ViewModels
             ShowEvents();
         });
 
-        public ICommand RefreshCommand => new AsyncCommand(async () =>
+        public new ICommand RefreshCommand => new AsyncCommand(async () =>
         {
             IsRefreshing = true;
             try
@@ -133,7 +131,7 @@ namespace QuavoNo.ViewModels
             }
         });
 
-        public ICommand GotoGridViewCommand => new AsyncCommand<EventsModel>(async @event =>
+        public new ICommand GotoGridViewCommand => new AsyncCommand<EventsModel>(async @event =>
         {
             try
             {
@@ -143,24 +141,6 @@ namespace QuavoNo.ViewModels
             {
                 IsRegistering = false;
                 await OpenGenericPopupModal(ex, "", ModalType.Error);
-            }
-        });
-
-        public ICommand FavoriteCommand => new Command<EventsModel>(async @event =>
-        {
-            if (_eventManager.FavoriteEvent(@event))
-            {
-                @event.IsFavorite = true;
-                await OpenGenericPopupModal(null, "Nice, this has been saved under My Events", ModalType.Success);
-            }
-        });
-
-        public ICommand UnFavoriteCommand => new Command<EventsModel>(async @event =>
-        {
-            if (_eventManager.UnFavoriteEvent(@event))
-            {
-                @event.IsFavorite = false;
-                await OpenGenericPopupModal(null, "has been removed from your list of events", ModalType.Success);
             }
         });
 
@@ -191,7 +171,7 @@ namespace QuavoNo.ViewModels
             IsRegistering = true;
             try
             {
-                await CheckAttendeeStatusAsync(_registeringEvent, await _eventManager.RegisterUserToEvent(_registeringEvent, answers));
+                await CheckAttendeeStatusAsync(_registeringEvent, answers);
             }
             catch (Exception ex)
             {
@@ -203,8 +183,6 @@ namespace QuavoNo.ViewModels
             }
         });
 
-        public IAsyncCommand GotoSignInPageCommand => new AsyncCommand(() => NavigationService.NavigateToAsync<SignInViewModel>());
-
         #endregion
 
         private void SwitchTab(bool upcoming)
@@ -214,62 +192,15 @@ namespace QuavoNo.ViewModels
             ShowEvents();
         }
 
-        private async Task CheckEventDetails(EventsModel @event)
-        {
-            switch (@event?.AccessType)
-            {
-                case AccessType.Public:
-                    await GotoEventGridView(@event);
-                    break;
-
-                case AccessType.Password:
-                    if (@event.IsEventUnlocked is true || _eventManager.IsEventUnlocked(@event.Id))
-                    {
-                        await GotoEventGridView(@event);
-                        break;
-                    }
-
-                    var pass = await OpenGenericPopupWithQuestion(@event.Title,
-                        "Please, enter the access password for this event", @event.Password);
-
-                    if (@event.Password.Equals(pass, StringComparison.InvariantCultureIgnoreCase) && _eventManager.UnlockEvent(@event.Id))
-                    {
-                        @event.IsEventUnlocked = true;
-                        await GotoEventGridView(@event);
-                    }
-                    else
-                        ErrorText = "Incorrect access password, please try again";
-                    break;
-
-                case AccessType.Private:
-                    await OpenGenericPopupModal(null, "Private events cannot be accessed in the app", ModalType.Error);
-                    break;
-            }
-        }
-
-        private async Task GotoEventGridView(EventsModel @event)
-        {
-            if (Helper.IsLoggedIn)
-            {
-                await CheckUserEventRegistration(@event);
-            }
-            else
-            {
-                Func<Task> cb = async () => { await CheckUserEventRegistration(@event); };
-
-                await NavigationService.NavigateToAsync<SignInViewModel>(cb);
-            }
-        }
-
         /// <summary>
         /// A registered user goes straight to the event. Otherwise the event's RSVP questions are
         /// shown first when it has any, and the registration is sent with the answers.
         /// </summary>
-        private async Task CheckUserEventRegistration(EventsModel @event)
+        protected override async Task CheckUserEventRegistration(EventsModel @event)
         {
             if (_eventManager.IsUserRegisteredToEvent(@event.Id))
             {
-                await NavigationService.NavigateToAsync<EventDetailsGridViewModel>(new NavigationModel<EventsModel>(@event, @event.Timezone));
+                await base.CheckUserEventRegistration(@event);
                 return;
             }
 
@@ -285,31 +216,11 @@ namespace QuavoNo.ViewModels
                     return;
                 }
 
-                await CheckAttendeeStatusAsync(@event, await _eventManager.RegisterUserToEvent(@event));
+                await CheckAttendeeStatusAsync(@event);
             }
             finally
             {
                 IsRegistering = false;
-            }
-        }
-
-        private async Task CheckAttendeeStatusAsync(EventsModel @event, EventRegisterResponse attendee)
-        {
-            switch (attendee?.AttendeeStatus)
-            {
-                case AttendeeStatus.Confirmed:
-                case AttendeeStatus.Invited:
-                case AttendeeStatus.CheckedIn:
-                case AttendeeStatus.WaitingPayment:
-                    await Helper.SetPushNotificationTagAsync(attendee.EventAttendeeId);
-                    await NavigationService.NavigateToAsync<EventDetailsGridViewModel>(new NavigationModel<EventsModel>(@event, @event.Timezone));
-                    break;
-                case AttendeeStatus.Declined:
-                    await OpenGenericPopupModal(null, "Your event registration has been declined. Please contact support", ModalType.Error);
-                    break;
-                case AttendeeStatus.Waiting:
-                    await OpenGenericPopupModal(null, "You have been placed on the waiting list.", ModalType.Error);
-                    break;
             }
         }
 

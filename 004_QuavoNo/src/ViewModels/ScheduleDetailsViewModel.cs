@@ -41,10 +41,6 @@ namespace QuavoNo.ViewModels
         [Reactive]
         public ReminderModel SelectedReminder { get; set; }
 
-        public ScheduleDetailsViewModel() : this(Locator.Instance.Resolve<IRatingManager>(), Locator.Instance.Resolve<IEventManager>())
-        {
-        }
-
         public ScheduleDetailsViewModel(IRatingManager ratingManager, IEventManager eventManager)
         {
             this.ratingManager = ratingManager;

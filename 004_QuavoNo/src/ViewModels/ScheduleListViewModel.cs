@@ -266,17 +266,23 @@ namespace QuavoNo.ViewModels
                 GroupCollection
                     .Where(r => r.Key == SelectedDate.Date).SelectMany(r => r).ToList();
 
+            ReadStoredFlags(schedules);
+
+            //Add schedules to collectionview for display
+            Schedules = new ObservableCollection<ScheduleModel>(schedules);
+        }
+
+        private void ReadStoredFlags(IEnumerable<ScheduleModel> schedules)
+        {
             foreach (var schedule in schedules)
             {
-                // Bookmark, reminder and calendar flags are refreshed from the event manager on
-                // each day change, because they may have changed on other screens.
+                // Bookmark, reminder and calendar flags are read from the event manager for the
+                // whole list when it loads and again on each day change, because they may have
+                // changed on other screens.
                 schedule.IsUserSubscribed = _eventManager.IsScheduleFavorite(_eventId, schedule.Id);
                 schedule.IsUserReminded = _eventManager.IsReminderAdded(_eventId, schedule.Id);
                 schedule.IsCalendarAdded = _eventManager.IsCalenderAdded(_eventId, schedule.Id);
             }
-
-            //Add schedules to collectionview for display
-            Schedules = new ObservableCollection<ScheduleModel>(schedules);
         }
 
         /// <summary>
@@ -619,6 +625,8 @@ namespace QuavoNo.ViewModels
                         IsBusy = false;
                     }
                 }
+
+                ReadStoredFlags(list);
 
                 //Set the reference before binding
                 ReferenceResults = list;

@@ -75,7 +75,7 @@ namespace QuavoNo.ViewModels
             }
         });
 
-        private async Task CheckEventDetails(EventsModel @event)
+        protected async Task CheckEventDetails(EventsModel @event)
         {
             switch (@event?.AccessType)
             {
@@ -124,9 +124,9 @@ namespace QuavoNo.ViewModels
             }
         }
 
-        private async Task CheckAttendeeStatusAsync(EventsModel @event)
+        protected async Task CheckAttendeeStatusAsync(EventsModel @event, List<Answer> answers = null)
         {
-            var attendee = await _eventManager.RegisterUserToEvent(@event);
+            var attendee = await (answers == null ? _eventManager.RegisterUserToEvent(@event) : _eventManager.RegisterUserToEvent(@event, answers));
             if (attendee != null)
             {
                 switch (attendee.AttendeeStatus)
@@ -152,7 +152,7 @@ namespace QuavoNo.ViewModels
             }
         }
 
-        private async Task CheckUserEventRegistration(EventsModel @event)
+        protected virtual async Task CheckUserEventRegistration(EventsModel @event)
         {
             if (_eventManager.IsUserRegisteredToEvent(@event.Id))
             {

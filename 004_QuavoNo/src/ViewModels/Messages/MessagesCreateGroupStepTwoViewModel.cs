@@ -47,7 +47,11 @@ namespace QuavoNo.ViewModels.Messages
             eventAttendee = new EventAttendee();
         }
 
-        public System.Windows.Input.ICommand SelectAttendeeCommand => new Xamarin.Forms.Command<AttendeeModel>(attendeeModel => SelectedId = attendeeModel.IdAnimation);
+        public IAsyncCommand<AttendeeModel> SelectAttendeeCommand => new AsyncCommand<AttendeeModel>(attendeeModel =>
+        {
+            SelectedId = attendeeModel.IdAnimation;
+            return Task.CompletedTask;
+        });
 
         public IAsyncCommand PhotoCommand => new AsyncCommand(async () =>
         {

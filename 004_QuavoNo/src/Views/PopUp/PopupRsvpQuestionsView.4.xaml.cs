@@ -56,7 +56,7 @@ namespace QuavoNo.Views.PopUp
                 {
                     var radio = new RadioButton();
                     radio.SetBinding(RadioButton.ContentProperty, "Label");
-                    // TwoWay writes the user's pick back to each value's Check, which is how the
+                    // TwoWay writes the user's pick back to each value's Selected, which is how the
                     // answer is kept.
                     radio.SetBinding(RadioButton.IsCheckedProperty, "Selected", BindingMode.TwoWay);
                     radio.GroupName = "radio";
