@@ -26,7 +26,6 @@ namespace QuavoNo.ViewModels
     /// </summary>
     public class EventsViewModel : UserEventsViewModel
     {
-        private readonly IEventManager _eventManager;
         private List<EventsModel> _events = new List<EventsModel>();
         private EventsModel _registeringEvent;
         private DateTime? _filterFrom;
@@ -48,7 +47,6 @@ namespace QuavoNo.ViewModels
 
         public EventsViewModel(IEventManager eventManager) : base(eventManager)
         {
-            _eventManager = eventManager;
             PageTitle = "All Events";
             UpcomingEvents = true;
             FromDateTime = DateTime.Today;

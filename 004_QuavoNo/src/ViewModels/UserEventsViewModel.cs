@@ -22,7 +22,7 @@ namespace QuavoNo.ViewModels
     {
         #region Fields
 
-        private readonly IEventManager _eventManager;
+        protected readonly IEventManager _eventManager;
 
         #endregion
 
