@@ -168,6 +168,20 @@ namespace QuavoNo.Tests
                 var user = Screen<MainViewModel>().ProfileViewModel.Detail;
                 Assert.Equal("+4790000001", user.MobileNumber);
                 Assert.StartsWith(Helper.ServerUrl.TrimEnd('/') + "/api/Images/", user.ProfileImageUrl);
+
+                // Saved again unchanged, the number keeps one code; an invalid email is not sent.
+                Run(Screen<MainViewModel>().ProfileViewModel.GotoEditProfilePageCommand);
+                edit = Screen<EditProfileViewModel>();
+                Run(edit.SaveCommand);
+                Screen<ForgotPasswordConfirmationViewModel>();
+                Home(true);
+                Assert.Equal("+4790000001", Screen<MainViewModel>().ProfileViewModel.Detail.MobileNumber);
+                Run(Screen<MainViewModel>().ProfileViewModel.GotoEditProfilePageCommand);
+                edit = Screen<EditProfileViewModel>();
+                edit.Email.Value = "anna.example.com";
+                Run(edit.SaveCommand);
+                Assert.Same(edit, Screen<EditProfileViewModel>());
+                Assert.False(edit.Email.IsValid);
             }
             finally
             {

@@ -13,6 +13,8 @@ using QuavoNo.Helpers;
 using QuavoNo.Host;
 using QuavoNo.Managers.Events.Attendee;
 using QuavoNo.Models;
+using QuavoNo.Repository.Events.Attendee.Favorite;
+using QuavoNo.Services.Chat;
 using QuavoNo.ViewModels;
 using QuavoNo.ViewModels.Base;
 using QuavoNo.ViewModels.Meeting;
@@ -98,8 +100,14 @@ namespace QuavoNo.Tests
             var stepOne = Screen<CreateNewMeetingViewModel>();
             Assert.Equal(TimeSpan.FromHours(13), stepOne.Start.Value);
 
+            // Opting in on the way keeps the meeting's other member picked, off the pick list.
+            Locator.Instance.Resolve<IEventAttendeeFavoriteRepository>().Reset(false);
             Run(stepOne.GoNextCommand);
-            Run(Screen<CreateMeetingStepTwoViewModel>().NextCommand);
+            Run(Screen<PopupWithQuestionViewModel>().YesCommand);
+            var stepTwo = Screen<CreateMeetingStepTwoViewModel>();
+            Assert.Equal(new[] { "Ben Okafor" }, stepTwo.SelectedAttendees.Select(a => a.FullName));
+            Assert.DoesNotContain(stepTwo.Collection, a => a.FullName == "Ben Okafor");
+            Run(stepTwo.NextCommand);
             Assert.Equal("Your meeting has been updated", Screen<ExtendedNavigationViewModel>().ErrorMessage);
             CloseAll();
             Run(Screen<MeetingsViewModel>().GotoDetailsViewCommand, Meetings().First(m => m.Id == "m1"));
@@ -167,6 +175,18 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
+        public void A_chat_opened_again_leaves_no_earlier_hub_connection_open()
+        {
+            var chatService = Locator.Instance.Resolve<IChatService>();
+            OpenSpeakersCorner();
+            var first = chatService.Connection;
+            OpenSpeakersCorner();
+
+            Assert.NotSame(first, chatService.Connection);
+            Assert.Equal("Disconnected", first.State.ToString());
+        }
+
+        [Fact]
         public void Clearing_a_chats_history_from_its_options_empties_it()
         {
             var chat = OpenSpeakersCorner();
@@ -182,6 +202,11 @@ namespace QuavoNo.Tests
         {
             var chat = OpenSpeakersCorner();
             Choose(chat, eMessageOptionType.MuteNotification);
+            Assert.True(chat.NotificationMuted);
+            Assert.DoesNotContain("ea1", ShinyHost.Resolve<IPushManager>().TryGetTags());
+
+            // Opening the muted chat again leaves the tag off.
+            chat = OpenSpeakersCorner();
             Assert.True(chat.NotificationMuted);
             Assert.DoesNotContain("ea1", ShinyHost.Resolve<IPushManager>().TryGetTags());
 

@@ -1,10 +1,13 @@
 // The events jobs (events list, My Events, event access, the event's home and its sections), one
 // short test each, through the view model NavigationService creates for the page (see AppStartTests).
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using QuavoNo.Host;
 using QuavoNo.Managers.Events;
+using QuavoNo.Managers.Login;
+using QuavoNo.Models.Models.User;
 using QuavoNo.Repository.Custom;
 using QuavoNo.ViewModels;
 using QuavoNo.ViewModels.Base;
@@ -85,6 +88,14 @@ namespace QuavoNo.Tests
             Run(mine.GotoGridViewCommand, mine.Collection.Single());
             Screen<EventDetailsGridViewModel>();
             Assert.Equal("e1", App.EventId);
+
+            // A user with no events gets the empty view from a refresh.
+            var email = "new-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Assert.True(Locator.Instance.Resolve<ILoginManager>().RegisterAsync(new User { FirstName = "Noa", LastName = "New", Email = email, Password = "Noa#2027xx" }).GetAwaiter().GetResult());
+            Ui(() => Nav.NavigateToAsync<MainViewModel>());
+            mine = Screen<MainViewModel>().UserEventsViewModel;
+            Run(mine.RefreshCommand);
+            Assert.Equal(Xamarin.Forms.StateSquid.State.Empty, mine.State);
         }
 
         [Fact]
@@ -157,6 +168,10 @@ namespace QuavoNo.Tests
 
             pages.SearchTerm = "trav";
             Assert.Equal(new[] { "Travel" }, pages.Collection.Select(p => p.Title));
+
+            pages.SearchTerm = "nothing like it";
+            Assert.Empty(pages.Collection);
+            Assert.True(pages.ShowNoResults);
         }
 
         [Fact]

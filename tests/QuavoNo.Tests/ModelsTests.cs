@@ -43,6 +43,13 @@ namespace QuavoNo.Tests
         }
 
         [Fact]
+        public void EventsAndAttendeesWithoutAnIdKeyTakeTheirOwnIdentifierAsId()
+        {
+            Assert.Equal("e2", Event.FromJson(@"{""eventId"":""e2"",""title"":""Cloud Day""}").Id);
+            Assert.Equal("ea1", QuavoNo.Models.Models.Attendee.EventAttendee.FromSingleJson(@"{""eventAttendeeId"":""ea1"",""firstName"":""Anna""}").Id);
+        }
+
+        [Fact]
         public void UserProfileReadsCompanyFieldsWithOptions()
         {
             var user = User.FromJson(@"{""_id"":""u1"",""firstName"":""Ann"",""email"":""ann@example.org"",

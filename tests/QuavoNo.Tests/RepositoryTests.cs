@@ -69,15 +69,17 @@ namespace QuavoNo.Tests
         {
             var repository = new EventFavoriteRepository();
             repository.SaveFavorite(new EventFavorite { EventId = "e1", Favorite = true });
-            repository.RegisterPush(new EventFavorite { EventId = "e1", Favorite = true });
-            repository.UnlockEvent(new EventFavorite { EventId = "e1", Favorite = true });
+            repository.RegisterPush(new EventFavorite { EventId = "e1" });
+            repository.RegisterUserAlerted(new EventFavorite { EventId = "e1" });
+            repository.UnlockEvent(new EventFavorite { EventId = "e1" });
+            Assert.True(repository.IsFavorite("e1"));
             repository.SaveFavorite(new EventFavorite { EventId = "e1", Favorite = false });
 
             Assert.Single(repository.FindAll());
             Assert.False(repository.IsFavorite("e1"));
             Assert.True(repository.IsPushRegistered("e1"));
             Assert.True(repository.IsEventUnlocked("e1"));
-            Assert.False(repository.IsUserAlerted("e1"));
+            Assert.True(repository.IsUserAlerted("e1"));
         }
 
         [Fact]

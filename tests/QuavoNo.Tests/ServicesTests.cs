@@ -82,10 +82,25 @@ namespace QuavoNo.Tests
             Assert.False(await login.LoginAsync("anna@example.com", "wrong"));
             Assert.False(Helper.IsLoggedIn);
 
-            Assert.True(await login.LoginAsync(" anna@example.com ", "Anna#2027"));
-            Assert.True(Helper.IsLoggedIn);
-            Assert.True(DateTime.Now - AppSettings.LastTimeSignIn < TimeSpan.FromMinutes(1));
-            Assert.Contains(await Resolve<IEventManager>().LoadOnlineUserEvents(), e => e.EventId == "e1");
+            // The HTTP trace on standard error carries neither the token nor the bodies.
+            var trace = new StringWriter();
+            var error = Console.Error;
+            Console.SetError(trace);
+            try
+            {
+                Assert.True(await login.LoginAsync(" anna@example.com ", "Anna#2027"));
+                Assert.True(Helper.IsLoggedIn);
+                Assert.True(DateTime.Now - AppSettings.LastTimeSignIn < TimeSpan.FromMinutes(1));
+                Assert.Contains(await Resolve<IEventManager>().LoadOnlineUserEvents(), e => e.EventId == "e1");
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+            Assert.Contains("api/", trace.ToString());
+            Assert.DoesNotContain(AppSettings.Token, trace.ToString());
+            // The registered events stored first keep their registration when all events load.
+            Assert.True((await Resolve<IEventManager>().LoadOnlineEvents()).First(e => e.EventId == "e1").IsRegisteredToEvent);
 
             login.LogoutAsync();
             Assert.False(Helper.IsLoggedIn);

@@ -144,11 +144,19 @@ namespace QuavoNo.Tests
             Home(false);
             Ui(() => Nav.NavigateToAsync<SignupStepOneViewModel>());
             var stepOne = Screen<SignupStepOneViewModel>();
+            // With both names empty, each shows its own message.
+            Run(stepOne.ContinueCommand);
+            Assert.False(stepOne.FirstName.IsValid);
+            Assert.False(stepOne.LastName.IsValid);
             stepOne.FirstName.Value = "Dana";
             stepOne.LastName.Value = "Lee";
             Run(stepOne.ContinueCommand);
 
             var stepTwo = Screen<SignupStepTwoViewModel>();
+            stepTwo.Email.Value = "dana.example.com";
+            Run(stepTwo.RegisterCommand);
+            Assert.False(stepTwo.Email.IsValid);
+            Assert.False(stepTwo.Password.IsValid);
             stepTwo.Email.Value = "dana@example.com";
             stepTwo.Password.Value = "Dana#2027x";
             Run(stepTwo.RegisterCommand);
@@ -167,6 +175,16 @@ namespace QuavoNo.Tests
             Run(forgot.ForgotPasswordCommand);
 
             Assert.Equal("We sent instructions to pick a new password to anna@example.com", Screen<ForgotPasswordConfirmationViewModel>().Title);
+
+            // An address with a plus reaches the server as typed.
+            var email = "anna+" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Assert.True(Locator.Instance.Resolve<ILoginManager>().RegisterAsync(new QuavoNo.Models.Models.User.User { FirstName = "Anna", LastName = "Plus", Email = email, Password = "Anna#2027x" }).GetAwaiter().GetResult());
+            Home(false);
+            Ui(() => Nav.NavigateToAsync<ForgotPasswordViewModel>());
+            forgot = Screen<ForgotPasswordViewModel>();
+            forgot.Email.Value = email;
+            Run(forgot.ForgotPasswordCommand);
+            Assert.Equal("We sent instructions to pick a new password to " + email, Screen<ForgotPasswordConfirmationViewModel>().Title);
         }
 
         [Fact]
@@ -302,10 +320,14 @@ namespace QuavoNo.Tests
             Run(rating.SaveRatingCommand);
             Assert.Equal("Please select a rating", rating.ErrorMessage);
 
+            // The popup closes once the save has finished, so Success is set when it closes.
+            var successWhenClosed = false;
+            ((PopupWithEntryAndRatingView)Top).CallbackEvent += (sender, r) => successWhenClosed = rating.Success;
             rating.Rating = 4;
             rating.Text = "Helpful";
             Run(rating.SaveRatingCommand);
             Assert.True(rating.Success);
+            Assert.True(successWhenClosed);
         }
 
         [Fact]

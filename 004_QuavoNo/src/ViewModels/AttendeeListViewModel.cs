@@ -44,8 +44,10 @@ namespace QuavoNo.ViewModels
                 list = list.OrderBy(r => r.FirstName).ToList().ToList();
                 foreach (var item in list)
                 {
-                    // Items with a repeated Key get an empty Key, and later items keep whatever
-                    // Key they had, so several items can end up sharing the empty Key.
+                    // Items with a repeated Key get an empty Key, and later items keep their own
+                    // Key, so several items can end up sharing the empty Key. Keys blanked by an
+                    // earlier load of the same items are given back first.
+                    item.ResetKey();
                     if (unique_items.Contains(item.Key))
                     {
                         item.Key = "";

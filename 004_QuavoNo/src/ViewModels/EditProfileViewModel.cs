@@ -238,8 +238,7 @@ namespace QuavoNo.ViewModels
         {
             try
             {
-                // Email is not checked here, so an invalid email can still be saved.
-                if (FirstName.Validate() && LastName.Validate())
+                if (FirstName.Validate() && LastName.Validate() && Email.Validate())
                 {
                     State = Xamarin.Forms.StateSquid.State.Loading;
 
@@ -250,8 +249,8 @@ namespace QuavoNo.ViewModels
                     user.CompanyName = Company;
                     // The chosen dialling code is put in front of the number as entered; for
                     // example "+27" and "821234567" become "+27821234567". A number that already
-                    // has a code gets it twice.
-                    user.MobileNumber = CountryCode.DialingCode + MobileNumber;
+                    // starts with "+" has its code and is kept as it is.
+                    user.MobileNumber = MobileNumber?.StartsWith("+") == true ? MobileNumber : CountryCode.DialingCode + MobileNumber;
                     user.Email = Email.Value;
                     user.ProfileImageUrl = ProfileImageUrl;
                     user.JobTitle = Position;

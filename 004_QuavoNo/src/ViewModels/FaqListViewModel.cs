@@ -55,8 +55,8 @@ namespace QuavoNo.ViewModels
                     PageTitle = model.Title;
                     if (model.Tags != null && model.Tags.Any())
                     {
-                        // Results are appended per tag, so an FAQ matching two requested tags
-                        // appears twice.
+                        // Results are appended per tag; an FAQ matching two requested tags is then
+                        // kept once.
                         foreach (var tag in model.Tags)
                         {
                             // Tag match ignores case under the current culture, e.g. "Travel"
@@ -64,6 +64,7 @@ namespace QuavoNo.ViewModels
                             var itemsByTag = model.Items.Where(faq => faq.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                             filteredList.AddRange(itemsByTag);
                         }
+                        filteredList = filteredList.Distinct().ToList();
                     }
                     else
                     {

@@ -206,11 +206,12 @@ namespace QuavoNo.ViewModels
                 // pass.
                 if (Email.Validate() && FirstName.Validate() && LastName.Validate() && Password.Validate())
                 {
-                    // All values are trimmed before sending, including the password.
+                    // All values but the password are trimmed before sending; the password goes
+                    // as typed, as login sends it.
                     var user = new User
                     {
                         Email = Email.Value.Trim(),
-                        Password = Password.Value.Trim(),
+                        Password = Password.Value,
                         FirstName = FirstName.Value.Trim(),
                         LastName = LastName.Value.Trim()
                     };
@@ -246,20 +247,28 @@ namespace QuavoNo.ViewModels
         }
 
         /// <summary>
-        /// Outside a try block, so an exception from the login manager is not caught here.
+        /// An exception from the login manager shows the error popup, as Login does.
         /// </summary>
         public async Task LinkedInLogin()
         {
-            State = State.Loading;
+            try
+            {
+                State = State.Loading;
 
-            if (await _loginManager.LinkedInLoginAsync())
-            {
-                await NavigationService.NavigateToAsync<MainViewModel>();
-                State = State.None;
+                if (await _loginManager.LinkedInLoginAsync())
+                {
+                    await NavigationService.NavigateToAsync<MainViewModel>();
+                    State = State.None;
+                }
+                else
+                {
+                    await OpenGenericPopupModal(null, "LinkedIn Login failed. Please try again", ModalType.Error);
+                    State = State.None;
+                }
             }
-            else
+            catch (Exception ex)
             {
-                await OpenGenericPopupModal(null, "LinkedIn Login failed. Please try again", ModalType.Error);
+                await OpenGenericPopupModal(ex, "", ModalType.Error);
                 State = State.None;
             }
         }

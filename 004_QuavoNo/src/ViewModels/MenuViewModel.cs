@@ -74,9 +74,9 @@ namespace QuavoNo.ViewModels
                 // request is slow or returns null.
                 LoadLoggedInMenuItems();
                 PageTitle = "Profile";
-                // ConfigureAwait(false) lets the rest of this method, including the Detail and
-                // IsLoggedIn setters, run off the UI thread.
-                var user = await _profileService.GetUserProfile().ConfigureAwait(false);
+                // The rest of this method, including the Detail and IsLoggedIn setters, goes on
+                // on the UI thread.
+                var user = await _profileService.GetUserProfile();
                 if (user != null)
                 {
                     Detail = new UserModel(user);
@@ -147,7 +147,7 @@ namespace QuavoNo.ViewModels
                 ViewModelType = null,
                 AfterNavigationAction = async () =>
                 {
-                    // Not awaited, so navigation may start before logout has finished.
+                    // LogoutAsync runs synchronously, so logout has finished before navigation.
                     _loginManager.LogoutAsync();
                     await NavigationService.NavigateToAsync<MainViewModel>();
                 }

@@ -35,9 +35,10 @@ namespace QuavoNo.ViewModels
                     _text = string.Empty;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Crashes.TrackError(ex);
+                await OpenGenericPopupModal(ex, "", ModalType.Error);
             }
         });
 

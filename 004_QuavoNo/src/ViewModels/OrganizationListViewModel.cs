@@ -68,8 +68,8 @@ namespace QuavoNo.ViewModels
                     SetGridName(PageTitle);
                     if (navigationModel.Tags != null && navigationModel.Tags.Any())
                     {
-                        // Each tag adds its matches separately, so an organization with two
-                        // requested tags appears twice.
+                        // Each tag adds its matches separately; an organization with two requested
+                        // tags is then kept once.
                         foreach (var tag in navigationModel.Tags)
                         {
                             // Filter by tag
@@ -77,6 +77,7 @@ namespace QuavoNo.ViewModels
                                 org => org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                             list.AddRange(partitions.Select(organization => new OrganizationModel(organization)));
                         }
+                        list = list.DistinctBy(r => r.Id).ToList();
            
                     }
                     else
@@ -127,6 +128,8 @@ namespace QuavoNo.ViewModels
 
                 foreach (var item in list)
                 {
+                    // Keys blanked by an earlier load of the same items are given back first.
+                    item.ResetKey();
                     if (keys.Contains(item.Key))
                     {
                         item.Key = "";

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using AsyncAwaitBestPractices.MVVM;
 using QuavoNo.Enums;
+using QuavoNo.Helpers;
 using QuavoNo.Models.Models.Attendee;
 using QuavoNo.Services.Attendee;
 
@@ -83,6 +84,7 @@ namespace QuavoNo.ViewModels
                                     string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                                 pdfs.AddRange(collection.Select(document => new DocumentModel(document)));
                             }
+                            pdfs = pdfs.DistinctBy(r => r.Id).ToList();
                         }
                         else
                         {

@@ -5,7 +5,9 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using QuavoNo.Models;
 using QuavoNo.Models.Models.Page;
+using QuavoNo.Enums;
 using QuavoNo.ViewModels.Base;
+using Microsoft.AppCenter.Crashes;
 
 namespace QuavoNo.ViewModels
 {
@@ -35,17 +37,20 @@ namespace QuavoNo.ViewModels
                 return;
             }
 
-            // An empty list keeps the current collection, so the no-results flag depends on what
-            // was shown before.
+            // An empty list empties the collection, so the no-results view shows.
             if (list.Any())
             {
                 Collection = new ObservableCollection<Page>(list.OrderBy(r => r.Title).ToList());
+            }
+            else
+            {
+                Collection = new ObservableCollection<Page>();
             }
 
             ShowNoResults = !Collection.Any();
         }
 
-        public override Task InitializeAsync(object navigationData)
+        public override async Task InitializeAsync(object navigationData)
         {
             try
             {
@@ -57,8 +62,8 @@ namespace QuavoNo.ViewModels
                     PageTitle = data.Title;
 
                     SetGridName(PageTitle);
-                    // Each tag adds its matches separately, so a page carrying two of the
-                    // requested tags appears twice.
+                    // Each tag adds its matches separately; a page carrying two of the requested
+                    // tags is then kept once.
                     if (data.Tags != null && data.Tags.Any())
                     {
                         foreach (var tag in data.Tags)
@@ -67,6 +72,7 @@ namespace QuavoNo.ViewModels
                                 string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                             pages.AddRange(collection);
                         }
+                        pages = pages.Distinct().ToList();
                     }
                     else
                     {
@@ -84,10 +90,14 @@ namespace QuavoNo.ViewModels
                     LoadData(items);
                 });
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                Crashes.TrackError(e);
+                await OpenGenericPopupModal(e, "", ModalType.Error);
+            }
 
 
-            return base.InitializeAsync(navigationData);
+            await base.InitializeAsync(navigationData);
         }
         #endregion
     }

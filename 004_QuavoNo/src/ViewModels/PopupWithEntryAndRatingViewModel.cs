@@ -64,9 +64,6 @@ namespace QuavoNo.ViewModels
                 // A null or zero rating fails this test and shows the prompt instead.
                 if (Rating > 0)
                 {
-                    // The popup closes before the save is sent, so a failed save is not shown to
-                    // the user.
-                    CloseCommand.Execute(null);
                     var success = await Locator.Instance.Resolve<Managers.Rating.IRatingManager>().SaveRating(eventId, Text, pageId, Rating, flockRatingType);
                     if (success)
                     {
@@ -74,6 +71,8 @@ namespace QuavoNo.ViewModels
                         // fails or throws.
                         Success = true;
                     }
+                    // The popup closes once the save has finished, so Success is already set.
+                    CloseCommand.Execute(null);
                 }
                 else
                 {
@@ -82,7 +81,7 @@ namespace QuavoNo.ViewModels
             }
             catch (Exception ex)
             {
-                // Errors are only reported. The popup is already closed by this point.
+                // Errors are only reported; the popup stays open.
                 Crashes.TrackError(ex);
             }
 

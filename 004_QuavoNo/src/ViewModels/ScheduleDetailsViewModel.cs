@@ -218,12 +218,13 @@ namespace QuavoNo.ViewModels
                 // The bookmark flag changes only when the manager reports success. The
                 // first-bookmark message is then shown once per event, tracked by IsUserAlerted
                 // and RegisterUserAlerted.
-                if (eventManager.FavoriteSchedule(EventId, Detail))
+                var success = eventManager.FavoriteSchedule(EventId, Detail);
+                if (success)
                 {
                     Detail.IsUserSubscribed = true;
                     Vibration.Vibrate(TimeSpan.FromMilliseconds(200));
                 }
-                if (!eventManager.IsUserAlerted(EventId))
+                if (success && !eventManager.IsUserAlerted(EventId))
                 {
                     eventManager.RegisterUserAlerted(EventId);
                     await OpenGenericPopupModal(null, "You’ve just made your first bookmark. Add more by clicking on the add icon.", ModalType.Success, "");
@@ -280,11 +281,9 @@ namespace QuavoNo.ViewModels
             if (navigationData is NavigationModel<ScheduleModel> model)
             {
                 Detail = model.Item;
-                // Detail is used here before the null check below, so a null Item would throw at
-                // this point.
-                AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.SessionInfo, Detail.Id);
                 if (Detail != null)
                 {
+                    AnalyticService.SendFlockAnalyticAsync(App.EventId, Models.Enums.PageType.SessionInfo, Detail.Id);
                     PageTitle = Detail.Title;
                     // BookmarkName is built from the navigation model's Title, not from the
                     // session's own title.

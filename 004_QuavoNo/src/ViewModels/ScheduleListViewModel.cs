@@ -136,16 +136,16 @@ namespace QuavoNo.ViewModels
                 {
                     // The flag and the vibration follow only a true return from the manager. A
                     // false return leaves the session's bookmark state unchanged.
-                    if (_eventManager.FavoriteSchedule(_eventId, schedule))
+                    var success = _eventManager.FavoriteSchedule(_eventId, schedule);
+                    if (success)
                     {
                         schedule.IsUserSubscribed = true;
                         Vibration.Vibrate(TimeSpan.FromMilliseconds(200));
                     }
 
-                    // The first-bookmark popup shows once per event. The alert is recorded before
-                    // the popup opens, so a failed popup never shows again. This check runs even
-                    // when the favorite call returned false.
-                    if (!_eventManager.IsUserAlerted(_eventId))
+                    // The first-bookmark popup shows once per event, after a bookmark was made. The
+                    // alert is recorded before the popup opens, so a failed popup never shows again.
+                    if (success && !_eventManager.IsUserAlerted(_eventId))
                     {
                         _eventManager.RegisterUserAlerted(_eventId);
                         await OpenGenericPopupModal(null,
@@ -573,6 +573,8 @@ namespace QuavoNo.ViewModels
 
                             list.AddRange(items.Select((schedule) => new ScheduleModel(schedule, _timeZone)));
                         }
+                        // A session carrying several of the tags is kept once.
+                        list = list.DistinctBy(r => r.Id).ToList();
                     }
                     else
                     {

@@ -240,10 +240,11 @@ namespace QuavoNo.ViewModels
             }
             catch (Exception ex)
             {
-                // Errors are only reported to AppCenter; State is reset so the spinner does not
-                // stay on.
+                // Errors are reported to AppCenter and shown in the error popup; State is reset so
+                // the spinner does not stay on.
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
                 State = StateSquid.State.None;
+                await OpenGenericPopupModal(ex, "", ModalType.Error);
             }
         }
     }

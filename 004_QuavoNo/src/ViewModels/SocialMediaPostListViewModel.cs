@@ -168,8 +168,10 @@ namespace QuavoNo.ViewModels
                 await PopupNavigation.Instance.PushAsync(new PopupSocialMediaPostView{ BindingContext = this });
                 ImageUrl = mediaFile.Path;
                 // The bytes are read with rotation applied, so the uploaded image keeps the
-                // orientation seen on screen.
-                selectedImage = mediaFile.GetStreamWithImageRotatedForExternalStorage().ToByteArray();
+                // orientation seen on screen; the stream and the file are then released.
+                using (var stream = mediaFile.GetStreamWithImageRotatedForExternalStorage())
+                    selectedImage = stream.ToByteArray();
+                mediaFile.Dispose();
             }
         }
 
@@ -182,7 +184,9 @@ namespace QuavoNo.ViewModels
                 CloseCommand.Execute(null);
                 await PopupNavigation.Instance.PushAsync(new PopupSocialMediaPostView{ BindingContext = this });
                 ImageUrl = mediaFile.Path;
-                selectedImage = mediaFile.GetStreamWithImageRotatedForExternalStorage().ToByteArray();
+                using (var stream = mediaFile.GetStreamWithImageRotatedForExternalStorage())
+                    selectedImage = stream.ToByteArray();
+                mediaFile.Dispose();
                 
             }
         }
@@ -223,6 +227,8 @@ namespace QuavoNo.ViewModels
             catch (Exception ex)
             {
                 Microsoft.AppCenter.Crashes.Crashes.TrackError(ex);
+                await OpenGenericPopupModal(null, "An error occurred. Please try again later");
+                State = StateSquid.State.None;
             }
             finally
             {

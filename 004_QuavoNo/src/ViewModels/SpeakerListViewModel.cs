@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using AsyncAwaitBestPractices.MVVM;
 using QuavoNo.Enums;
+using QuavoNo.Helpers;
 using QuavoNo.Models;
 using QuavoNo.Models.Enums;
 using QuavoNo.Models.Models.Speakers;
@@ -45,6 +46,8 @@ namespace QuavoNo.ViewModels
                 
                 foreach (var r in list)
                 {
+                    // Keys blanked by an earlier load of the same items are given back first.
+                    r.ResetKey();
                     if (hashSet.Contains(r.Key))
                         r.Key = "";
                     // Adding an empty Key again does nothing, since a HashSet ignores duplicates.
@@ -98,12 +101,13 @@ namespace QuavoNo.ViewModels
                     {
                         foreach (var tag in model.Tags)
                         {
-                            // Speakers are gathered once per tag, so a speaker carrying several of
-                            // the requested tags is added more than once.
+                            // Speakers are gathered once per tag; a speaker carrying several of the
+                            // requested tags is then kept once.
                             var list = model.Items.Where(org =>
                                 org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                             l.AddRange(list.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
                         }
+                        l = l.DistinctBy(r => r.Id).ToList();
                     }
                     else
                     {

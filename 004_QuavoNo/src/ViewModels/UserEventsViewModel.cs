@@ -53,8 +53,9 @@ namespace QuavoNo.ViewModels
                         ModalType.Success);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await OpenGenericPopupModal(ex, "", ModalType.Error);
             }
         });
 
@@ -257,7 +258,9 @@ namespace QuavoNo.ViewModels
             }
             finally
             {
-                State = State.None;
+                // The Empty state that LoadEvents sets for no events is kept.
+                if (State == State.Loading)
+                    State = State.None;
                 IsBusy = false;
             }
         });

@@ -282,9 +282,8 @@ namespace QuavoNo.ViewModels
             try
             {
                 var trackList = list.OrderBy(r => r.Title).Select(r => r?.ScheduleTrack).DistinctBy(r => r?.ScheduleTrackId).ToList();
-                // Ordering runs before the null filter, so r.Name on a null track can throw and
-                // land in the catch.
-                trackList = trackList.OrderBy(r => r.Name).Where(r => !string.IsNullOrEmpty(r?.ScheduleTrackId)).ToList();
+                // Ordering runs before the null filter, so a null track is ordered by a null name.
+                trackList = trackList.OrderBy(r => r?.Name).Where(r => !string.IsNullOrEmpty(r?.ScheduleTrackId)).ToList();
                 if (trackList.Any())
                     return trackList;
                 return new List<ScheduleTrackModel>();

@@ -15,8 +15,8 @@ namespace QuavoNo.ViewModels
         private string _url;
         public IAsyncCommand ShareCommand => new AsyncCommand(async () =>
         {
-            // Only the empty string is checked here; a null Url still reaches OpenAsync.
-            if (Url != string.Empty)
+            // A null or empty Url opens nothing.
+            if (!string.IsNullOrEmpty(Url))
             {
                 await Xamarin.Essentials.Browser.OpenAsync(Url, Xamarin.Essentials.BrowserLaunchMode.SystemPreferred);
             }

@@ -39,10 +39,13 @@ namespace QuavoNo.Models
 
         public IEnumerable<PDFModel> Pdfs { get; protected set; } = new List<PDFModel>();
 
+        /// <summary>Gives the item its index letter back, as a list does before it clears repeats.</summary>
+        public void ResetKey() => Key = string.IsNullOrEmpty(FullName) ? "" : FullName.Substring(0, 1).ToUpperInvariant();
+
         protected void SetName(string fullName, string imageUrl)
         {
             FullName = fullName?.Trim();
-            Key = string.IsNullOrEmpty(FullName) ? "" : FullName.Substring(0, 1).ToUpperInvariant();
+            ResetKey();
             ThumbImageUrl = imageUrl;
             LargeImageUrl = imageUrl;
             IsImage = !string.IsNullOrEmpty(imageUrl);

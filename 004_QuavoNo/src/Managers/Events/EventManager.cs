@@ -58,8 +58,9 @@ namespace QuavoNo.Managers.Events
                 return new List<Event>();
 
             // With nothing stored yet, there can be no registration or unlock state to carry over,
-            // so the per-event lookups are skipped and both flags start false.
-            if (LoadOfflineEvents().Any())
+            // so the per-event lookups are skipped and both flags start false. Events stored by the
+            // registered-events load count too, though they carry no online flag.
+            if (_eventRepository.FindAll().Any())
             {
                 foreach (var @event in events)
                 {

@@ -36,14 +36,14 @@ namespace QuavoNo.Services.Camera
         {
             try
             {
+                // Initialize must finish before the plugin's support flags and pickers can be
+                // relied on.
+                var available = await CrossMedia.Current.Initialize();
+
                 // Picking is refused unless the device also supports taking photos, so a device
                 // with a gallery but no camera gets null here.
                 if (CrossMedia.Current.IsPickPhotoSupported && CrossMedia.Current.IsTakePhotoSupported)
                 {
-                    // Initialize must finish before the plugin's support flags and pickers can be
-                    // relied on.
-                    var available = await CrossMedia.Current.Initialize();
-
                     if (available)
                     {
                         var options = new PickMediaOptions
@@ -86,10 +86,10 @@ namespace QuavoNo.Services.Camera
         {
             try
             {
+                var available = await CrossMedia.Current.Initialize();
+
                 if (CrossMedia.Current.IsPickPhotoSupported && CrossMedia.Current.IsTakePhotoSupported)
                 {
-                    var available = await CrossMedia.Current.Initialize();
-
                     if (available)
                     {
                         var mediaOptions = new StoreCameraMediaOptions()

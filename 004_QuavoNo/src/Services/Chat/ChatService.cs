@@ -44,7 +44,11 @@ namespace QuavoNo.Services.Chat
             {
                 _newMessage = new Subject<MessageItemModel>();
             }
-            // Each call builds a new connection, replacing the previous one without stopping it.
+            // Each call builds a new connection; the previous one is stopped and released first.
+            if (_connection != null)
+            {
+                await _connection.DisposeAsync();
+            }
             _connection = new HubConnectionBuilder().WithUrl($"{Helper.MessagingBaseUrl}/messageHub").Build();
 
             await CheckConnectionAsync(groupId);
@@ -103,8 +107,10 @@ namespace QuavoNo.Services.Chat
         {
             try
             {
-                // Leaves the group but does not stop the connection.
+                // Leaves the group and stops the connection; CheckConnectionAsync starts it again
+                // when the chat shows once more.
                 await _connection.InvokeAsync("OnDisconnectedAsync", groupId);
+                await _connection.StopAsync();
                 if (!_newMessage.IsDisposed)
                 {
                     _newMessage.Dispose();

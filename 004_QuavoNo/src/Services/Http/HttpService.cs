@@ -26,11 +26,11 @@ namespace QuavoNo.Services.Http
 
         public HttpService(IJsonService jsonService, IAuthService authService)
         {
-            // Traces every part of each request and response, headers and bodies included, through
-            // the handler the client is built on.
+            // Traces each request's method and URL and each response's status through the handler
+            // the client is built on; headers and bodies, which carry the token, are left out.
             Tracer = new HttpTracerHandler
             {
-                Verbosity = HttpMessageParts.All
+                Verbosity = HttpMessageParts.None
             };
             _jsonService = jsonService;
             _authService = authService;
@@ -277,8 +277,8 @@ namespace QuavoNo.Services.Http
         }
 
         /// <summary>
-        /// Joins pairs as "key=value&amp;" with no escaping, in dictionary order; null or empty
-        /// gives an empty string.
+        /// Joins pairs as "key=value&amp;", each key and value escaped for a URL, in dictionary
+        /// order; null or empty gives an empty string.
         /// </summary>
         private string PrepareParameters(Dictionary<string, string> parameters)
         {
@@ -288,7 +288,7 @@ namespace QuavoNo.Services.Http
             {
                 return parameters.Aggregate(response,
                                             (current, keyvalue) =>
-                                                current + keyvalue.Key + "=" + keyvalue.Value + "&");
+                                                current + Uri.EscapeDataString(keyvalue.Key) + "=" + Uri.EscapeDataString(keyvalue.Value ?? string.Empty) + "&");
 
             }
 

@@ -65,6 +65,8 @@ namespace QuavoNo.ViewModels.Meeting
                     list = list.OrderBy(r => r.FirstName).ToList();
                     foreach(var a in list)
                     {
+                        // Keys blanked by an earlier load of the same attendees are given back first.
+                        a.ResetKey();
                         if(keys.Contains(a.Key))
                         {
                             // Several blanked entries all share the empty key, so repeats of the
@@ -378,9 +380,8 @@ namespace QuavoNo.ViewModels.Meeting
                 else if(await OpenGenericPopupWithConfirmation("Hi!", "Would you like to be shown on the Attendees list so that other ones could contact you?", "Don't show me", "Yes, show me"))
                 {
                     await _eventAttendeeManager.OptInAttendee(_eventId);
-                    // Not awaited, so the preselection below can run before the list has loaded
-                    // and find no ids.
-                    RefreshCommand.Execute(null);
+                    // Awaited as above, so the preselection below finds the ids in the loaded list.
+                    await RefreshCommand.ExecuteAsync();
                 }
                 else
                 {

@@ -299,6 +299,7 @@ namespace QuavoNo.ViewModels.Meeting
                 catch (Exception e)
                 {
                     Crashes.TrackError(e, new Dictionary<string, string> { {"report", "failed to load meetings list view"} });
+                    await OpenGenericPopupModal(e, "", ModalType.Error);
                 }
                 finally
                 {

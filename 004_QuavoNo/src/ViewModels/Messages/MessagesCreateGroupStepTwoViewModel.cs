@@ -195,6 +195,8 @@ namespace QuavoNo.ViewModels.Messages
 
                     foreach (var item in list)
                     {
+                        // Keys blanked by an earlier load of the same items are given back first.
+                        item.ResetKey();
                         if (grouped.Contains(item.Key))
                         {
                             item.Key = "";

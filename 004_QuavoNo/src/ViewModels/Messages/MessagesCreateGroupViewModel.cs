@@ -70,6 +70,8 @@ namespace QuavoNo.ViewModels.Messages
                     list = list.OrderBy(r => r.FirstName).ToList();
                     foreach (AttendeeModel record in list)
                     {
+                        // Keys blanked by an earlier load of the same records are given back first.
+                        record.ResetKey();
                         // A key already seen on an earlier record (sorted by first name) is
                         // blanked, so only the first record with a given key keeps it. A second
                         // blank key is blanked again, so blanks repeat freely.

@@ -200,7 +200,7 @@ namespace QuavoNo.ViewModels.Messages
                 };
 
                 // The message is shown and saved locally before the post. If the post throws, the
-                // catch swallows it and the local copy stays in the list and the store.
+                // local copy stays in the list and the store, and the user is told it failed.
                 await MainThread.InvokeOnMainThreadAsync(new System.Action(() =>
                 {
                     if (this.Collection.Any())
@@ -222,9 +222,9 @@ namespace QuavoNo.ViewModels.Messages
                 messageManager.SaveMessage(message.ToMessage());
                 await messageClient.PostAsync(message);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                await Device.InvokeOnMainThreadAsync(() => OpenGenericPopupModal(ex, GeneralExceptionMessage, ModalType.Error));
             }
         }
 
@@ -491,7 +491,8 @@ namespace QuavoNo.ViewModels.Messages
                 {
                     Name = GroupName,
                     UserGroups = requestMembers,
-                    PushConnectionString = "Endpoint=sb://push-namespace.example/;SharedAccessKeyName=DefaultFullSharedAccessSignature;SharedAccessKey=<push-access-key>",
+                    // The hub's access key stays with the server; the app sends only a placeholder.
+                    PushConnectionString = "<push-connection-string>",
                     PushHubName = "EventPushHub",
                     EventId = EventId
 
@@ -574,8 +575,10 @@ namespace QuavoNo.ViewModels.Messages
                 var messages = messageManager.GetMessages(eventAttendeeGroupModel.Group.GroupId, eventAttendeeGroupModel.EventAttendee.EventAttendeeId);
                 await chatService.Connect(eventAttendeeGroupModel.Group.GroupId);
                 
-                await Helper.SetPushNotificationTagAsync(eventAttendeeGroupModel.EventAttendee.EventAttendeeId).ConfigureAwait(false);
                 var group = groupManager.GetGroup(eventAttendeeGroupModel.Group.GroupId);
+                // A chat the user muted does not turn the attendee's push tag back on.
+                if (group?.NotificationMuted != true)
+                    await Helper.SetPushNotificationTagAsync(eventAttendeeGroupModel.EventAttendee.EventAttendeeId);
                 if (group != null)
                 {
                     // Locally stored blocked and muted flags take precedence over the status set
@@ -625,12 +628,13 @@ namespace QuavoNo.ViewModels.Messages
                 if (ex is FlockException flockException)
                 {
                     // "No" goes back. "Yes" closes the popup and starts over with the group
-                    // carried by the exception, which is an existing chat.
+                    // carried by the exception, which is an existing chat, or else with the same
+                    // navigation data.
                     await OpenGenericPopupWithConfirmation("Hi!", flockException.Message, "No", "Yes", async () => await this.NavigationService.NavigateBackAsync(),
                       async () =>
                       {
                           CloseCommand.Execute(null);
-                          await InitializeAsync(flockException.eventAttendeeGroupModel);
+                          await InitializeAsync((object)flockException.eventAttendeeGroupModel ?? navigationData);
                       });
                 }
                 else

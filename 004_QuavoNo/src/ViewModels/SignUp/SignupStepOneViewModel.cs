@@ -65,9 +65,9 @@ namespace QuavoNo.ViewModels.SignUp
         {
             get => new AsyncCommand(async () =>
             {
-                // Both must be validated so each field shows its own message; && stops after the
-                // first failure, so the last name is only checked when the first name passes.
-                if(FirstName.Validate() && LastName.Validate())
+                // Both are validated so each field shows its own message; & does not stop after
+                // the first failure.
+                if(FirstName.Validate() & LastName.Validate())
                 {
                     // The label "Step 2 of 2" and the callback travel with the names, so step two
                     // can finish the return flow.

@@ -89,7 +89,8 @@ namespace QuavoNo.ViewModels.SignUp
         {
             try
             {
-                if (Email.Validate() && Password.Validate())
+                // Both are validated, so each field shows its own message.
+                if (Email.Validate() & Password.Validate())
                 {
                     // The old error is cleared before a new attempt so a stale message is not
                     // shown beside a successful one.

@@ -46,11 +46,11 @@ namespace QuavoNo.Views.Faq
             if (!(BindingContext is FaqListViewModel))
                 return;
 
-            if (e.Status == Expandable.ExpandStatus.Collapsed)
+            if (e.Status == Expandable.ExpandStatus.Expanded)
             {
                 if (sender is Expandable.ExpandableView expandedView)
                 {
-                    // Only collapse events are reported, and ClassId carries the entry's Id from
+                    // Each opening of an entry is reported, and ClassId carries the entry's Id from
                     // the item template binding.
                     Locator.Instance.Resolve<IAnalyticService>().SendFlockAnalyticAsync(App.EventId, PageType.FAQ, expandedView.ClassId);
                 }

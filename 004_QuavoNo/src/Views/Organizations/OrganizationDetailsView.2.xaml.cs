@@ -21,6 +21,7 @@ namespace QuavoNo.Views.Organizations
         
         protected override void OnParentSet()
         {
+            base.OnParentSet();
         }
         
         #endregion

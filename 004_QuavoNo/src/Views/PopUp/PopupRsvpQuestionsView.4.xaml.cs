@@ -51,6 +51,8 @@ namespace QuavoNo.Views.PopUp
                 layout.Children.Add(new Label { FormattedText = formatted });
 
                 var options = new StackLayout();
+                // One group per question, so answering one question leaves the others' choices.
+                var groupName = Guid.NewGuid().ToString();
                 options.SetBinding(BindableLayout.ItemsSourceProperty, "Values");
                 BindableLayout.SetItemTemplate(options, new DataTemplate(() =>
                 {
@@ -59,7 +61,7 @@ namespace QuavoNo.Views.PopUp
                     // TwoWay writes the user's pick back to each value's Selected, which is how the
                     // answer is kept.
                     radio.SetBinding(RadioButton.IsCheckedProperty, "Selected", BindingMode.TwoWay);
-                    radio.GroupName = "radio";
+                    radio.GroupName = groupName;
                     return radio;
                 }));
                 layout.Children.Add(options);

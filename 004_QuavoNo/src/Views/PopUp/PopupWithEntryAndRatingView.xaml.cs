@@ -37,12 +37,12 @@ namespace QuavoNo.Views.PopUp
         protected override void OnDisappearing()
         {
             // Fires on every close, Cancel included, so callers must not treat it as a confirmed
-            // rating. Rating.Value throws if no star was chosen and Rating is null.
-            CallbackEvent?.Invoke(this, new BaseRating
+            // rating. With no star chosen, Rating is null and the callback passes null.
+            CallbackEvent?.Invoke(this, _popupWithEntryAndRatingViewModel.Rating.HasValue ? new BaseRating
             {
                 Rating = _popupWithEntryAndRatingViewModel.Rating.Value,
                 Comment = _popupWithEntryAndRatingViewModel.Text
-            });
+            } : null);
             // Stars stay disabled while hidden, matching OnAppearing which turns them back on.
             ratingView.EnableTouchEvents = false;
             base.OnDisappearing();

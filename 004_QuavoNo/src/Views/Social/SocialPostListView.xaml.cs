@@ -14,21 +14,21 @@ namespace QuavoNo.Views.Social
             CollectionView.Scrolled += CollectionView_Scrolled;
         }
 
-        private void CollectionView_Scrolled(object sender, ItemsViewScrolledEventArgs e)
+        private async void CollectionView_Scrolled(object sender, ItemsViewScrolledEventArgs e)
         {
             // Offsets between zero and the ScrollingLength resource change nothing, so the header
             // keeps its last state until the list is fully back at the top. The resource must be
             // stored as a double, or the cast throws.
             if ((int)e.VerticalOffset > (double)Application.Current.Resources["ScrollingLength"])
             {
-                (actionBar.FindByName("topLabel") as Label).FadeTo(1, 150);
-                (actionBar.FindByName("bottomLabel") as Label).FadeTo(0, 250);
+                await (actionBar.FindByName("topLabel") as Label).FadeTo(1, 150);
+                await (actionBar.FindByName("bottomLabel") as Label).FadeTo(0, 250);
                 (actionBar.FindByName("bottomLabel") as Label).IsVisible = false;
             }
             else if ((int)e.VerticalOffset == 0)
             {
-                (actionBar.FindByName("topLabel") as Label).FadeTo(0, 250);
-                (actionBar.FindByName("bottomLabel") as Label).FadeTo(1, 150);
+                await (actionBar.FindByName("topLabel") as Label).FadeTo(0, 250);
+                await (actionBar.FindByName("bottomLabel") as Label).FadeTo(1, 150);
                 (actionBar.FindByName("bottomLabel") as Label).IsVisible = true;
             }
         }

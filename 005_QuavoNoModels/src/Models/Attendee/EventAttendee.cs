@@ -13,7 +13,8 @@ namespace QuavoNo.Models.Models.Attendee
     public class EventAttendee : BaseResponse, ITenant
     {
         /// <summary>
-        /// Copies EventAttendeeId into the base Id when the object is constructed.
+        /// Copies EventAttendeeId into the base Id when the object is constructed, and again
+        /// whenever EventAttendeeId is set, as the JSON reader does after construction.
         /// </summary>
         public EventAttendee()
         {
@@ -22,7 +23,9 @@ namespace QuavoNo.Models.Models.Attendee
 
         public string MobileNumber { get; set; }
 
-        public string EventAttendeeId { get; set; }
+        private string _eventAttendeeId;
+
+        public string EventAttendeeId { get => _eventAttendeeId; set => Id = _eventAttendeeId = value; }
 
         public string FirstName { get; set; }
 

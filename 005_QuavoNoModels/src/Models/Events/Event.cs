@@ -19,14 +19,17 @@ namespace QuavoNo.Models.Models.Events
     public class Event : BaseResponse, IUserEvent
     {
         /// <summary>
-        /// Copies EventId into the base Id when the object is constructed.
+        /// Copies EventId into the base Id when the object is constructed, and again whenever
+        /// EventId is set, as the JSON reader does after construction.
         /// </summary>
         public Event()
         {
             Id = EventId;
         }
 
-        public string EventId { get; set; }
+        private string _eventId;
+
+        public string EventId { get => _eventId; set => Id = _eventId = value; }
 
         public string Title { get; set; }
 

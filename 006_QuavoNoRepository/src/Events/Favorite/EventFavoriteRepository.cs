@@ -43,9 +43,10 @@ namespace QuavoNo.Repository.Events.Favorite
                 });
             }
 
-            // The other two stored flags are copied over so this call changes only PushRegistered.
+            // The other three stored flags are copied over so this call changes only PushRegistered.
             eventFavorite.EventId = events.EventId;
             eventFavorite.Id = events.Id;
+            eventFavorite.Favorite = events.Favorite;
             eventFavorite.PushRegistered = true;
             eventFavorite.UserAlerted = events.UserAlerted;
             eventFavorite.EventUnlocked = events.EventUnlocked;
@@ -79,6 +80,7 @@ namespace QuavoNo.Repository.Events.Favorite
 
             eventFavorite.EventId = events.EventId;
             eventFavorite.Id = events.Id;
+            eventFavorite.Favorite = events.Favorite;
             eventFavorite.PushRegistered = events.PushRegistered;
             // Once the record exists, UserAlerted becomes true whatever the caller passed.
             eventFavorite.UserAlerted = true;
@@ -143,6 +145,7 @@ namespace QuavoNo.Repository.Events.Favorite
 
             eventFavorite.EventId = events.EventId;
             eventFavorite.Id = events.Id;
+            eventFavorite.Favorite = events.Favorite;
             eventFavorite.PushRegistered = events.PushRegistered;
             eventFavorite.UserAlerted = events.UserAlerted;
             // Once the record exists, EventUnlocked becomes true whatever the caller passed.
