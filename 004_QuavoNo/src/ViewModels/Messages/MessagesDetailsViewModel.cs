@@ -718,12 +718,12 @@ namespace QuavoNo.ViewModels.Messages
 
             // Every 10 seconds the hub connection is checked off the UI thread and its state is
             // exposed through Connection. Returning continueTimer ends the timer once the view has
-            // disappeared.
+            // disappeared, and that last tick does not start the stopped connection again.
             Device.StartTimer(TimeSpan.FromSeconds(10), () =>
             {
                 Task.Run(async () =>
                 {
-                    if (eventAttendeeGroupModel.Group != null)
+                    if (continueTimer && eventAttendeeGroupModel.Group != null)
                     {
                         await chatService.CheckConnectionAsync(eventAttendeeGroupModel.Group.GroupId);
                     }
