@@ -202,6 +202,7 @@ namespace QuavoNo.Tests
             var schedule = OpenSection<ScheduleListViewModel>("Schedule");
             Run(schedule.BookmarkCommand, schedule.GroupCollection.SelectMany(g => g).First(s => s.Title == "Panel: Event apps"));
             Ui(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync());
+            Run(schedule.BookmarkCommand, schedule.GroupCollection.SelectMany(g => g).First(s => s.Title == "Realtime chat with SignalR"));
 
             // Back to the schedule, on its first day: the bookmark of the second day still counts.
             schedule = OpenSection<ScheduleListViewModel>("Schedule");
@@ -210,7 +211,12 @@ namespace QuavoNo.Tests
             var mySchedule = Top.BindingContext;
             Assert.Equal("UserScheduleListViewModel", mySchedule.GetType().Name);
             var groups = (System.Collections.Generic.IEnumerable<IGrouping<DateTime, ScheduleModel>>)mySchedule.GetType().GetProperty("GroupCollection").GetValue(mySchedule);
-            Assert.Equal(new[] { "Panel: Event apps" }, groups.SelectMany(g => g).Select(s => s.Title));
+            Assert.Equal(new[] { "Realtime chat with SignalR", "Panel: Event apps" }, groups.SelectMany(g => g).Select(s => s.Title));
+
+            // The panel has no track; the filter still offers the tracks of the other sessions.
+            Run(((BaseListViewModelBase<ScheduleModel>)mySchedule).FilterCommand);
+            var tracks = (System.Collections.Generic.IEnumerable<ScheduleTrackModel>)mySchedule.GetType().GetProperty("ScheduleTracks").GetValue(mySchedule);
+            Assert.Equal(new[] { "Cloud" }, tracks.Select(t => t.Name));
         }
 
         [Fact]
