@@ -217,6 +217,7 @@ namespace QuavoNo.Tests
             Run(((BaseListViewModelBase<ScheduleModel>)mySchedule).FilterCommand);
             var tracks = (System.Collections.Generic.IEnumerable<ScheduleTrackModel>)mySchedule.GetType().GetProperty("ScheduleTracks").GetValue(mySchedule);
             Assert.Equal(new[] { "Cloud" }, tracks.Select(t => t.Name));
+            Ui(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync());
         }
 
         [Fact]
