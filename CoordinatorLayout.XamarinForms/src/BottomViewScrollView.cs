@@ -8,8 +8,5 @@ namespace CoordinatorLayout.XamarinForms
     /// </summary>
     internal class BottomViewScrollView : ScrollView
     {
-        public BottomViewScrollView() : base()
-        {
-        }
     }
 }
