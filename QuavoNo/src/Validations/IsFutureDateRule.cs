@@ -21,11 +21,11 @@ namespace QuavoNo.Validations
             if (value == null)
                 return false;
 
-            var myData = value.ToString();
+            var text = value.ToString();
 
-            if (DateTime.TryParse(myData, out var myDateTime))
+            if (DateTime.TryParse(text, out var date))
             {
-                return myDateTime.Date >= DateTime.Now.Date;
+                return date.Date >= DateTime.Now.Date;
             }
 
             return false;
