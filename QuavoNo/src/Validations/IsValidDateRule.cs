@@ -21,9 +21,7 @@ namespace QuavoNo.Validations
                 return false;
 
 
-            var valid = DateTime.TryParse(value.ToString(), out DateTime result);
-
-            return valid;
+            return DateTime.TryParse(value.ToString(), out DateTime result);
 
         }
 

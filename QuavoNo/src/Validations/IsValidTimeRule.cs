@@ -21,9 +21,7 @@ namespace QuavoNo.Validations
                 return false;
 
 
-            var valid = TimeSpan.TryParse(value.ToString(), out TimeSpan result);
-
-            return valid;
+            return TimeSpan.TryParse(value.ToString(), out TimeSpan result);
 
         }
 

@@ -19,12 +19,11 @@ namespace QuavoNo.Validations
             
             
             // The value is read as a string here.
-            string str = value as string;
+            string password = value as string;
             // Both lookaheads scan the whole input, requiring one digit and one ASCII letter
             // anywhere. Then .{8,} needs eight or more non-newline characters, so "abc12345"
             // passes and "abcdefgh" fails.
-            var regex = new Regex("^(?=.*[0-9])(?=.*[a-zA-Z]).{8,}$");
-            return regex.IsMatch(str);
+            return new Regex("^(?=.*[0-9])(?=.*[a-zA-Z]).{8,}$").IsMatch(password);
 
         }
 
