@@ -57,11 +57,11 @@ namespace QuavoNo.ViewModels.Base
                                                   (_gotoWebViewPageCommand =
                                                       new Command<object>(async model =>
                                                       {
-                                                          if (model is VideoModel vm)
+                                                          if (model is VideoModel video)
                                                           {
                                                               AnalyticService.SendFlockAnalyticAsync(App.EventId, 
-                                                                  PageType.EventWatchDetailsView, vm.Id.ToString());
-                                                              await NavigationService.NavigateToAsync<WebBrowserViewModel>(new NavigationModel<string>(vm.Url, vm.Description));
+                                                                  PageType.EventWatchDetailsView, video.Id.ToString());
+                                                              await NavigationService.NavigateToAsync<WebBrowserViewModel>(new NavigationModel<string>(video.Url, video.Description));
                                                           }
 
                                                           if (model is PDFModel pdf)
