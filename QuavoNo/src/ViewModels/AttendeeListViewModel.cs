@@ -40,7 +40,7 @@ namespace QuavoNo.ViewModels
         {
             if (list != null)
             {
-                HashSet<string> unique_items = new HashSet<string>();
+                HashSet<string> seenKeys = new HashSet<string>();
                 list = list.OrderBy(r => r.FirstName).ToList().ToList();
                 foreach (var item in list)
                 {
@@ -48,12 +48,12 @@ namespace QuavoNo.ViewModels
                     // Key, so several items can end up sharing the empty Key. Keys blanked by an
                     // earlier load of the same items are given back first.
                     item.ResetKey();
-                    if (unique_items.Contains(item.Key))
+                    if (seenKeys.Contains(item.Key))
                     {
                         item.Key = "";
                     }
 
-                    unique_items.Add(item.Key);
+                    seenKeys.Add(item.Key);
                 }
                 // Sorting again keeps the same order, since OrderBy is stable and the list is
                 // already sorted by first name.
