@@ -292,16 +292,16 @@ namespace QuavoNo.ViewModels
                 return searchWord.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries)
                               .Aggregate(items, (current, token) =>
                               {
-                                  List<CountryCode> channelSearchCollection = new List<CountryCode>();
+                                  List<CountryCode> matchingCodes = new List<CountryCode>();
                                   foreach (string prop in propertiesToSearch)
                                   {
                                       // Finds properties by name through reflection; a wrong name
                                       // or a null value throws and ends in the empty result below.
-                                      var chanels = current.Where(p => p.GetType().GetProperty(prop).GetValue(p).ToString()
+                                      var matches = current.Where(p => p.GetType().GetProperty(prop).GetValue(p).ToString()
                                                                             .ToLower().Contains(token.ToLower()));
-                                      channelSearchCollection.AddRange(chanels);
+                                      matchingCodes.AddRange(matches);
                                   }
-                                  return channelSearchCollection;
+                                  return matchingCodes;
                               }).Distinct().AsEnumerable();
             }
             catch (Exception e)
