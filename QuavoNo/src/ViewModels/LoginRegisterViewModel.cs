@@ -36,7 +36,7 @@ namespace QuavoNo.ViewModels
         /// Default texts shown before any validation runs.
         /// </summary>
         private string _emailErrorText = "Email is required";
-        private string _emailForgotPassswordErrorText = "Email is required";
+        private string _emailForgotPasswordErrorText = "Email is required";
 
         public override string PageAnalytics { get { return "Login Register View"; } }
 
@@ -71,10 +71,10 @@ namespace QuavoNo.ViewModels
 
         public string EmailForgotPasswordErrorText
         {
-            get => _emailForgotPassswordErrorText;
+            get => _emailForgotPasswordErrorText;
             set
             {
-                this.RaiseAndSetIfChanged(ref _emailForgotPassswordErrorText, value);
+                this.RaiseAndSetIfChanged(ref _emailForgotPasswordErrorText, value);
             }
         }
 
