@@ -157,7 +157,7 @@ namespace QuavoNo.ViewModels
         /// <summary>
         /// Select menu item command
         /// </summary>
-        public ICommand SelectMenuItemCommand => new Command<MenuItem>(async (MenuItem) => await OnSelectMenuItem(MenuItem));
+        public ICommand SelectMenuItemCommand => new Command<MenuItem>(async (item) => await OnSelectMenuItem(item));
 
         /// <summary>
         /// Opens the Login/Register Page
