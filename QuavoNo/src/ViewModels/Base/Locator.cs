@@ -59,7 +59,7 @@ namespace QuavoNo.ViewModels.Base
     /// </summary>
     public class Locator
     {
-        private readonly TinyIoCContainer containerBuilder;
+        private readonly TinyIoCContainer _container;
 
         /// <summary>
         /// Each new Locator owns its own container, so registrations made through RegisterSingleton
@@ -67,48 +67,48 @@ namespace QuavoNo.ViewModels.Base
         /// </summary>
         public Locator()
         {
-            containerBuilder = new TinyIoCContainer();
-            RegisterServices(containerBuilder);
+            _container = new TinyIoCContainer();
+            RegisterServices(_container);
         }
 
         /// <summary>
         /// Takes any container so the same registration set can fill a container built elsewhere.
         /// Types registered without AsSingleton get a new instance on every Resolve.
         /// </summary>
-        public static void RegisterServices(TinyIoCContainer Instance)
+        public static void RegisterServices(TinyIoCContainer container)
         {
-            Instance.Register<INavigationService, NavigationService>();
+            container.Register<INavigationService, NavigationService>();
             // Singleton so every consumer shares one HttpService rather than each building its
             // own.
-            Instance.Register<IHttpService, HttpService>().AsSingleton();
-            Instance.Register<IJsonService, JsonService>();
-            Instance.Register<IEventService, EventService>();
-            Instance.Register<IEventAttendeeService, EventAttendeeService>();
-            Instance.Register<ILoginService, LoginService>();
-            Instance.Register<IProfileService, ProfileService>();
-            Instance.Register<ISocialService, SocialService>();
-            Instance.Register<IAnalyticService, AnalyticService>();
-            Instance.Register<IRatingService, RatingService>();
-            Instance.Register<IRegisterService, RegisterService>();
-            Instance.Register<INotificationService, NotificationService>();
-            Instance.Register<ICameraService, CameraService>();
+            container.Register<IHttpService, HttpService>().AsSingleton();
+            container.Register<IJsonService, JsonService>();
+            container.Register<IEventService, EventService>();
+            container.Register<IEventAttendeeService, EventAttendeeService>();
+            container.Register<ILoginService, LoginService>();
+            container.Register<IProfileService, ProfileService>();
+            container.Register<ISocialService, SocialService>();
+            container.Register<IAnalyticService, AnalyticService>();
+            container.Register<IRatingService, RatingService>();
+            container.Register<IRegisterService, RegisterService>();
+            container.Register<INotificationService, NotificationService>();
+            container.Register<ICameraService, CameraService>();
             // The dispatcher and the chat service are singletons, so subscribers and chat state
             // are shared by every screen that resolves them.
-            Instance.Register<IEventDispatcher, EventDispatcher>().AsSingleton();
-            Instance.Register<IChatService, ChatService>().AsSingleton();
-            Instance.Register<IAuthService, AuthService>();
-            Instance.Register<IFileService, FileService>();
-            Instance.Register<IMeetingService, MeetingService>();
+            container.Register<IEventDispatcher, EventDispatcher>().AsSingleton();
+            container.Register<IChatService, ChatService>().AsSingleton();
+            container.Register<IAuthService, AuthService>();
+            container.Register<IFileService, FileService>();
+            container.Register<IMeetingService, MeetingService>();
 
             #region Managers
 
-            Instance.Register<IEventManager, EventManager>();
-            Instance.Register<IMeetingManager, MeetingManager>();
-            Instance.Register<IEventAttendeeManager, EventAttendeeManager>();
-            Instance.Register<ILoginManager, LoginManager>();
-            Instance.Register<IRatingManager, RatingManager>();
-            Instance.Register<IMessageManager, MessageManager>();
-            Instance.Register<IGroupManager, GroupManager>();
+            container.Register<IEventManager, EventManager>();
+            container.Register<IMeetingManager, MeetingManager>();
+            container.Register<IEventAttendeeManager, EventAttendeeManager>();
+            container.Register<ILoginManager, LoginManager>();
+            container.Register<IRatingManager, RatingManager>();
+            container.Register<IMessageManager, MessageManager>();
+            container.Register<IGroupManager, GroupManager>();
 
             #endregion
 
@@ -120,30 +120,30 @@ namespace QuavoNo.ViewModels.Base
 
             // Registered as a ready-made instance, so the container hands back this object every
             // time instead of building a GroupClient from its constructor.
-            Instance.Register<IGroupClient, GroupClient>(new GroupClient(Helper.MessagingBaseUrl, httpClient));
+            container.Register<IGroupClient, GroupClient>(new GroupClient(Helper.MessagingBaseUrl, httpClient));
             // Uses the same base URL and HttpClient as the group client.
-            Instance.Register<IMessageClient, MessageClient>(new MessageClient(Helper.MessagingBaseUrl, httpClient));
+            container.Register<IMessageClient, MessageClient>(new MessageClient(Helper.MessagingBaseUrl, httpClient));
 
             #endregion
 
             #region Repository
 
-            Instance.Register<IEventRepository, EventRepository>();
-            Instance.Register<ICustomEventModelRepository, CustomEventModelRepository>();
-            Instance.Register<IAppCustomizationRepository, AppCustomizationRepository>();
-            Instance.Register<IEventFavoriteRepository, EventFavoriteRepository>();
-            Instance.Register<IScheduleRatingRepository, ScheduleRatingRepository>();
-            Instance.Register<ISpeakerRatingRepository, SpeakerRatingRepository>();
-            Instance.Register<IOrganizationRatingRepository, OrganizationRatingRepository>();
-            Instance.Register<IEventAttendeeRepository, EventAttendeeRepository>();
-            Instance.Register<IScheduleFavoriteRepository, ScheduleFavoriteRepository>();
-            Instance.Register<IMeetingFavoriteRepository, MeetingFavoriteRepository>();
-            Instance.Register<IProfileRepository, ProfileRepository>();
-            Instance.Register<IEventAttendeeFavoriteRepository, EventAttendeeFavoriteRepository>();
-            Instance.Register<IMessagesRepository, MessagesRepository>();
-            Instance.Register<IGroupRepository, GroupRepository>();
-            Instance.Register<ILeadsRepository, LeadsRepository>();
-            Instance.Register<IMeetingRepository, MeetingRepository>();
+            container.Register<IEventRepository, EventRepository>();
+            container.Register<ICustomEventModelRepository, CustomEventModelRepository>();
+            container.Register<IAppCustomizationRepository, AppCustomizationRepository>();
+            container.Register<IEventFavoriteRepository, EventFavoriteRepository>();
+            container.Register<IScheduleRatingRepository, ScheduleRatingRepository>();
+            container.Register<ISpeakerRatingRepository, SpeakerRatingRepository>();
+            container.Register<IOrganizationRatingRepository, OrganizationRatingRepository>();
+            container.Register<IEventAttendeeRepository, EventAttendeeRepository>();
+            container.Register<IScheduleFavoriteRepository, ScheduleFavoriteRepository>();
+            container.Register<IMeetingFavoriteRepository, MeetingFavoriteRepository>();
+            container.Register<IProfileRepository, ProfileRepository>();
+            container.Register<IEventAttendeeFavoriteRepository, EventAttendeeFavoriteRepository>();
+            container.Register<IMessagesRepository, MessagesRepository>();
+            container.Register<IGroupRepository, GroupRepository>();
+            container.Register<ILeadsRepository, LeadsRepository>();
+            container.Register<IMeetingRepository, MeetingRepository>();
 
             #endregion
             
@@ -151,66 +151,66 @@ namespace QuavoNo.ViewModels.Base
 
             // Concrete screen models are registered by their own type. Each Resolve builds a new
             // one, so screen state is not carried between visits.
-            Instance.Register<LoginRegisterViewModel>();
-            Instance.Register<MenuViewModel>();
-            Instance.Register<ExtendedSplashViewModel>();
-            Instance.Register<TestViewModel>();
-            Instance.Register<EventsViewModel>();
-            Instance.Register<SpeakerListViewModel>();
-            Instance.Register<EventDetailsGridViewModel>();
-            Instance.Register<OrganizationListViewModel>();
-            Instance.Register<FaqListViewModel>();
-            Instance.Register<MapViewModel>();
-            Instance.Register<ExtendedNavigationViewModel>();
-            Instance.Register<WebBrowserViewModel>();
-            Instance.Register<UserEventsViewModel>();
-            Instance.Register<SpeakerDetailsViewModel>();
-            Instance.Register<PopupWithEntryViewModel>();
-            Instance.Register<ScheduleListViewModel>();
-            Instance.Register<ScheduleDetailsViewModel>();
-            Instance.Register<OrganizationDetailsViewModel>();
-            Instance.Register<PopupWithQuestionViewModel>();
-            Instance.Register<PopupWithEntryAndRatingViewModel>();
-            Instance.Register<AttendeeListViewModel>();
-            Instance.Register<AttendeeDetailsViewModel>();
+            container.Register<LoginRegisterViewModel>();
+            container.Register<MenuViewModel>();
+            container.Register<ExtendedSplashViewModel>();
+            container.Register<TestViewModel>();
+            container.Register<EventsViewModel>();
+            container.Register<SpeakerListViewModel>();
+            container.Register<EventDetailsGridViewModel>();
+            container.Register<OrganizationListViewModel>();
+            container.Register<FaqListViewModel>();
+            container.Register<MapViewModel>();
+            container.Register<ExtendedNavigationViewModel>();
+            container.Register<WebBrowserViewModel>();
+            container.Register<UserEventsViewModel>();
+            container.Register<SpeakerDetailsViewModel>();
+            container.Register<PopupWithEntryViewModel>();
+            container.Register<ScheduleListViewModel>();
+            container.Register<ScheduleDetailsViewModel>();
+            container.Register<OrganizationDetailsViewModel>();
+            container.Register<PopupWithQuestionViewModel>();
+            container.Register<PopupWithEntryAndRatingViewModel>();
+            container.Register<AttendeeListViewModel>();
+            container.Register<AttendeeDetailsViewModel>();
 
-            Instance.Register<ProfileViewModel>();
+            container.Register<ProfileViewModel>();
 
-            Instance.Register<PhotosListViewModel>();
-            Instance.Register<PhotoDetailsViewModel>();
-            Instance.Register<PDFListViewModel>();
-            Instance.Register<VideosListViewModel>();
-            Instance.Register<SocialMediaPostListViewModel>();
-            Instance.Register<EventInfoViewModel>();
-            Instance.Register<PagesListViewModel>();
-            Instance.Register<SettingsViewModel>();
-            Instance.Register<MainViewModel>();
-            Instance.Register<FloatingGridViewModel>();
-            Instance.Register<SignInViewModel>();
-            Instance.Register<SignupMainViewModel>();
-            Instance.Register<SignupStepOneViewModel>();
-            Instance.Register<SignupStepTwoViewModel>();
-            Instance.Register<ForgotPasswordViewModel>();
-            Instance.Register<ForgotPasswordConfirmationViewModel>();
-            Instance.Register<NotificationsViewModel>();
-            Instance.Register<EditProfileViewModel>();
-            Instance.Register<UserScheduleListViewModel>();
-            Instance.Register<PopupImageControlViewModel>();
-            Instance.Register<PopupQRCodeImageViewModel>();
-            Instance.Register<PDFViewerViewModel>();
+            container.Register<PhotosListViewModel>();
+            container.Register<PhotoDetailsViewModel>();
+            container.Register<PDFListViewModel>();
+            container.Register<VideosListViewModel>();
+            container.Register<SocialMediaPostListViewModel>();
+            container.Register<EventInfoViewModel>();
+            container.Register<PagesListViewModel>();
+            container.Register<SettingsViewModel>();
+            container.Register<MainViewModel>();
+            container.Register<FloatingGridViewModel>();
+            container.Register<SignInViewModel>();
+            container.Register<SignupMainViewModel>();
+            container.Register<SignupStepOneViewModel>();
+            container.Register<SignupStepTwoViewModel>();
+            container.Register<ForgotPasswordViewModel>();
+            container.Register<ForgotPasswordConfirmationViewModel>();
+            container.Register<NotificationsViewModel>();
+            container.Register<EditProfileViewModel>();
+            container.Register<UserScheduleListViewModel>();
+            container.Register<PopupImageControlViewModel>();
+            container.Register<PopupQRCodeImageViewModel>();
+            container.Register<PDFViewerViewModel>();
 
-            Instance.Register<SocialMediaDetailsViewModel>();
+            container.Register<SocialMediaDetailsViewModel>();
 
-            Instance.Register<MessagesCreateGroupViewModel>();
-            Instance.Register<MessagesDetailsViewModel>();
-            Instance.Register<MessagesListViewModel>();
-            Instance.Register<MessagesCreateGroupStepTwoViewModel>();
+            container.Register<MessagesCreateGroupViewModel>();
+            container.Register<MessagesDetailsViewModel>();
+            container.Register<MessagesListViewModel>();
+            container.Register<MessagesCreateGroupStepTwoViewModel>();
 
-            Instance.Register<MoreViewModel>();
-            Instance.Register<MeetingsViewModel>();
-            Instance.Register<CreateNewMeetingViewModel>();
-            Instance.Register<CreateMeetingStepTwoViewModel>();
-            Instance.Register<MeetingsDetailsViewModel>();
+            container.Register<MoreViewModel>();
+            container.Register<MeetingsViewModel>();
+            container.Register<CreateNewMeetingViewModel>();
+            container.Register<CreateMeetingStepTwoViewModel>();
+            container.Register<MeetingsDetailsViewModel>();
 
             #endregion
         }
@@ -223,7 +223,7 @@ namespace QuavoNo.ViewModels.Base
             where TInterface : class
             where T : class, TInterface
         {
-            containerBuilder.Register<TInterface, T>().AsSingleton();
+            _container.Register<TInterface, T>().AsSingleton();
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace QuavoNo.ViewModels.Base
         /// </summary>
         public T Resolve<T>() where T : class
         {
-            return containerBuilder.Resolve<T>();
+            return _container.Resolve<T>();
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace QuavoNo.ViewModels.Base
         /// </summary>
         public object Resolve(Type type)
         {
-            return containerBuilder.Resolve(type);
+            return _container.Resolve(type);
         }
 
         /// <summary>
