@@ -41,7 +41,7 @@ namespace QuavoNo.ViewModels
             if (list != null)
             {
                 HashSet<string> seenKeys = new HashSet<string>();
-                list = list.OrderBy(r => r.FirstName).ToList().ToList();
+                list = list.OrderBy(r => r.FirstName).ToList();
                 foreach (var item in list)
                 {
                     // Items with a repeated Key get an empty Key, and later items keep their own
