@@ -38,7 +38,7 @@ namespace SyteVik.Mobile.Helpers
         public const string FaAngleUp = "\uf106";
         public const string FaApple = "\uf179";
         public const string FaArchive = "\uf187";
-        public const string FaAreastringt = "\uf1fe";
+        public const string FaAreaChart = "\uf1fe";
         public const string FaArrowCircleDown = "\uf0ab";
         public const string FaArrowCircleLeft = "\uf0a8";
         public const string FaArrowCircleODown = "\uf01a";
@@ -72,11 +72,11 @@ namespace SyteVik.Mobile.Helpers
         public const string FaBan = "\uf05e";
         public const string FaBandcamp = "\uf2d5";
         public const string FaBank = "\uf19c";
-        public const string FaBarstringt = "\uf080";
+        public const string FaBarChart = "\uf080";
         /// <summary>
-        /// Shares its code with FaBarstringt, so both names show the same glyph.
+        /// Shares its code with FaBarChart, so both names show the same glyph.
         /// </summary>
-        public const string FaBarstringtO = "\uf080";
+        public const string FaBarChartO = "\uf080";
         public const string FaBarcode = "\uf02a";
         public const string FaBars = "\uf0c9";
         public const string FaBath = "\uf2cd";
@@ -551,7 +551,7 @@ namespace SyteVik.Mobile.Helpers
         public const string FaLifeRing = "\uf1cd";
         public const string FaLifeSaver = "\uf1cd";
         public const string FaLightbulbO = "\uf0eb";
-        public const string FaLinestringt = "\uf201";
+        public const string FaLineChart = "\uf201";
         public const string FaLink = "\uf0c1";
         public const string FaLinkedin = "\uf0e1";
         public const string FaLinkedinSquare = "\uf08c";
@@ -661,7 +661,7 @@ namespace SyteVik.Mobile.Helpers
         /// </summary>
         public const string FaPhoto = "\uf03e";
         public const string FaPictureO = "\uf03e";
-        public const string FaPiestringt = "\uf200";
+        public const string FaPieChart = "\uf200";
         public const string FaPiedPiper = "\uf2ae";
         public const string FaPiedPiperAlt = "\uf1a8";
         public const string FaPiedPiperPp = "\uf1a7";
