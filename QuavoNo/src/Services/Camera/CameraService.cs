@@ -72,14 +72,12 @@ namespace QuavoNo.Services.Camera
 
         public byte[] ResizeImage(byte[] imageData, StoreCameraMediaOptions options)
         {
-            var resized = DependencyService.Get<IImageResizer>().ResizeImage(imageData, options);
-            return resized;
+            return DependencyService.Get<IImageResizer>().ResizeImage(imageData, options);
         }
         
         public byte[] ResizeImage(string imagePath, StoreCameraMediaOptions options)
         {
-            var resized = DependencyService.Get<IImageResizer>().ResizeImage(imagePath, options);
-            return resized;
+            return DependencyService.Get<IImageResizer>().ResizeImage(imagePath, options);
         }
 
         public async Task<MediaFile> TakePhotoAsync()
@@ -105,8 +103,7 @@ namespace QuavoNo.Services.Camera
                         };
 
                         // Take Foto
-                        var file = await CrossMedia.Current.TakePhotoAsync(mediaOptions);
-                        return file;
+                        return await CrossMedia.Current.TakePhotoAsync(mediaOptions);
                     }
                 }
             }

@@ -163,8 +163,7 @@ namespace QuavoNo.Services.Login
             var response = await HttpService.PostAsync<string>(strBuilder.ToString(), string.Empty, formParameters, null, null);
             if (response.Success)
             {
-                var authResponse = AuthResponse.FromJson(response.Response);
-                return authResponse;
+                return AuthResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -181,8 +180,7 @@ namespace QuavoNo.Services.Login
             strBuilder.Append("api/Account/CreateAttendee");
             // The raw HttpResponse is returned, so callers handle both success and error details
             // themselves.
-            var response = await HttpService.PostAsync(strBuilder.ToString(), user, null, null, null);
-            return response;
+            return await HttpService.PostAsync(strBuilder.ToString(), user, null, null, null);
         }
 
         /// <summary>

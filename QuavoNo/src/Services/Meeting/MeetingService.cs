@@ -39,8 +39,7 @@ namespace QuavoNo.Services.Meeting
             // callers must check for null before reading the result.
             if (response.Success)
             {
-                var meetingsResponse = MeetingCreateResponse.FromJson(response.Response);
-                return meetingsResponse;
+                return MeetingCreateResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -60,8 +59,7 @@ namespace QuavoNo.Services.Meeting
             var response = await HttpService.PostAsync(strBuilder.ToString(), meetingRequest, null, null, new Dictionary<string, string>() { { "Ocp-Apim-Subscription-Key", Helper.SubscriptionKey } });
             if (response.Success)
             {
-                var meetingsResponse = MeetingCreateResponse.FromJson(response.Response);
-                return meetingsResponse;
+                return MeetingCreateResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -81,8 +79,7 @@ namespace QuavoNo.Services.Meeting
             var response = await HttpService.GetAsync(strBuilder.ToString(), null, new Dictionary<string, string>() { { "Ocp-Apim-Subscription-Key", Helper.SubscriptionKey } }) ;
             if (response.Success)
             {
-                var getMeetingsResponse = GetMeetingResponse.FromJson(response.Response);
-                return getMeetingsResponse;
+                return GetMeetingResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -103,8 +100,7 @@ namespace QuavoNo.Services.Meeting
             var response = await HttpService.GetAsync(strBuilder.ToString(), null, new Dictionary<string, string>() { { "Ocp-Apim-Subscription-Key", Helper.SubscriptionKey } });
             if (response.Success)
             {
-                var meetingsResponse = MeetingResponse.FromJson(response.Response);
-                return meetingsResponse;
+                return MeetingResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -124,8 +120,7 @@ namespace QuavoNo.Services.Meeting
             var response = await HttpService.PutAsync(strBuilder.ToString(), meetingRequest, null, null, new Dictionary<string, string>() { { "Ocp-Apim-Subscription-Key", Helper.SubscriptionKey } });
             if (response.Success)
             {
-                var meetingsResponse = MeetingCreateResponse.FromJson(response.Response);
-                return meetingsResponse;
+                return MeetingCreateResponse.FromJson(response.Response);
             }
             return null;
         }
@@ -147,8 +142,7 @@ namespace QuavoNo.Services.Meeting
             var response = await HttpService.PostAsync<MeetingStatusResponse>(strBuilder.ToString(), null, null, new Dictionary<string, string>() { { "userMeetingId", userMeetingId }, { "status", meetingRequestStatus.ToString() } }, new Dictionary<string, string>() { { "Ocp-Apim-Subscription-Key", Helper.SubscriptionKey } });
             if (response.Success)
             {
-                var meetingsResponse = MeetingStatusResponse.FromJson(response.Response);
-                return meetingsResponse;
+                return MeetingStatusResponse.FromJson(response.Response);
             }
             return null;
         }

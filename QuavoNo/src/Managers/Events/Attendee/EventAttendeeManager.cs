@@ -27,9 +27,7 @@ namespace QuavoNo.Managers.Events.Attendee
 
         public async Task<EventAttendee> GetEventAttendee(string eventId)
         {
-            var result =  await _eventAttendeeService.GetEventAttendee(eventId);
-
-            return result;
+            return await _eventAttendeeService.GetEventAttendee(eventId);
         }
 
         /// <summary>
