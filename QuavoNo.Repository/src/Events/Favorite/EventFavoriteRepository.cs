@@ -16,8 +16,8 @@ namespace QuavoNo.Repository.Events.Favorite
         /// </summary>
         public bool IsFavorite(string eventId, string subID = "")
         {
-            var schedule = FindOne(r => r.EventId == eventId);
-            return schedule != null ? schedule.Favorite : false;
+            var events = FindOne(r => r.EventId == eventId);
+            return events != null ? events.Favorite : false;
         }
 
         public bool IsPushRegistered(string eventId)

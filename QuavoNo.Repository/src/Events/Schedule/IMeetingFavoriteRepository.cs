@@ -8,6 +8,6 @@ namespace QuavoNo.Repository.Events.Schedule
         bool IsCalendarSet(string eventId, string subID = "");
         bool IsFavorite(string eventId, string subID = "");
         bool IsReminderAdded(string eventId, string subID = "");
-        bool SaveFavorite(MeetingFavorite scheduleFavorite);
+        bool SaveFavorite(MeetingFavorite meetingFavorite);
     }
 }

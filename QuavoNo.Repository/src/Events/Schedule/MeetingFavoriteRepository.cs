@@ -17,33 +17,33 @@ namespace QuavoNo.Repository.Events.Schedule
         /// </summary>
         public bool IsCalendarSet(string eventId, string subID = "")
         {
-            var schedule = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
+            var meeting = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
             // A missing record reads as false.
-            return schedule != null ? schedule.IsCalendar : false;
+            return meeting != null ? meeting.IsCalendar : false;
         }
 
         public bool IsFavorite(string eventId, string subID = "")
         {
-            var schedule = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
-            return schedule != null ? schedule.Favorite : false;
+            var meeting = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
+            return meeting != null ? meeting.Favorite : false;
         }
 
         public bool IsReminderAdded(string eventId, string subID = "")
         {
-            var schedule = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
-            return schedule != null ? schedule.IsReminder : false;
+            var meeting = FindOne(r => r.EventId == eventId && r.MeetingId == subID);
+            return meeting != null ? meeting.IsReminder : false;
         }
 
-        public bool SaveFavorite(MeetingFavorite scheduleFavorite)
+        public bool SaveFavorite(MeetingFavorite meetingFavorite)
         {
-            var schedule = FindOne(r => r.EventId == scheduleFavorite.EventId && r.MeetingId == scheduleFavorite.MeetingId);
+            var meeting = FindOne(r => r.EventId == meetingFavorite.EventId && r.MeetingId == meetingFavorite.MeetingId);
 
-            if (schedule == null)
+            if (meeting == null)
             {
                 // A new GUID string is assigned only when no record exists for this pair.
-                scheduleFavorite.Id = Guid.NewGuid().ToString();
+                meetingFavorite.Id = Guid.NewGuid().ToString();
 
-                return Create(scheduleFavorite, new List<System.Linq.Expressions.Expression<Func<MeetingFavorite, string>>>()
+                return Create(meetingFavorite, new List<System.Linq.Expressions.Expression<Func<MeetingFavorite, string>>>()
                 {
                     r => r.EventId,
                     r => r.MeetingId
@@ -52,10 +52,10 @@ namespace QuavoNo.Repository.Events.Schedule
 
             // Keeps the stored Id so Update replaces the existing record; every flag comes from
             // the incoming object.
-            scheduleFavorite.EventId = schedule.EventId;
-            scheduleFavorite.Id = schedule.Id;
+            meetingFavorite.EventId = meeting.EventId;
+            meetingFavorite.Id = meeting.Id;
 
-            return Update(scheduleFavorite);
+            return Update(meetingFavorite);
         }
     }
 }
