@@ -57,8 +57,7 @@ namespace QuavoNo.Repository.Custom
         public CustomEventModel Get(string eventId)
         {
             // Returns null when no stored model has this event id.
-            var eventModel = FindByCondition(x => x.Id == eventId).FirstOrDefault();
-            return eventModel;
+            return FindByCondition(x => x.Id == eventId).FirstOrDefault();
         }
     }
 }

@@ -27,10 +27,9 @@ namespace QuavoNo.Repository.Events.Attendee.Favorite
             {
                 // A new record gets a fresh random id; an existing one keeps its id.
                 eventAttendeeFavorite.Id = Guid.NewGuid().ToString();
-                List<Expression<Func<EventAttendeeFavorite, string>>> expression =
-                    new List<Expression<Func<EventAttendeeFavorite, string>>> {r => r.EventId};
                 // The expression list names EventId for the create call, alongside the new record.
-                return Create(eventAttendeeFavorite, expression);
+                return Create(eventAttendeeFavorite,
+                    new List<Expression<Func<EventAttendeeFavorite, string>>> {r => r.EventId});
             }
             else
             {
