@@ -7,7 +7,7 @@ namespace QuavoNo.Views.PopUp
 {
 	public partial class PopupRsvpQuestionsView : PopupPage
 	{
-		private DataTemplate CreateQuestionTemplate()
+		private DataTemplate CreateCheckboxQuestionTemplate()
 		{
 			// The factory runs once per question, so every row builds its own spans and layouts
 			// instead of sharing elements.

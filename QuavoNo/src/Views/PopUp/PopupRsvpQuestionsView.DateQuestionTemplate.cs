@@ -28,7 +28,7 @@ namespace QuavoNo.Views.PopUp
 			// no marker.
 			RequiredSpan.SetBinding(Span.TextProperty, new Binding("Required", converter: (IValueConverter) Application.Current.Resources["BoolToRequiredTextConverter"]));
 
-			var LbObject = new Label
+			var questionLabel = new Label
 			{
 				FormattedText = new FormattedString
 				{
@@ -40,21 +40,21 @@ namespace QuavoNo.Views.PopUp
 				}
 			};
 
-			var DateObj = new DatePicker
+			var datePicker = new DatePicker
 			{
 				FontFamily = (string) Application.Current.Resources["SourceSansProRegular"],
 				FontSize = (double) Application.Current.Resources["MidMediumSize"]
 			};
 			// TwoWay so the picked date is written back as the answer.
-			DateObj.SetBinding(DatePicker.DateProperty, "Answer", BindingMode.TwoWay);
+			datePicker.SetBinding(DatePicker.DateProperty, "Answer", BindingMode.TwoWay);
 
 			return new StackLayout
 			{
 				Spacing = 6,
 				Children =
 				{
-					LbObject,
-					DateObj
+					questionLabel,
+					datePicker
 				}
 			};
 		}

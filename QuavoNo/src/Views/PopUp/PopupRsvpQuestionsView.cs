@@ -11,7 +11,7 @@ namespace QuavoNo.Views.PopUp {
         /// This is static because it reads no page resources; the text template must stay an
         /// instance method for FindStaticResource.
         /// </summary>
-        private static DataTemplate CreateCheckQuestionTemplate() {
+        private static DataTemplate CreateCheckboxValueTemplate() {
             return new DataTemplate(() => {
                 var layout = new StackLayout {
                     Spacing = 12d,
@@ -33,9 +33,9 @@ namespace QuavoNo.Views.PopUp {
             });
         }
 
-        private DataTemplate CreateValueTemplate() => CreateCheckQuestionTemplate();
+        private DataTemplate CreateValueTemplate() => CreateCheckboxValueTemplate();
 
-        private object CreateCheckboxDataTemplate() => CreateQuestionTemplate().CreateContent();
+        private object CreateCheckboxDataTemplate() => CreateCheckboxQuestionTemplate().CreateContent();
 
         private object CreateTextDataTemplate() => CreateTextQuestionTemplate().CreateContent();
 
