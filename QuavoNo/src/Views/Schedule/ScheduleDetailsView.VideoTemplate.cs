@@ -9,9 +9,9 @@ namespace QuavoNo.Views.Schedule {
         /// Builds the template for each list item: a 64x64 rounded thumbnail with a video icon
         /// layered in the same column, and the description beside it.
         /// </summary>
-        DataTemplate LoadDataTemplate() => new DataTemplate(() => {
+        DataTemplate CreateVideoItemTemplate() => new DataTemplate(() => {
 
-            var mainGrid = new Grid {
+            var itemGrid = new Grid {
                 ColumnSpacing = 16,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
@@ -31,7 +31,7 @@ namespace QuavoNo.Views.Schedule {
             // "." passes the whole bound item as the command parameter, so the handler receives
             // the item tapped.
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
-            mainGrid.GestureRecognizers.Add(tapGesture);
+            itemGrid.GestureRecognizers.Add(tapGesture);
 
             var thumbnail = new FFImageLoading.Forms.CachedImage {
                 Margin = 3,
@@ -46,7 +46,7 @@ namespace QuavoNo.Views.Schedule {
             };
             thumbnail.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, "Thumbnail");
             Grid.SetColumn(thumbnail, 0);
-            mainGrid.Children.Add(thumbnail);
+            itemGrid.Children.Add(thumbnail);
 
             // Both resource casts throw if the key is absent or holds another type.
             var videoIcon = new Label {
@@ -56,7 +56,7 @@ namespace QuavoNo.Views.Schedule {
             };
             // Same column as the thumbnail and added after it, so the icon draws on top.
             Grid.SetColumn(videoIcon, 0);
-            mainGrid.Children.Add(videoIcon);
+            itemGrid.Children.Add(videoIcon);
 
             var description = new Label {
                 FontSize = (double)Application.Current.Resources["MediumSize"],
@@ -65,10 +65,10 @@ namespace QuavoNo.Views.Schedule {
             Grid.SetRow(description, 0);
             Grid.SetColumn(description, 1);
             description.SetBinding(Label.TextProperty, "Description");
-            mainGrid.Children.Add(description);
+            itemGrid.Children.Add(description);
 
 
-            return mainGrid;
+            return itemGrid;
         });
 
     }

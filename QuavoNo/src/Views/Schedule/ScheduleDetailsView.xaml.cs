@@ -15,7 +15,7 @@ namespace QuavoNo.Views.Schedule
             InitializeComponent();
             InitializeReceiptPhotos();
             TracksList.ItemTemplate = CreateTrackTemplate();
-            VideosList.ItemTemplate = LoadDataTemplate();
+            VideosList.ItemTemplate = CreateVideoItemTemplate();
             SpeakersList.ItemTemplate = new DataTemplate(CreateSpeakerItemTemplate);
             DocumentsList.ItemTemplate = CreateDocumentItemTemplate();
         }
