@@ -48,13 +48,13 @@ namespace QuavoNo.Views.Pages
             if (this.BindingContext is PagesListViewModel &&
                 e.Status == Expandable.ExpandStatus.Expanded)
             {
-                var grid = sender as Expandable.ExpandableView;
+                var expandableView = sender as Expandable.ExpandableView;
 
-                if (grid != null)
+                if (expandableView != null)
                 {
                     // ClassId carries the item's Id, bound in the card template.
                     Locator.Instance.Resolve<IAnalyticService>().SendFlockAnalyticAsync(App.EventId, PageType.About,
-                        grid.ClassId);
+                        expandableView.ClassId);
                 }
             }
         }

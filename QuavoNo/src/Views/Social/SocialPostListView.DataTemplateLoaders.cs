@@ -73,9 +73,9 @@ namespace QuavoNo.Views.Social
                 nameLabel.SetBinding(Label.TextProperty, "FullName");
                 stack.Children.Add(nameLabel);
 
-                Label notImportantLabel = new Label { Opacity = .5, FontSize = (double)Application.Current.Resources["MidMediumSize"] };
-                notImportantLabel.SetBinding(Label.TextProperty, "Date");
-                stack.Children.Add(notImportantLabel);
+                Label dateLabel = new Label { Opacity = .5, FontSize = (double)Application.Current.Resources["MidMediumSize"] };
+                dateLabel.SetBinding(Label.TextProperty, "Date");
+                stack.Children.Add(dateLabel);
 
                 headerGrid.Children.Add(stack);
                 // No row is set, so the header goes in row 0, above the post text.
