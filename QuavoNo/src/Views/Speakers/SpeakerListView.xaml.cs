@@ -19,16 +19,16 @@ namespace QuavoNo.Views.Speakers
             // offset of exactly zero restores the bottom title.
             if ((int)e.VerticalOffset > (double)Application.Current.Resources["ScrollingLength"])
             {
-                await ((Label)actionBar.FindByName("topLabel") as Label).FadeTo(1, 150);
+                await ((Label)actionBar.FindByName("topLabel")).FadeTo(1, 150);
                 // The bottom label is hidden only after its fade finishes.
-                await ((Label)actionBar.FindByName("bottomLabel") as Label).FadeTo(0, 250);
-                ((Label)actionBar.FindByName("bottomLabel") as Label).IsVisible = false;
+                await ((Label)actionBar.FindByName("bottomLabel")).FadeTo(0, 250);
+                ((Label)actionBar.FindByName("bottomLabel")).IsVisible = false;
             }
             else if ((int)e.VerticalOffset == 0)
             {
-                await ((Label)actionBar.FindByName("topLabel") as Label).FadeTo(0, 250);
-                await ((Label)actionBar.FindByName("bottomLabel") as Label).FadeTo(1, 150);
-                ((Label)actionBar.FindByName("bottomLabel") as Label).IsVisible = true;
+                await ((Label)actionBar.FindByName("topLabel")).FadeTo(0, 250);
+                await ((Label)actionBar.FindByName("bottomLabel")).FadeTo(1, 150);
+                ((Label)actionBar.FindByName("bottomLabel")).IsVisible = true;
             }
         }
     }
