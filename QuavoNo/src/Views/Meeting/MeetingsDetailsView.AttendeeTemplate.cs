@@ -79,7 +79,7 @@ namespace QuavoNo.Views.Meeting
                 descriptionLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("ShowJobTitle"));
                 descriptionLabel.SetBinding(Label.TextColorProperty, new Binding("Color", BindingMode.TwoWay));
 
-                var sl1 = new StackLayout
+                var textStack = new StackLayout
                 {
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     HorizontalOptions = LayoutOptions.StartAndExpand,
@@ -89,9 +89,9 @@ namespace QuavoNo.Views.Meeting
                         descriptionLabel
                     }
                 };
-                Grid.SetRow(sl1, 0);
-                Grid.SetColumn(sl1, 1);
-                mainGrid.Children.Add(sl1);
+                Grid.SetRow(textStack, 0);
+                Grid.SetColumn(textStack, 1);
+                mainGrid.Children.Add(textStack);
                 return mainGrid;
             });
         }
