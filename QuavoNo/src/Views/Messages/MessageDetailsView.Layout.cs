@@ -268,7 +268,7 @@ namespace QuavoNo.Views.Messages
 
 		private object LoadMyMessageTemplate() => CreateSentMessageTemplate().CreateContent();
 
-		private object LoadTheirMessageTemplate() => CreateMessageTemplate().CreateContent();
+		private object LoadTheirMessageTemplate() => CreateReceivedMessageTemplate().CreateContent();
 
 		private T FindResource<T>(string key)
 		{

@@ -10,7 +10,7 @@ namespace QuavoNo.Views.Messages
         /// Builds the row template: a sender-and-date line in row 0 above a message bubble in row
         /// 1.
         /// </summary>
-        private DataTemplate CreateMessageTemplate()
+        private DataTemplate CreateReceivedMessageTemplate()
         {
             return new DataTemplate(() =>
             {
