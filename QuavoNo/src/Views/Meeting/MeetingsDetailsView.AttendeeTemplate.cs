@@ -8,14 +8,14 @@ namespace QuavoNo.Views.Meeting
         public DataTemplate LoadDataTemplate()
         {
             // The factory runs once per row, so every control and the tap recognizer are created
-            // fresh for each speaker item.
+            // fresh for each attendee item.
             return new DataTemplate(() =>
             {
                 var tapGesture = new TapGestureRecognizer();
                 tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 // The command is bound against the page's own mainGrid field, not the local row
                 // grid declared below, so it resolves to the page view model's command while the
-                // parameter stays the row's speaker item.
+                // parameter stays the row's attendee item.
                 tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.GotoSpeakerDetailsCommand", source: this.mainGrid));
 
                 var mainGrid = new Grid
