@@ -8,14 +8,14 @@ namespace QuavoNo.Views.Meeting
         public DataTemplate LoadDataTemplate()
         {
             // The factory runs once per row, so every control and the tap recognizer are created
-            // fresh for each speaker item.
+            // fresh for each attendee item.
             return new DataTemplate(() =>
             {
                 var tapGesture = new TapGestureRecognizer();
                 tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 // The command is bound against the page's own mainGrid field, not the local row
                 // grid declared below, so it resolves to the page view model's command while the
-                // parameter stays the row's speaker item.
+                // parameter stays the row's attendee item.
                 tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.GotoSpeakerDetailsCommand", source: this.mainGrid));
 
                 var mainGrid = new Grid
@@ -79,7 +79,7 @@ namespace QuavoNo.Views.Meeting
                 descriptionLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("ShowJobTitle"));
                 descriptionLabel.SetBinding(Label.TextColorProperty, new Binding("Color", BindingMode.TwoWay));
 
-                var sl1 = new StackLayout
+                var textStack = new StackLayout
                 {
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     HorizontalOptions = LayoutOptions.StartAndExpand,
@@ -89,9 +89,9 @@ namespace QuavoNo.Views.Meeting
                         descriptionLabel
                     }
                 };
-                Grid.SetRow(sl1, 0);
-                Grid.SetColumn(sl1, 1);
-                mainGrid.Children.Add(sl1);
+                Grid.SetRow(textStack, 0);
+                Grid.SetColumn(textStack, 1);
+                mainGrid.Children.Add(textStack);
                 return mainGrid;
             });
         }
