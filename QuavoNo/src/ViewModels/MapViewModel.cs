@@ -106,7 +106,7 @@ namespace QuavoNo.ViewModels
                     {
                         case Device.iOS:
                             Launcher.TryOpenAsync(
-                                new Uri(string.Format($"http://maps.apple.com/?q=" + WebUtility.UrlEncode(pin.Address))));
+                                new Uri("http://maps.apple.com/?q=" + WebUtility.UrlEncode(pin.Address)));
                             break;
                         case Device.Android:
                             Launcher.TryOpenAsync(new Uri("geo:0,0?q=" + WebUtility.UrlEncode(pin.Address)));

@@ -96,7 +96,7 @@ namespace QuavoNo.ViewModels.Base
                 return new List<IGrouping<string, T>>();
 
             return list.OrderBy(order)
-                .GroupBy(c => c.GetType().GetProperty(propertyName)?.GetValue(c)?.ToString() is { Length: > 0 } value ? value.Substring(0, 1).ToUpper() : "#"); ;
+                .GroupBy(c => c.GetType().GetProperty(propertyName)?.GetValue(c)?.ToString() is { Length: > 0 } value ? value.Substring(0, 1).ToUpper() : "#");
         }
 
         protected IEnumerable<IGrouping<DateTime, T>> GetDateGrouping(IEnumerable<T> list, 
