@@ -23,16 +23,16 @@ namespace QuavoNo.ViewModels
             try
             {
                 // Passes the current rating and comment so the popup opens prefilled.
-                var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, FlockRatingType.Organization, _text);
+                var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, FlockRatingType.Organization, _ratingComment);
                 if (rating != null)
                 {
                     Rating = rating.Rating;
-                    _text = rating.Comment;
+                    _ratingComment = rating.Comment;
                 }
                 else
                 {
                     // Cancelling the popup clears the stored comment but keeps the rating.
-                    _text = string.Empty;
+                    _ratingComment = string.Empty;
                 }
             }
             catch (Exception ex)
@@ -46,7 +46,7 @@ namespace QuavoNo.ViewModels
 
         #region Constants & Variables
 
-        private string _text;
+        private string _ratingComment;
 
         #region Public Property
 
@@ -64,7 +64,7 @@ namespace QuavoNo.ViewModels
         public OrganizationDetailsViewModel(IRatingManager ratingManager)
         {
             this.ratingManager = ratingManager;
-            _text = string.Empty;
+            _ratingComment = string.Empty;
         }
 
         #endregion
@@ -81,7 +81,7 @@ namespace QuavoNo.ViewModels
             var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Organization);
             // The stored comment and rating come from the rating manager by event, organization
             // and type.
-            _text = rating.Comment;
+            _ratingComment = rating.Comment;
             Rating = rating.Rating;
 
             if (Detail != null)

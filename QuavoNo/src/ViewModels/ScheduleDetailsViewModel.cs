@@ -29,7 +29,7 @@ namespace QuavoNo.ViewModels
     /// </summary>
     public class ScheduleDetailsViewModel : BaseDetailsViewModelBase<ScheduleModel>
     {
-        private string _text;
+        private string _ratingComment;
         private readonly IRatingManager ratingManager;
         private readonly IEventManager eventManager;
         public override string PageAnalytics => "Schedule Details View";
@@ -102,14 +102,14 @@ namespace QuavoNo.ViewModels
                     // The previous comment is passed in so the popup can show it again. A null
                     // result, such as a dismissed popup, clears the stored comment but keeps the
                     // existing Rating.
-                    var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, Enums.FlockRatingType.Session, _text);
+                    var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, Enums.FlockRatingType.Session, _ratingComment);
                     if (rating != null)
                     {
                         Rating = rating.Rating;
-                        _text = rating.Comment;
+                        _ratingComment = rating.Comment;
                     }
                     else
-                        _text = string.Empty;
+                        _ratingComment = string.Empty;
                 });
             }
         }
@@ -291,7 +291,7 @@ namespace QuavoNo.ViewModels
                     // The stored rating and comment are loaded so the rating popup opens with the
                     // earlier values filled in.
                     var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Session);
-                    _text = rating.Comment;
+                    _ratingComment = rating.Comment;
                     Rating = rating.Rating;
                 }
             }

@@ -27,7 +27,7 @@ namespace QuavoNo.ViewModels
     {
         private readonly IRatingManager ratingManager;
         private readonly IEventManager _eventManager;
-        private string _text;
+        private string _ratingComment;
         private ObservableCollection<IGrouping<DateTime, ScheduleModel>> _groupCollection;
         private ObservableCollection<CalendarDate> _dates;
         private ObservableCollection<ScheduleModel> _schedules;
@@ -83,7 +83,7 @@ namespace QuavoNo.ViewModels
             var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Speaker);
             // The comment is kept in a field, not a bound property, so it is only handed back to
             // the rating popup as its starting text.
-            _text = rating.Comment;
+            _ratingComment = rating.Comment;
             Rating = rating.Rating;
 
 
@@ -133,9 +133,9 @@ namespace QuavoNo.ViewModels
 
         private void ChangeDate()
         {
-            foreach (var w in Dates)
+            foreach (var date in Dates)
             {
-                w.Selected = false;
+                date.Selected = false;
             }
 
             // Every date is cleared first so exactly one date shows as selected.
@@ -144,18 +144,18 @@ namespace QuavoNo.ViewModels
 
             // Group keys are midnight values, so SelectedDate.Date must also be a date with no
             // time part to match.
-            var se = GroupCollection.Where(r => r.Key == SelectedDate.Date).SelectMany(r => r).ToList();
+            var schedules = GroupCollection.Where(r => r.Key == SelectedDate.Date).SelectMany(r => r).ToList();
 
-            foreach (var s in se)
+            foreach (var schedule in schedules)
             {
                 // Bookmark, reminder and calendar flags are re-read from the event manager each
                 // time a day is shown, so changes made on other pages show up.
-                s.IsUserSubscribed = _eventManager.IsScheduleFavorite(App.EventId, s.Id);
-                s.IsUserReminded = _eventManager.IsReminderAdded(App.EventId, s.Id);
-                s.IsCalendarAdded = _eventManager.IsCalenderAdded(App.EventId, s.Id);
+                schedule.IsUserSubscribed = _eventManager.IsScheduleFavorite(App.EventId, schedule.Id);
+                schedule.IsUserReminded = _eventManager.IsReminderAdded(App.EventId, schedule.Id);
+                schedule.IsCalendarAdded = _eventManager.IsCalenderAdded(App.EventId, schedule.Id);
             }
 
-            Schedules = new ObservableCollection<ScheduleModel>(se);
+            Schedules = new ObservableCollection<ScheduleModel>(schedules);
         }
 
         private CalendarDate SelectSessionDate()
@@ -239,8 +239,8 @@ namespace QuavoNo.ViewModels
 
         public ICommand GotoDetailsViewCommand => new AsyncCommand<ScheduleModel>(async model =>
         {
-            var navmodel = new NavigationModel<ScheduleModel>(model, "bookmark");
-            await NavigationService.NavigateToAsync<ScheduleDetailsViewModel>(navmodel);
+            var navigationModel = new NavigationModel<ScheduleModel>(model, "bookmark");
+            await NavigationService.NavigateToAsync<ScheduleDetailsViewModel>(navigationModel);
         });
 
         private IEnumerable<IGrouping<DateTime, ScheduleModel>> GetDateGrouping(IEnumerable<ScheduleModel> list,
@@ -260,17 +260,17 @@ namespace QuavoNo.ViewModels
         
         public IAsyncCommand OpenRatingCommand => new AsyncCommand(async () =>
         {
-            var r = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, FlockRatingType.Speaker,_text);
-            if (r != null)
+            var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, FlockRatingType.Speaker,_ratingComment);
+            if (rating != null)
             {
-                Rating = r.Rating;
-                _text = r.Comment;
+                Rating = rating.Rating;
+                _ratingComment = rating.Comment;
             }
             else
             {
                 // A null result clears the stored comment, but the displayed rating stays as it
                 // was.
-                _text = string.Empty;
+                _ratingComment = string.Empty;
             }
         });
     }
