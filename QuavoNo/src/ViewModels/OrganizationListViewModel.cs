@@ -73,9 +73,9 @@ namespace QuavoNo.ViewModels
                         foreach (var tag in navigationModel.Tags)
                         {
                             // Filter by tag
-                            var partitions = navigationModel.Items.Where(
+                            var matches = navigationModel.Items.Where(
                                 org => org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
-                            list.AddRange(partitions.Select(organization => new OrganizationModel(organization)));
+                            list.AddRange(matches.Select(organization => new OrganizationModel(organization)));
                         }
                         list = list.DistinctBy(r => r.Id).ToList();
            

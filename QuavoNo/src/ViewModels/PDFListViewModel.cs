@@ -80,7 +80,7 @@ namespace QuavoNo.ViewModels
                         {
                             foreach (var tag in data.Tags)
                             {
-                                var collection = data.Items.Where(org => org.Tags.Any(r =>
+                                var collection = data.Items.Where(document => document.Tags.Any(r =>
                                     string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                                 pdfs.AddRange(collection.Select(document => new DocumentModel(document)));
                             }

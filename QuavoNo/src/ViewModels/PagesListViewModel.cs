@@ -68,7 +68,7 @@ namespace QuavoNo.ViewModels
                     {
                         foreach (var tag in data.Tags)
                         {
-                            var collection = data.Items.Where(faq => faq.Tags.Any(r =>
+                            var collection = data.Items.Where(page => page.Tags.Any(r =>
                                 string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
                             pages.AddRange(collection);
                         }

@@ -411,12 +411,12 @@ namespace QuavoNo.ViewModels
             try
             {
                 //Get all available filters
-                var scheduls = list.OrderBy(r => r.Title).Select(r => r?.Tracks).ToList();
+                var trackLists = list.OrderBy(r => r.Title).Select(r => r?.Tracks).ToList();
                 var tracks = new List<ScheduleTrackModel>();
 
-                foreach (var t in scheduls)
+                foreach (var trackList in trackLists)
                 {
-                    foreach (var scheduleTrackModel in t)
+                    foreach (var scheduleTrackModel in trackList)
                     {
                         tracks.Add(scheduleTrackModel);
                     }
@@ -569,7 +569,7 @@ namespace QuavoNo.ViewModels
                         foreach (var tag in navigation.Tags)
                         {
                             var items = navigation
-                                        .Items.Where(org => org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase))).ToList();
+                                        .Items.Where(schedule => schedule.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase))).ToList();
 
                             list.AddRange(items.Select((schedule) => new ScheduleModel(schedule, _timeZone)));
                         }

@@ -33,7 +33,7 @@ namespace QuavoNo.ViewModels
             {
                 // Only the first speaker with each Key keeps it; later ones get an empty Key, so
                 // the list shows each index letter once.
-                var hashSet = new HashSet<string>();
+                var keys = new HashSet<string>();
                 switch (PageOrderBy)
                 {
                     case Models.Models.Customizations.PageOrderBy.Alphabetical:
@@ -44,14 +44,14 @@ namespace QuavoNo.ViewModels
                         break;
                 }
                 
-                foreach (var r in list)
+                foreach (var speaker in list)
                 {
                     // Keys blanked by an earlier load of the same items are given back first.
-                    r.ResetKey();
-                    if (hashSet.Contains(r.Key))
-                        r.Key = "";
+                    speaker.ResetKey();
+                    if (keys.Contains(speaker.Key))
+                        speaker.Key = "";
                     // Adding an empty Key again does nothing, since a HashSet ignores duplicates.
-                    hashSet.Add(r.Key);
+                    keys.Add(speaker.Key);
                 }
 
                 Collection = new ObservableCollection<SpeakerModel>(list);
@@ -75,7 +75,7 @@ namespace QuavoNo.ViewModels
             {
                 AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.Speaker, "");
 
-                var l = new List<SpeakerModel>();
+                var speakers = new List<SpeakerModel>();
                 if (navigationData is NavigationModel<Speaker> model)
                 {
                     PageOrderBy = model.PageOrderBy;
@@ -103,23 +103,23 @@ namespace QuavoNo.ViewModels
                         {
                             // Speakers are gathered once per tag; a speaker carrying several of the
                             // requested tags is then kept once.
-                            var list = model.Items.Where(org =>
-                                org.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
-                            l.AddRange(list.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
+                            var list = model.Items.Where(speaker =>
+                                speaker.Tags.Any(r => string.Equals(r.Name, tag, StringComparison.CurrentCultureIgnoreCase)));
+                            speakers.AddRange(list.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
                         }
-                        l = l.DistinctBy(r => r.Id).ToList();
+                        speakers = speakers.DistinctBy(r => r.Id).ToList();
                     }
                     else
                     {
-                        l.AddRange(model.Items.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
+                        speakers.AddRange(model.Items.Select(speaker => new SpeakerModel(speaker, model.Timezone)));
                     }
                 }
 
                 // The unfiltered list is kept so each search starts from every speaker and not
                 // from the previous results.
-                ReferenceResults = l;
+                ReferenceResults = speakers;
 
-                LoadData(l);
+                LoadData(speakers);
                 // Search results go back through LoadData, so they are sorted and keyed the same
                 // way as the first load.
                 SearchCommand = new Command<string>((s) =>
