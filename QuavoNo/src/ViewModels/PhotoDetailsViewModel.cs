@@ -127,9 +127,9 @@ namespace QuavoNo.ViewModels
                         IsBusy = false;
                         return;
                     }
-                    var filePath = await DependencyService.Get<ILocalFileProvider>().DownloadImage(this.SelectedPhoto.Photo);
+                    var imageBytes = await DependencyService.Get<ILocalFileProvider>().DownloadImage(this.SelectedPhoto.Photo);
 
-                    if (filePath == null)
+                    if (imageBytes == null)
                     {
                         // if we didn't get anything back it's most likely because the permissions are denied
                         // return from this method and don't ask user to set permissions as they have probably denied the permission
@@ -141,7 +141,7 @@ namespace QuavoNo.ViewModels
                         // Saves under the name taken from the URL path, so query strings are not
                         // part of the file name.
                         var filename = Path.GetFileName(uri.Segments.LastOrDefault());
-                        var savedPath = DependencyService.Get<ILocalFileProvider>().SaveFileToDisk(filePath, filename);
+                        var savedPath = DependencyService.Get<ILocalFileProvider>().SaveFileToDisk(imageBytes, filename);
                         if (!string.IsNullOrEmpty(savedPath))
                         {
                             await OpenGenericPopupModal(null, "Image saved succesfully", ModalType.Success, string.Empty, false);

@@ -67,10 +67,10 @@ namespace QuavoNo.ViewModels
                     IsBusy = false;
                     return;
                 }
-                var imageDate = await DependencyService.Get<ILocalFileProvider>().DownloadImage(Detail.LargeImageUrl);
+                var imageBytes = await DependencyService.Get<ILocalFileProvider>().DownloadImage(Detail.LargeImageUrl);
 
                 // A failed download returns silently, and finally still clears IsBusy.
-                if (imageDate == null)
+                if (imageBytes == null)
                 {
                     return;
                 }
@@ -80,8 +80,8 @@ namespace QuavoNo.ViewModels
                 // "b.jpg".
                 var fileName = Path.GetFileName(uri.Segments.LastOrDefault());
 
-                var savedImage = DependencyService.Get<ILocalFileProvider>().SaveFileToDisk(imageDate, fileName);
-                if (!string.IsNullOrEmpty(savedImage))
+                var savedPath = DependencyService.Get<ILocalFileProvider>().SaveFileToDisk(imageBytes, fileName);
+                if (!string.IsNullOrEmpty(savedPath))
                 {
                     await OpenGenericPopupModal(null, "Image saved succesfully", ModalType.Success);                }
                 else

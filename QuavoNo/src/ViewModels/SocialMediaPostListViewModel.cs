@@ -81,10 +81,10 @@ namespace QuavoNo.ViewModels
             State = StateSquid.State.Loading;
             // Not awaited, so an analytics failure does not block loading the feed.
             AnalyticService.SendFlockAnalyticAsync(App.EventId, PageType.ActivityFeed);
-            if (navigationData is NavigationModel<string> nm)
+            if (navigationData is NavigationModel<string> navigationModel)
             {
-                PageTitle = nm.Title;
-                _eventid = nm.Item;
+                PageTitle = navigationModel.Title;
+                _eventid = navigationModel.Item;
                 // Loading starts only when navigation supplies a NavigationModel<string> carrying
                 // the event id.
                 RefreshCommand.Execute(_eventid);

@@ -97,10 +97,10 @@ namespace QuavoNo.ViewModels
                         break;
                     }
 
-                    var pass = await OpenGenericPopupWithQuestion(@event.Title,
+                    var password = await OpenGenericPopupWithQuestion(@event.Title,
                         "Please, enter the access password for this event", @event.Password);
 
-                    if (@event.Password.Equals(pass, StringComparison.InvariantCultureIgnoreCase))
+                    if (@event.Password.Equals(password, StringComparison.InvariantCultureIgnoreCase))
                     {
                         var success = _eventManager.UnlockEvent(@event.Id);
                         if (success)
@@ -176,9 +176,9 @@ namespace QuavoNo.ViewModels
             else
             {
                 // needs to create an account first (go to login and then go back)
-                Func<Task> cb = async () => { await CheckUserEventRegistration(@event); };
+                Func<Task> afterLogin = async () => { await CheckUserEventRegistration(@event); };
 
-                await NavigationService.NavigateToAsync<SignInViewModel>(cb);
+                await NavigationService.NavigateToAsync<SignInViewModel>(afterLogin);
             }
         }
 
@@ -196,11 +196,11 @@ namespace QuavoNo.ViewModels
                     events
                 )
                 {
-                    var mod = new EventsModel(e)
+                    var model = new EventsModel(e)
                     {
                         IsFavorite = _eventManager.IsEventFavorite(e.EventId)
                     };
-                    list.Add(mod);
+                    list.Add(model);
                 }
 
                 Collection = new ObservableCollection<EventsModel>(Helper.DistinctBy(list, x => x.Id));

@@ -63,17 +63,17 @@ namespace QuavoNo.ViewModels.Meeting
                     // becomes empty.
                     var keys = new HashSet<string>();
                     list = list.OrderBy(r => r.FirstName).ToList();
-                    foreach(var a in list)
+                    foreach(var attendee in list)
                     {
                         // Keys blanked by an earlier load of the same attendees are given back first.
-                        a.ResetKey();
-                        if(keys.Contains(a.Key))
+                        attendee.ResetKey();
+                        if(keys.Contains(attendee.Key))
                         {
                             // Several blanked entries all share the empty key, so repeats of the
                             // empty key are left as they are.
-                            a.Key = "";
+                            attendee.Key = "";
                         }
-                        keys.Add(a.Key);
+                        keys.Add(attendee.Key);
                     }
 
                     // Sorted again on the already sorted list; the result is the same order.
@@ -243,26 +243,26 @@ namespace QuavoNo.ViewModels.Meeting
                             });
                         }
 
-                        MeetingModels.MeetingCreateResponse createMeeting = null;
+                        MeetingModels.MeetingCreateResponse meetingResponse = null;
 
                         // Any type other than Edit creates a new meeting.
                         switch(NewMeeting.MeetingType)
                         {
                             case MeetingType.Add:
-                                createMeeting = await meetingService.CreateMeeting(meeting);
+                                meetingResponse = await meetingService.CreateMeeting(meeting);
                                 break;
 
                             case MeetingType.Edit:
-                                createMeeting = await meetingService.UpdateMeeting(meeting);
+                                meetingResponse = await meetingService.UpdateMeeting(meeting);
                                 break;
 
                             default:
-                                createMeeting = await meetingService.CreateMeeting(meeting);
+                                meetingResponse = await meetingService.CreateMeeting(meeting);
                                 break;
                         }
 
                         // The default type creates a meeting but shows no success popup.
-                        if(createMeeting.Succeeded)
+                        if(meetingResponse.Succeeded)
                         {
                             switch(NewMeeting.MeetingType)
                             {
@@ -292,7 +292,7 @@ namespace QuavoNo.ViewModels.Meeting
                         }
                         else
                         {
-                            await OpenGenericPopupModal(null, createMeeting.Errors.FirstOrDefault());
+                            await OpenGenericPopupModal(null, meetingResponse.Errors.FirstOrDefault());
                         }
                     }
                     catch(Exception exception)

@@ -157,8 +157,8 @@ namespace QuavoNo.ViewModels.Meeting
 
             public ICommand GotoDetailsViewCommand => new AsyncCommand<MeetingModel>(async model =>
             {
-                var list = new NavigationModel<MeetingModel>(model, PageTitle ?? "");
-                await NavigationService.NavigateToAsync<MeetingsDetailsViewModel>(list);
+                var navigationModel = new NavigationModel<MeetingModel>(model, PageTitle ?? "");
+                await NavigationService.NavigateToAsync<MeetingsDetailsViewModel>(navigationModel);
             });
     
             /// <summary>
