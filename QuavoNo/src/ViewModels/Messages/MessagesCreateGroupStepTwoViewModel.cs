@@ -190,19 +190,19 @@ namespace QuavoNo.ViewModels.Messages
                     // Keys are written in first-name order and every repeat after the first is
                     // blanked, so only the first item sharing a key keeps it; for Ann, Amy and Bob
                     // with keys A, A, B, this gives A, "", B.
-                    var grouped = new HashSet<string>();
+                    var keys = new HashSet<string>();
                     list = list.OrderBy(r => r.FirstName).ToList();
 
                     foreach (var item in list)
                     {
                         // Keys blanked by an earlier load of the same items are given back first.
                         item.ResetKey();
-                        if (grouped.Contains(item.Key))
+                        if (keys.Contains(item.Key))
                         {
                             item.Key = "";
                         }
                         // After blanking, "" is added as well, so it counts as seen too.
-                        grouped.Add(item.Key);
+                        keys.Add(item.Key);
                     }
 
                     // The list is already in first-name order from above; it is sorted again here

@@ -65,7 +65,7 @@ namespace QuavoNo.ViewModels.Messages
             {
                 if (list != null)
                 {
-                    HashSet<string> stringsSet = new HashSet<string>();
+                    HashSet<string> keys = new HashSet<string>();
 
                     list = list.OrderBy(r => r.FirstName).ToList();
                     foreach (AttendeeModel record in list)
@@ -75,11 +75,11 @@ namespace QuavoNo.ViewModels.Messages
                         // A key already seen on an earlier record (sorted by first name) is
                         // blanked, so only the first record with a given key keeps it. A second
                         // blank key is blanked again, so blanks repeat freely.
-                        if (stringsSet.Contains(record.Key))
+                        if (keys.Contains(record.Key))
                         {
                             record.Key = "";
                         }
-                        stringsSet.Add(record.Key);
+                        keys.Add(record.Key);
                     }
 
                     // The list is already sorted above; sorting again leaves the order unchanged.
@@ -102,8 +102,7 @@ namespace QuavoNo.ViewModels.Messages
 
         async Task RefreshEventAttendeeList()
         {
-            var eventAttendeeRecord = await _eventAttendeeManager.GetEventAttendee(App.EventId);
-            var currentEventAttendee = eventAttendeeRecord;
+            var currentEventAttendee = await _eventAttendeeManager.GetEventAttendee(App.EventId);
 
             if (currentEventAttendee != null)
             {
@@ -142,10 +141,10 @@ namespace QuavoNo.ViewModels.Messages
                 // The offline copy shows at once when it has any rows; the server is only hit here
                 // when it is empty. The refresh that follows then fetches from the server either
                 // way.
-                var dataList = _eventAttendeeManager.GetEventAttendeesOffline(eventId);
+                var offlineList = _eventAttendeeManager.GetEventAttendeesOffline(eventId);
 
                 List<AttendeeModel> list =
-                    dataList.Any() ? dataList.Select(r => new AttendeeModel(r)).ToList() :
+                    offlineList.Any() ? offlineList.Select(r => new AttendeeModel(r)).ToList() :
                     (await _eventAttendeeManager.GetEventAttendeesAsync(eventId)).Select(r => new AttendeeModel(r))
                     .ToList();
 

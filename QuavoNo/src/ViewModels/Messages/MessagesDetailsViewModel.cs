@@ -119,10 +119,10 @@ namespace QuavoNo.ViewModels.Messages
                 messageManager.SaveMessage(message.ToMessage());
                 await MainThread.InvokeOnMainThreadAsync(new System.Action(() =>
                 {
-                    var m = new MessageModel(message.ToMessage(), eventAttendeeGroupModel.EventAttendee.EventAttendeeId, true);
+                    var messageModel = new MessageModel(message.ToMessage(), eventAttendeeGroupModel.EventAttendee.EventAttendeeId, true);
                     if (Collection.Any())
                     {
-                        Collection.Add(m);
+                        Collection.Add(messageModel);
                     }
                     else
                     {
@@ -131,7 +131,7 @@ namespace QuavoNo.ViewModels.Messages
                         // instance. Setting State to None then hides the empty view.
                         Collection = null;
                         Collection = new ObservableCollection<MessageModel>();
-                        Collection.Add(m);
+                        Collection.Add(messageModel);
                     }
 
                     State = StateSquid.State.None;
@@ -239,7 +239,7 @@ namespace QuavoNo.ViewModels.Messages
                 this.MessageOptions = new ObservableCollection<MessageOptionTypeModel>();
                 // A GroupType of 0 labels the option for a group, and any other value labels it
                 // for a chat.
-                string deleteMessage = eventAttendeeGroupModel.Group.GroupType == 0 ? "Delete Group" : "Delete Chat";
+                string deleteMessage = eventAttendeeGroupModel.Group.GroupType == GroupType.Group ? "Delete Group" : "Delete Chat";
                 this.MessageOptions.Add(new MessageOptionTypeModel() { Icon = "\uf2da", Title = "Clear History", MessageOptionType = eMessageOptionType.ClearHistory });
                 this.MessageOptions.Add(new MessageOptionTypeModel() { Icon = NotificationMuted ? "\uf57f" : "\uf581", Title = NotificationMuted ? "Enable Notifications" : "Mute Notifications", MessageOptionType = eMessageOptionType.MuteNotification });
                 if (IsAdmin)
@@ -266,7 +266,7 @@ namespace QuavoNo.ViewModels.Messages
                         await this.DeleteGroup();
                         break;
                     case eMessageOptionType.MuteNotification:
-                        await this.PushNotificationSubcription(messageOptionType);
+                        await this.PushNotificationSubscription(messageOptionType);
                         break;
                     case eMessageOptionType.Block:
                         await this.BlockGroup();
@@ -442,7 +442,7 @@ namespace QuavoNo.ViewModels.Messages
         /// Toggles muting. The menu item's icon and title are updated in place, and the push tag is
         /// added or removed to match. The new state is then stored per group.
         /// </summary>
-        private async Task PushNotificationSubcription(MessageOptionTypeModel messageOptionType)
+        private async Task PushNotificationSubscription(MessageOptionTypeModel messageOptionType)
         {
             if (NotificationMuted)
             {
@@ -465,7 +465,7 @@ namespace QuavoNo.ViewModels.Messages
         /// <summary>
         /// Opens a new one-to-one chat with the attendee. An existing chat is matched by the
         /// attendee's full name and the Chat type. In that case a FlockException carrying that
-        /// group is thrown, and the catch in IntializeData offers to open it instead. If the
+        /// group is thrown, and the catch in InitializeData offers to open it instead. If the
         /// current attendee cannot be loaded, a different FlockException with no group is thrown.
         /// </summary>
         private async Task<EventAttendeeGroupModel> RegisterChatFlow(AttendeeModel attendee)
@@ -477,8 +477,8 @@ namespace QuavoNo.ViewModels.Messages
                 ICollection<GroupModel> usergroups = await groupClient.GetUserGroupsAsync(currentEventAttendee.EventAttendeeId);
                 if (usergroups.AnyOrNull() && usergroups.Any(r => r.Name.Equals(attendee.FullName) && r.GroupType == GroupType.Chat))
                 {
-                    var result = usergroups.FirstOrDefault(r => r.Name.Equals(attendee.FullName) && r.GroupType == GroupType.Chat);
-                    throw new FlockException($"You have an existing chat with {attendee.FullName}. Do you want to go to messages?", new EventAttendeeGroupModel(currentEventAttendee, result));
+                    var existingChat = usergroups.FirstOrDefault(r => r.Name.Equals(attendee.FullName) && r.GroupType == GroupType.Chat);
+                    throw new FlockException($"You have an existing chat with {attendee.FullName}. Do you want to go to messages?", new EventAttendeeGroupModel(currentEventAttendee, existingChat));
                 }
                 var requestMembers = FromAttendeeModel(new List<AttendeeModel> { attendee, new AttendeeModel(currentEventAttendee) });
                 // The creating attendee is the only member flagged as admin, which is what
@@ -533,7 +533,7 @@ namespace QuavoNo.ViewModels.Messages
         /// AttendeeModel to start a new chat with. Anything else leaves the model null, and
         /// RegisterChatFlow then receives null.
         /// </summary>
-        private async Task IntializeData(object navigationData)
+        private async Task InitializeData(object navigationData)
         {
             try
             {
@@ -634,7 +634,7 @@ namespace QuavoNo.ViewModels.Messages
                       async () =>
                       {
                           CloseCommand.Execute(null);
-                          await InitializeAsync((object)flockException.eventAttendeeGroupModel ?? navigationData);
+                          await InitializeAsync(flockException.eventAttendeeGroupModel ?? navigationData);
                       });
                 }
                 else
@@ -670,15 +670,15 @@ namespace QuavoNo.ViewModels.Messages
                             group = userGroup.FirstOrDefault(r => r.GroupId == groupId);
                         }
                         eventAttendeeGroupModel = new EventAttendeeGroupModel(eventAttendee, group);
-                        // IntializeData is started, not awaited, so the finally block clears
-                        // IsBusy before loading ends. State stays Loading until IntializeData sets
+                        // InitializeData is started, not awaited, so the finally block clears
+                        // IsBusy before loading ends. State stays Loading until InitializeData sets
                         // it.
-                        TaskMonitor.Create(IntializeData(eventAttendeeGroupModel));
+                        TaskMonitor.Create(InitializeData(eventAttendeeGroupModel));
                     }
                 }
                 else
                 {
-                    TaskMonitor.Create(IntializeData(navigationData));
+                    TaskMonitor.Create(InitializeData(navigationData));
                 }
             }
 
