@@ -113,7 +113,7 @@ namespace QuavoNo.ViewModels
                 });
             }
         }
-        private async Task BuildAndSendNotification(DateTime? scheduleDate, int value)
+        private async Task BuildAndSendNotification(DateTime? scheduleDate, int minutesBefore)
         {
             // A reminder time that is already in the past sends nothing. .Value throws if no date
             // is given, but the only caller always passes a date.
@@ -122,7 +122,7 @@ namespace QuavoNo.ViewModels
                 var notification = new Notification
                 {
                     Title = "Reminder",
-                    Message = $"{Detail.Title} starts in {value} mins",
+                    Message = $"{Detail.Title} starts in {minutesBefore} mins",
                     Id = new Random().Next(1, 10000),
                     ScheduleDate = scheduleDate.Value
                 };
