@@ -29,7 +29,7 @@ namespace QuavoNo.ViewModels
     /// </summary>
     public class ScheduleDetailsViewModel : BaseDetailsViewModelBase<ScheduleModel>
     {
-        private string _text;
+        private string _ratingComment;
         private readonly IRatingManager ratingManager;
         private readonly IEventManager eventManager;
         public override string PageAnalytics => "Schedule Details View";
@@ -102,18 +102,18 @@ namespace QuavoNo.ViewModels
                     // The previous comment is passed in so the popup can show it again. A null
                     // result, such as a dismissed popup, clears the stored comment but keeps the
                     // existing Rating.
-                    var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, Enums.FlockRatingType.Session, _text);
+                    var rating = await OpenGenericPopupWithQuestionAndRating(App.EventId, Detail.Id, Rating, Enums.FlockRatingType.Session, _ratingComment);
                     if (rating != null)
                     {
                         Rating = rating.Rating;
-                        _text = rating.Comment;
+                        _ratingComment = rating.Comment;
                     }
                     else
-                        _text = string.Empty;
+                        _ratingComment = string.Empty;
                 });
             }
         }
-        private async Task BuildAndSendNotification(DateTime? scheduleDate, int value)
+        private async Task BuildAndSendNotification(DateTime? scheduleDate, int minutesBefore)
         {
             // A reminder time that is already in the past sends nothing. .Value throws if no date
             // is given, but the only caller always passes a date.
@@ -122,7 +122,7 @@ namespace QuavoNo.ViewModels
                 var notification = new Notification
                 {
                     Title = "Reminder",
-                    Message = $"{Detail.Title} starts in {value} mins",
+                    Message = $"{Detail.Title} starts in {minutesBefore} mins",
                     Id = new Random().Next(1, 10000),
                     ScheduleDate = scheduleDate.Value
                 };
@@ -291,7 +291,7 @@ namespace QuavoNo.ViewModels
                     // The stored rating and comment are loaded so the rating popup opens with the
                     // earlier values filled in.
                     var rating = ratingManager.GetRating(App.EventId, Detail.Id, FlockRatingType.Session);
-                    _text = rating.Comment;
+                    _ratingComment = rating.Comment;
                     Rating = rating.Rating;
                 }
             }
