@@ -114,7 +114,7 @@ namespace QuavoNo.ViewModels
                     // deserializes the same QRCodeModel shape, so changing the fields here changes
                     // what other devices can read.
                     var qRCodeModel = new Models.Leads.QRCodeModel(Detail.FirstName, Detail.LastName, Detail.Email, Detail.MobileNumber, Detail.CompanyName);
-                    var json = jsonService.Serialize(qRCodeModel, new JsonSerializerSettings()); ;
+                    var json = jsonService.Serialize(qRCodeModel, new JsonSerializerSettings());
                     OpenQRCodeViewCommand.Execute(json);
 
                 });
