@@ -224,37 +224,37 @@ namespace QuavoNo.Managers.Events
         /// </summary>
         public async Task<CustomEventModel> GetAndSaveEvent(string eventId)
         {
-            var savedEvent = await _eventService.GetEventDetailsAsync(eventId);
-            var customEvent = new CustomEventModel(savedEvent.EventId,
-                                                   savedEvent.FAQs,
-                                                   savedEvent.Videos,
-                                                   savedEvent.Photos,
-                                                   savedEvent.PdFs,
-                                                   savedEvent.AddionalPages,
-                                                   savedEvent.AppCustomizations,
-                                                   savedEvent.Fields)
+            var eventDetails = await _eventService.GetEventDetailsAsync(eventId);
+            var customEvent = new CustomEventModel(eventDetails.EventId,
+                                                   eventDetails.FAQs,
+                                                   eventDetails.Videos,
+                                                   eventDetails.Photos,
+                                                   eventDetails.PdFs,
+                                                   eventDetails.AddionalPages,
+                                                   eventDetails.AppCustomizations,
+                                                   eventDetails.Fields)
             {
-                Id = savedEvent.EventId,
-                Title = savedEvent.Title,
-                StartDate = savedEvent.StartDate,
-                EndDate = savedEvent.EndDate,
-                Location = savedEvent.Location,
-                Venue = savedEvent.Venue,
-                Description = savedEvent.Description,
-                AccessType = savedEvent.AccessType,
-                Url = savedEvent.Url,
-                AccessPassword = savedEvent.AccessPassword,
-                CloseDate = savedEvent.CloseDate,
-                Company = savedEvent.Company,
-                EventId = savedEvent.EventId,
-                Speakers = savedEvent.Speakers,
-                Organizations = savedEvent.Organizations,
-                Sessions = savedEvent.Sessions,
-                SpeakerDefaultOrderBy = savedEvent.SpeakerDefaultOrderBy,
-                EventAttendeeId = savedEvent.EventAttendeeId,
-                TimezoneRegion = savedEvent.TimezoneRegion,
-                DisableAppLoginSignup = savedEvent.DisableAppLoginSignup,
-                EventAttendeeCategoryItems = savedEvent.EventAttendeeCategoryItems
+                Id = eventDetails.EventId,
+                Title = eventDetails.Title,
+                StartDate = eventDetails.StartDate,
+                EndDate = eventDetails.EndDate,
+                Location = eventDetails.Location,
+                Venue = eventDetails.Venue,
+                Description = eventDetails.Description,
+                AccessType = eventDetails.AccessType,
+                Url = eventDetails.Url,
+                AccessPassword = eventDetails.AccessPassword,
+                CloseDate = eventDetails.CloseDate,
+                Company = eventDetails.Company,
+                EventId = eventDetails.EventId,
+                Speakers = eventDetails.Speakers,
+                Organizations = eventDetails.Organizations,
+                Sessions = eventDetails.Sessions,
+                SpeakerDefaultOrderBy = eventDetails.SpeakerDefaultOrderBy,
+                EventAttendeeId = eventDetails.EventAttendeeId,
+                TimezoneRegion = eventDetails.TimezoneRegion,
+                DisableAppLoginSignup = eventDetails.DisableAppLoginSignup,
+                EventAttendeeCategoryItems = eventDetails.EventAttendeeCategoryItems
             };
 
             if (_customEventModelRepository.Create(customEvent))
@@ -279,13 +279,13 @@ namespace QuavoNo.Managers.Events
                     return newData;
             }
 
-            var savedEvent = _customEventModelRepository.Get(eventId);
+            var eventDetails = _customEventModelRepository.Get(eventId);
 
-            if (savedEvent is null)
+            if (eventDetails is null)
                 return await GetAndSaveEvent(eventId);
 
             else
-                return savedEvent;
+                return eventDetails;
         }
 
         /// <summary>

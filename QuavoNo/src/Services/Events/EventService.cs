@@ -85,12 +85,12 @@ namespace QuavoNo.Services.Events
 
         public async Task<EventRegisterResponse> RegisterUserToEventAsync(string eventId)
         {
-            StringBuilder eventLearnMoreUrl = new StringBuilder();
-            eventLearnMoreUrl.Append(Helper.ApiBaseUrl);
-            eventLearnMoreUrl.Append("User/RegisterEvent");
+            StringBuilder registerEventUrl = new StringBuilder();
+            registerEventUrl.Append(Helper.ApiBaseUrl);
+            registerEventUrl.Append("User/RegisterEvent");
             // Registers with an empty answer list, for events without questions.
             EventAnswer eventAnswer = new EventAnswer { EventId = eventId, Answers = new List<Answer>() };
-            var response = await HttpService.PostAsync(eventLearnMoreUrl.ToString(), eventAnswer);
+            var response = await HttpService.PostAsync(registerEventUrl.ToString(), eventAnswer);
 
             if (response.Success)
             {
@@ -102,11 +102,11 @@ namespace QuavoNo.Services.Events
 
         public async Task<EventRegisterResponse> RegisterUserToEventAsync(string eventId, List<Answer> answers)
         {
-            StringBuilder eventLearnMoreUrl = new StringBuilder();
-            eventLearnMoreUrl.Append(Helper.ApiBaseUrl);
-            eventLearnMoreUrl.Append("User/RegisterEvent");
+            StringBuilder registerEventUrl = new StringBuilder();
+            registerEventUrl.Append(Helper.ApiBaseUrl);
+            registerEventUrl.Append("User/RegisterEvent");
             EventAnswer eventAnswer = new EventAnswer { EventId = eventId, Answers = answers };
-            var response = await HttpService.PostAsync(eventLearnMoreUrl.ToString(), eventAnswer);
+            var response = await HttpService.PostAsync(registerEventUrl.ToString(), eventAnswer);
 
             // Returns null on failure, so callers must handle a missing registration result.
             if (response != null && response.Success)
