@@ -279,13 +279,13 @@ namespace QuavoNo.Managers.Events
                     return newData;
             }
 
-            var eventDetails = _customEventModelRepository.Get(eventId);
+            var savedEvent = _customEventModelRepository.Get(eventId);
 
-            if (eventDetails is null)
+            if (savedEvent is null)
                 return await GetAndSaveEvent(eventId);
 
             else
-                return eventDetails;
+                return savedEvent;
         }
 
         /// <summary>
